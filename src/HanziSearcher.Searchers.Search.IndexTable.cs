@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+/// <summary>Builds list view groups from the items of a list view.</summary>
+internal sealed partial class GroupingBuilder : ResultAssistant
+{
+	private List<int> groupToResultItems;
+
+	public GroupingBuilder()
+	{
+	}
+
+	/// <summary>Takes the items of the list view described by the sort state and groups them.</summary>
+	/// <param name="search">The sort state.</param>
+	/// <returns>A collection of groups.</returns>
+	public override IList<GroupDescriptor> BuildGroups(ListViewSortState search)
+	{
+	    Converter<object, int> converter = null;
+	    SourceHolder holder = new SourceHolder();
+	    holder.source = search.GetDataSource();
+	    int num = 0;
+	    // Every item is bucketed by the group key of the primary column.
+	    QMarkSafeDictionary<object, List<object>> dictionary = new QMarkSafeDictionary<object, List<object>>();
+	    foreach (object current in ((ItemListView) holder.source).GetObjects())
+	    {
+			object item = search.GetPrimaryColumn().GetGroupKey(current);
+	        if (!dictionary.ContainsKey(item))
+	            dictionary.Add(item, new List<object>());
+            dictionary[item].Add(current);
+            num++;
+	    }
+	    // When case is ignored, the first data column is used instead of the secondary column.
+	    ListColumn column = search.GetIgnoreCase() ? search.GetDataSource().GetColumn(0) : search.GetSecondaryColumn();
+        IComparer<object> comparer = new RadicalIndexComparer(column, search.GetSecondarySortOrder(), search.GetTertiaryColumn(), search.GetTertiarySortOrder());
+	    foreach (object current2 in dictionary.Keys)
+	        dictionary[current2].Sort(comparer);
+	    List<GroupDescriptor> list2 = new List<GroupDescriptor>();
+	    foreach (object current3 in dictionary.Keys)
+	    {
+            string key = search.GetPrimaryColumn().GetGroupText(current3);
+            int count;
+            if (!string.IsNullOrEmpty(search.GetLabelText()))
+            {
+                count = dictionary[current3].Count;
+                // A group of one item uses the hint text as its format; larger groups use the
+                // label text.
+                string format = count == 1 ? search.GetHintText() : search.GetLabelText();
+                // A label format that does not fit the group text and count makes the header show
+                // a fixed prefix and the format itself instead of throwing.
+                try
+                {
+                    key = string.Format(format, key, count);
+                }
+                catch (FormatException)
+                {
+                    key = StringResolver.ResolveString(1755102670) + format;
+                }
+            }
+            GroupDescriptor listViewGroup = new GroupDescriptor(key);
+            // This tag is overwritten at once by the group key on the next line.
+            listViewGroup.Tag = holder.source.GetGroupTag();
+            listViewGroup.Tag = current3;
+            listViewGroup.Header = current3 as IComparable;
+            GroupDescriptor indexedGroup = listViewGroup;
+            List<object> list5 = dictionary[current3];
+            if (converter == null)
+                converter = new Converter<object, int>(holder.ResultToCodepoint);
+            // Each group keeps the codepoint indices of its items, in the sorted item order.
+            indexedGroup.Indices = list5.ConvertAll<int>(converter);
+            listViewGroup.Results = dictionary[current3].Count;
+            if (search.GetPrimaryColumn().GetGroupInitializer() != null)
+                search.GetPrimaryColumn().GetGroupInitializer()(listViewGroup, search);
+            list2.Add(listViewGroup);
+	    }
+        if (search.GetPrimarySortOrder() != SortOrder.None)
+            list2.Sort(search.GetPrimaryComparer() ?? new AbstractIndexComparer(search.GetPrimarySortOrder()));
+        // The reverse map is filled with zeros to the item count so it can be written by index; it
+        // assumes every item index is below that count.
+        this.groupToResultItems = new List<int>(num);
+        this.groupToResultItems.AddRange(new int[num]);
+        for (int i = 0; i < list2.Count; i++)
+        {
+            GroupDescriptor indexItem2 = list2[i];
+            List<int> intList = (List<int>)indexItem2.Indices;
+            foreach (int current4 in intList)
+            {
+                // Runs after the groups are sorted, so each stored number is the group's final
+                // position.
+                this.groupToResultItems[current4] = i;
+            }
+        }
+        return list2;
+	}
+
+	public override int GetGroupItem(GroupDescriptor group, int index)
+	{
+		return (int) group.Indices[index];
+	}
+
+	public override int GetGroupOf(int itemIndex)
+	{
+		// Only valid after BuildGroups has run.
+		return this.groupToResultItems[itemIndex];
+	}
+
+	public override int IndexOfItem(GroupDescriptor group, int itemsGroupIndex)
+	{
+		return group.Indices.IndexOf(itemsGroupIndex);
+	}
+
+	private sealed partial class SourceHolder
+	{
+		public IResultSource source;
+
+		public SourceHolder()
+		{
+		}
+	}
+}

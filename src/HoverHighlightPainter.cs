@@ -1,0 +1,46 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+sealed class HoverHighlightPainter : ItemDecorator
+{
+    public HoverHighlightPainter()
+    {
+        RegionOffset = new Size(-1, 4);
+        CornerSize = 8;
+        SelectingStyle = new SolidBrush(Color.FromArgb(72, Color.Black));
+    }
+
+    public override void Paint(ItemListView form, Graphics g, Rectangle clientRectangle)
+    {
+        // The hover shade is painted only while the cursor is inside this item's rectangle.
+        if (!clientRectangle.Contains(form.PointToClient(Cursor.Position)))
+            return;
+
+        Rectangle selection = VirtualSelectRectangle; 
+        if (selection.IsEmpty)
+        {
+            // With no selection rectangle, only tile view shades the whole item.
+            if (form.View == View.Tile)
+                g.FillRectangle(SelectingStyle, clientRectangle);
+
+            return;
+        }
+
+        // The selected area, inflated and with rounded corners, is left unshaded so it stands out
+        // from the hover shade.
+        using (Region hlRegion = new Region(clientRectangle))
+        {
+            selection.Inflate(VirtualSelectionSize);
+            hlRegion.Exclude(GetGraphicsPath(selection, VirtualCorners));
+
+            Region oldClip = g.Clip;
+            g.Clip = hlRegion;
+
+            g.FillRectangle(SelectingStyle, clientRectangle);
+
+            g.Clip = oldClip;
+        }
+
+    }
+
+}

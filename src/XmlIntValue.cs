@@ -1,0 +1,73 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+
+#region Serializable Overrides
+
+internal sealed class XmlIntValue : XmlItemBase, IXmlSerializable
+{
+	#region IXmlSerializable Members
+
+	private int storedValue;
+
+	public XmlIntValue()
+		: base()
+	{
+	}
+
+	public int StoredValue()
+	{
+		return this.storedValue;
+	}
+
+	public void SetStoredValue( int value )
+	{
+		this.storedValue = value;
+	}
+
+	public string ElementName
+	{
+		get { return StringResolver.ResolveString(1755070725); }
+	}
+
+	// No schema needed
+	System.Xml.Schema.XmlSchema IXmlSerializable.GetSchema()
+	{
+		return null;
+	}
+
+	// ReadXml: Reads this element and its integer subelement
+	void IXmlSerializable.ReadXml( XmlReader r )
+	{
+		// Loading the whole subtree into a document lets the element be found by name wherever the
+		// reader is positioned; external entities are not resolved.
+		XmlDocument doc = new XmlDocument();
+		doc.XmlResolver = null;
+
+		doc.Load( r );
+
+		XmlElement e =
+			doc.SelectSingleNode( this.ElementName ) as XmlElement;
+
+		// A missing element leaves the stored value unchanged rather than resetting it.
+		if (e == null)
+			return;
+
+		// A missing subelement yields zero.
+		this.SetStoredValue( XmlValueIO.GetIntElementValue( e, StringResolver.ResolveString(1755070743), 0 ) );
+	}
+
+	// WriteXml: Writes the elements corresponding to this class in the proper order
+	void IXmlSerializable.WriteXml( XmlWriter w )
+	{
+		w.WriteStartElement( this.ElementName );
+		{
+			XmlValueIO.WriteIntElement( w, StringResolver.ResolveString(1755070743), this.StoredValue() );
+		}
+		w.WriteEndElement();
+	}
+
+	#endregion
+}
+
+#endregion

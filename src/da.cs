@@ -1,0 +1,174 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
+
+// Combo button of word search box
+[System.ComponentModel.ToolboxItem(false)]
+sealed class UniqueItemComboBox : ComboBox {
+	public UniqueItemComboBox(ItemListView dictionary, ListColumn f) {
+		DropDownStyle = ComboBoxStyle.DropDown;
+		System.Collections.Generic.Dictionary<string, bool> strDups = new System.Collections.Generic.Dictionary<string, bool>();
+		// Only the first 1000 rows are scanned, which bounds the work on large dictionaries.
+		for (int i = 0; i < Math.Min(dictionary.Count, 1000); i++) {
+			string item = f.Decode(dictionary.Item(i));
+			// The dictionary drops repeated decoded texts; the box shows each only once.
+			if (!strDups.ContainsKey(item)) {
+				Items.Add(item);
+				strDups[item] = true;
+			}
+		}
+		// Sorted is set after filling, so items are sorted once rather than inserted one by one in
+		// order.
+		Sorted = true;
+		AutoCompleteSource = AutoCompleteSource.ListItems;
+		AutoCompleteMode = AutoCompleteMode.Append;
+	}
+}
+[TypeConverter(typeof(ExpandableObjectConverter))]
+public sealed class TextStyle : ITextStyle {
+	Font fontValue;
+	FontStyle styleValue;
+	Color colorValue;
+	Color backColorValue;
+	public TextStyle() {
+	}
+	public Font GetFont() { return fontValue; }
+	public void SetFont(Font value) { fontValue = value; }
+
+	public FontStyle GetFontStyle() { return styleValue; }
+	public void SetFontStyle(FontStyle value) { styleValue = value; }
+
+	public Color GetForeColor() { return colorValue; }
+	public void SetForeColor(Color value) { colorValue = value; }
+
+	public Color GetBackColor() { return backColorValue; }
+	public void SetBackColor(Color value) { backColorValue = value; }
+}
+// Integer editor for property
+[System.ComponentModel.ToolboxItem(false)]
+sealed class IntegerUpDown : NumericUpDown {
+	public IntegerUpDown() {
+		DecimalPlaces = 0;
+		// The bounds keep any value inside int, so ToInt32 on Value cannot overflow.
+		Minimum = -9999999;
+		Maximum = 9999999;
+	}
+	public int GetIntValue() {
+		return decimal.ToInt32(Value);
+	}
+	public void SetIntValue(int value) {
+		// Values outside the minimum and maximum make NumericUpDown throw.
+		this.Value = value;
+	}
+}
+// bool editor for property
+[System.ComponentModel.ToolboxItem(false)]
+sealed class BooleanComboBox : ComboBox {
+	public BooleanComboBox() {
+		DropDownStyle = ComboBoxStyle.DropDownList;
+		ValueMember = "Tag";
+		System.Collections.ArrayList ret = new System.Collections.ArrayList();
+		ret.Add(new LabeledValue(false, "FALSE"));
+		ret.Add(new LabeledValue(true, "TRUE"));
+		DataSource = ret;
+	}
+}
+// Styled component with layout and render options
+public sealed class StyledComponent : Component, ITextStyle {
+	Font fontValue;
+	FontStyle styleValue;
+	Color colorValue;
+	Color backColorValue;
+	LayoutOptions layout;
+	RenderOptions2 render;
+	public StyledComponent() {
+	}
+	public Font GetFont() { return fontValue; }
+	public void SetFont(Font value) { fontValue = value; }
+
+	public FontStyle GetFontStyle() { return styleValue; }
+	public void SetFontStyle(FontStyle value) { styleValue = value; }
+
+	public Color GetForeColor() { return colorValue; }
+	public void SetForeColor(Color value) { colorValue = value; }
+
+	public Color GetBackColor() { return backColorValue; }
+	public void SetBackColor(Color value) { backColorValue = value; }
+
+	public LayoutOptions GetLayoutOptions() { return layout; }
+	public void SetLayoutOptions(LayoutOptions value) { layout = value; }
+
+	public RenderOptions2 GetRenderOptions() { return render; }
+	public void SetRenderOptions(RenderOptions2 value) { render = value; }
+}
+// Link styles component
+public sealed class LinkStyler : Component {
+	TextStyle HyperLinkInfo;
+	TextStyle RecentLinkInfo;
+	TextStyle VisitedLinkInfo;
+	Cursor HyperLinkCursor;
+	public LinkStyler() {
+		// Defaults are blue links, underline on hover, purple once visited, and a hand cursor.
+		SetLinkStyle(new TextStyle());
+		GetLinkStyle().SetForeColor(Color.Blue);
+		SetHoverStyle(new TextStyle());
+		GetHoverStyle().SetFontStyle(FontStyle.Underline);
+		SetVisitedStyle(new TextStyle());
+		GetVisitedStyle().SetForeColor(Color.Purple);
+		SetLinkCursor(Cursors.Hand);
+	}
+	public TextStyle GetLinkStyle() { return HyperLinkInfo; }
+	public void SetLinkStyle(TextStyle value) { HyperLinkInfo = value; }
+
+	public TextStyle GetHoverStyle() { return RecentLinkInfo; }
+	public void SetHoverStyle(TextStyle value) { RecentLinkInfo = value; }
+
+	public TextStyle GetVisitedStyle() { return VisitedLinkInfo; }
+	public void SetVisitedStyle(TextStyle value) { VisitedLinkInfo = value; }
+
+	public Cursor GetLinkCursor() { return HyperLinkCursor; }
+	public void SetLinkCursor(Cursor value) { HyperLinkCursor = value; }
+}
+
+// Unsigned integer editor for property
+[System.ComponentModel.ToolboxItem(false)]
+sealed class UnsignedUpDown : NumericUpDown {
+	public UnsignedUpDown() {
+		DecimalPlaces = 0;
+		// The minimum of 0 keeps ToUInt32 from failing on negatives.
+		Minimum = 0;
+		Maximum = 9999999;
+	}
+	public uint GetUnsignedValue() {
+		return decimal.ToUInt32(Value);
+	}
+	public void SetUnsignedValue(uint value) {
+		this.Value = value;
+	}
+}
+// Font, colors and scale for the drawing
+[System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
+public sealed class TextAppearance {
+	Font font;
+	Color foreColor;
+	Color backColor;
+	Color borderColor;
+	float scaleFactor;
+	public TextAppearance() { }
+	public Font GetFont() { return font; }
+	public void SetFont(Font value) { font = value; }
+
+	public Color GetForeColor() { return foreColor; }
+	public void SetForeColor(Color value) { foreColor = value; }
+
+	public Color GetBackColor() { return backColor; }
+	public void SetBackColor(Color value) { backColor = value; }
+
+	public Color GetBorderColor() { return borderColor; }
+	public void SetBorderColor(Color value) { borderColor = value; }
+
+	public float GetScaleFactor() { return scaleFactor; }
+	public void SetScaleFactor(float value) { scaleFactor = value; }
+}
