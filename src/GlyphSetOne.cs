@@ -9,7 +9,7 @@ public sealed class GlyphSetOne : CharacterSource
 
     public Bitmap Image
     {
-        get { return ImageResources.Bitmap17; }
+        get { return ImageResources.Bitmap17(); }
     }
 
     public string Title

@@ -10,7 +10,7 @@ public sealed class GlyphSetTwo : CharacterSource
 
     public Bitmap AltImage
     {
-        get { return ImageResources.Bitmap04; }
+        get { return ImageResources.Bitmap04(); }
     }
 
     public string AltTitle

@@ -1,0 +1,6 @@
+using System;
+
+[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+public sealed class ExportAttribute : Attribute
+{
+}

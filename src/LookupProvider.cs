@@ -1,0 +1,7 @@
+public sealed class LookupProvider
+{
+}
+
+public sealed class LookupService
+{
+}

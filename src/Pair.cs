@@ -1,0 +1,3 @@
+public sealed class Pair<T1, T2>
+{
+}
