@@ -574,7 +574,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.shCharListView.Refresh();
     }
 
-    protected override void RefreshContent()
+    protected override void RefreshContents()
     {
         this.shCharListView.RefreshTileSize();
     }

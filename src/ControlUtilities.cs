@@ -4,9 +4,10 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
+using HanziSearcher.GdiSharp;
 
 [DesignTimeVisible(false)]
-internal class GraphicsResources : ComponentBase
+internal partial class GraphicsResources : ComponentBase
 {
     /// <summary>
     /// Shared static drawing objects live for the whole process and must never be disposed by any

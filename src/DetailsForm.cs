@@ -711,7 +711,7 @@ public sealed partial class DetailsForm : Form
     /// </summary>
     private void searchResultFileWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
     {
-        DocumentHelper.AttachStyleSheet(webBrowser.Document, DictionaryFile.BasePath + StringResolver.ResolveString(1755086503));
+        DocumentHelper.AttachStyleSheet(webBrowser.Document, DictionaryFile.BaseDirectory + StringResolver.ResolveString(1755086503));
     }
 
     private void selectIndex(object sender, EventArgs e)

@@ -12,6 +12,7 @@ public sealed class DictionaryFile : IDisposable
 {
     public static readonly string BaseDirectory;
     public static readonly string DefaultFilePath;
+    public static readonly string DefaultFolder, fij, fik;
     private bool ownsStream;
     private bool writable;
     private bool saved;
@@ -21,7 +22,7 @@ public sealed class DictionaryFile : IDisposable
     /// </summary>
     private int version = 4;
     private IList<int> typedBlockOffsets = new List<int>();
-    private KeyIndex keyIndex;
+    private SparseValueTable keyIndex;
     private BinaryRecordStore recordStore;
     private SearchIndex searchIndex;
     private LinkIndex linkIndex;
@@ -192,7 +193,7 @@ public sealed class DictionaryFile : IDisposable
         {
             throw new InvalidOperationException("CharacterInfoDictionary已存在");
         }
-        this.keyIndex = new KeyIndex(this.stream, ranges);
+        this.keyIndex = new SparseValueTable(this.stream, ranges);
     }
     public void InitRecordIndex(ICollection<IndexRange> ranges)
     {
@@ -294,7 +295,7 @@ public sealed class DictionaryFile : IDisposable
         List<DataEntry> list = new List<DataEntry>();
         if (this.keyIndex != null)
         {
-            IntSequence sequence = this.keyIndex.Find(codePoint);
+            IntSequence sequence = this.keyIndex.FindValue(codePoint);
             if (IntSequence.HasPositiveValue(sequence))
             {
                 foreach (int current in sequence.ToList())
@@ -322,7 +323,7 @@ public sealed class DictionaryFile : IDisposable
         {
             this.InitKeyIndex(BlockCatalog.GetRanges());
         }
-        this.keyIndex.Add(codePoint, key);
+        this.keyIndex.SetValue(codePoint, key);
     }
     public void AddKeyEntries(int codePoint, IEnumerable<DataEntry> entries)
     {
@@ -590,7 +591,7 @@ public sealed class DictionaryFile : IDisposable
                     this.searchIndex = new SearchIndex(this.stream, list);
                     break;
                 case ItemFlag.CharacterIndex:
-                    this.keyIndex = new KeyIndex(this.stream, list);
+                    this.keyIndex = new SparseValueTable(this.stream, list);
                     break;
                 default:
                     this.Fail("不符合查詢編制識別碼：" + current.GetKey());
@@ -637,8 +638,8 @@ public sealed class DictionaryFile : IDisposable
         }
         if (this.keyIndex != null && this.keyIndex.GetCount() > 0)
         {
-            this.keyIndex.Finish();
-            foreach (var current in this.keyIndex.GetRangeCounts())
+            this.keyIndex.Save();
+            foreach (var current in this.keyIndex.GetCoveredRanges())
             {
                 if (current.Value != 0)
                 {

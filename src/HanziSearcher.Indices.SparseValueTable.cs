@@ -46,7 +46,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 		this.indexEncodedBytes = AttributeReader.GetValue<int>(data, 1);
 		this.totalIndexedCodepoints = AttributeReader.GetValue<int>(data, 4);
 		// Each entry under key 6 holds the saved attributes of one range section, in the order
-		// SaveInto wrote them.
+		// WriteAttributes wrote them.
 		IList<IList<AttributeEntry>> list = AttributeReader.ChainValues<IList<AttributeEntry>>(data, 6);
 		this.indexTables = new RangeSection[list.Count];
 		for (int i = 0; i < list.Count; i++)
@@ -365,7 +365,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 		}
 	}
 
-	void IAttributeWritable.SaveInto(IList<AttributeEntry> data)
+	void IAttributeWritable.WriteAttributes(IList<AttributeEntry> data)
 	{
 		RecordWriter constructor = new RecordWriter();
 		AttributeReader.SetValue(constructor, 1, this.indexEncodedBytes);

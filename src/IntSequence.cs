@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// A singly linked list of integers. In the binary form each value after the first is stored as a
 /// difference from the one before it.
 /// </summary>
-internal sealed class IntSequence : IBinarySerializable {
+internal sealed partial class IntSequence : IBinarySerializable {
 
     #region Private Fields
     private int code;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 // Sort and view state of a list view
-public sealed class ListViewSortState {
+public sealed partial class ListViewSortState {
 	ItemListView words;
 	ListColumn relevances;
 	SortOrder relevanceSort;

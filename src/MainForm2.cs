@@ -823,7 +823,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         this.resultsView.Refresh();
     }
 
-    protected override void ClearCaches() {
+    protected override void RefreshContents() {
         this.resultsView.RefreshTileSize();
         this.touchPane.RefreshTileSize();
     }

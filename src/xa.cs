@@ -7,9 +7,9 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Package header that is read from and written to an attribute list. The numeric field ids used in
-/// the reading constructor must match the ones used in gbf, or values are lost on a round trip.
+/// the reading constructor must match the ones used in WriteAttributes, or values are lost on a round trip.
 /// </summary>
-public sealed class PackageInfo : IAttributeWritable {
+public sealed partial class PackageInfo : IAttributeWritable {
     private IList<MetaEntry> entries_;
     private IList<FieldDefinition> groups_;
     private IList<string> tags_;
@@ -200,7 +200,7 @@ public sealed class PackageInfo : IAttributeWritable {
     /// Writes into a separate writer first and copies it into fields at the end, so the field order
     /// is fixed by the sequence of calls below.
     /// </summary>
-    void IAttributeWritable.gbf(IList<AttributeEntry> fields) {
+    void IAttributeWritable.WriteAttributes(IList<AttributeEntry> fields) {
         var writer = new RecordWriter();
         AttributeReader.bmv(writer, (byte)1, GetName2());
         AttributeReader.bmv(writer, (byte)2, GetLabel());

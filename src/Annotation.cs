@@ -1,0 +1,6 @@
+using System;
+
+public class Annotation
+{
+	public string Validate(string line) { throw new NotImplementedException(); }
+}

@@ -1,0 +1,9 @@
+using System;
+
+public sealed partial class DetailsForm
+{
+	private sealed partial class DetailsState
+	{
+		public string FormatName(object value) { throw new NotImplementedException(); }
+	}
+}

@@ -1,0 +1,6 @@
+using System;
+
+public static class DocumentName
+{
+	public static string GetFullName(Type t) { throw new NotImplementedException(); }
+}

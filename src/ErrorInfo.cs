@@ -1,0 +1,6 @@
+using System;
+
+public class ErrorInfo
+{
+	public string gjx() { throw new NotImplementedException(); }
+}

@@ -1,0 +1,7 @@
+internal sealed partial class IntSequence
+{
+	public void WriteTo(BinaryStream stream)
+	{
+		((IBinarySerializable)this).Write(stream);
+	}
+}

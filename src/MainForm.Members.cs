@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+public partial class MainForm
+{
+	public void ShowCharacter(int codePoint, bool flag)
+	{
+		throw new NotImplementedException();
+	}
+
+	public void ExecuteCommand(string command, string argument)
+	{
+		throw new NotImplementedException();
+	}
+
+	public static void FillFolderMenu(ToolStripItemCollection items, IEnumerable<string> folders)
+	{
+		throw new NotImplementedException();
+	}
+
+	public RenderOptions GetDefaultSettings()
+	{
+		throw new NotImplementedException();
+	}
+}

@@ -1,0 +1,6 @@
+using System;
+
+public abstract class MetaBase
+{
+	public RecordWriter attributes;
+}

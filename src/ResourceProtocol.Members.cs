@@ -1,0 +1,4 @@
+internal sealed partial class ResourceProtocol
+{
+	private static TokenResolver mapper;
+}

@@ -1,0 +1,7 @@
+using System;
+
+public class Score
+{
+	public Score(int value) { throw new NotImplementedException(); }
+	public Score Increase() { throw new NotImplementedException(); }
+}

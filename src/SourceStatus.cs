@@ -1,0 +1,6 @@
+using System;
+
+public class SourceStatus
+{
+	public bool IsReady() { throw new NotImplementedException(); }
+}

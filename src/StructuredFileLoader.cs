@@ -1,0 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+internal class StructuredFileLoader : LineFileLoader
+{
+	public StructuredFileLoader(IList<FieldDefinition> fields, XmlElement e) { throw new NotImplementedException(); }
+}

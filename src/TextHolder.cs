@@ -1,0 +1,6 @@
+using System;
+
+public class TextHolder
+{
+	public string GetText() { throw new NotImplementedException(); }
+}

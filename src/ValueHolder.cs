@@ -1,0 +1,6 @@
+using System;
+
+public class ValueHolder
+{
+	public object GetValue() { throw new NotImplementedException(); }
+}

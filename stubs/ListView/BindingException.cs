@@ -1,0 +1,8 @@
+// Stands in for the list-view library (a renamed ObjectListView copy): written from its callers on WinForms ListView.
+using System;
+
+public class BindingException : Exception
+{
+	public ComponentBindingSource GetSource() { throw new NotImplementedException(); }
+	public object GetError() { throw new NotImplementedException(); }
+}
