@@ -1,11 +1,14 @@
-using System;
-
 public abstract class CodePoint
 {
 	private int codePoint;
-	public int GetCode() { throw new NotImplementedException(); }
-	public int GetValue() { throw new NotImplementedException(); }
-	public int ToInt32() { throw new NotImplementedException(); }
+
+	public int GetCode() { return this.codePoint; }
+
 	public int GetCodePoint() { return this.codePoint; }
-	public void SetCodePoint(int value) { this.codePoint = value; }
+
+	public int GetValue() { return this.codePoint; }
+
+	public int ToInt32() { return this.codePoint; }
+
+	protected void SetCodePoint(int value) { this.codePoint = value; }
 }

@@ -2,7 +2,18 @@ using System;
 
 public class DataFormatException : Exception
 {
-	public DataFormatException(string message) { throw new NotImplementedException(); }
-	public DataFormatException(string message, string path) { throw new NotImplementedException(); }
-	public string GetPath() { throw new NotImplementedException(); }
+	private string path;
+
+	public DataFormatException(string message)
+		: base(message)
+	{
+	}
+
+	public DataFormatException(string message, string path)
+		: base(message)
+	{
+		this.path = path;
+	}
+
+	public string GetPath() { return this.path; }
 }

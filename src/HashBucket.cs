@@ -1,9 +1,15 @@
-using System;
 using System.Collections.Generic;
 
 internal class HashBucket
 {
-	public HashBucket(string first) { throw new NotImplementedException(); }
-	public void AddDuplication(string s) { throw new NotImplementedException(); }
-	public IList<string> GetItems() { throw new NotImplementedException(); }
+	private List<string> items = new List<string>();
+
+	public HashBucket(string first)
+	{
+		this.items.Add(first);
+	}
+
+	public void AddDuplication(string s) { this.items.Add(s); }
+
+	public IList<string> GetItems() { return this.items; }
 }

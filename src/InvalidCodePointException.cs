@@ -2,5 +2,8 @@ using System;
 
 public class InvalidCodePointException : Exception
 {
-	public InvalidCodePointException(string message) { throw new NotImplementedException(); }
+	public InvalidCodePointException(string message)
+		: base(message)
+	{
+	}
 }

@@ -1,9 +1,17 @@
-using System;
 using System.Collections.Generic;
 
 public class LinkSpan
 {
-	public LinkSpan(string text, IList<int> blockIds) { throw new NotImplementedException(); }
-	public string GetText() { throw new NotImplementedException(); }
-	public IList<int> GetBlockIds() { throw new NotImplementedException(); }
+	private string text;
+	private IList<int> blockIds;
+
+	public LinkSpan(string text, IList<int> blockIds)
+	{
+		this.text = text;
+		this.blockIds = blockIds;
+	}
+
+	public string GetText() { return this.text; }
+
+	public IList<int> GetBlockIds() { return this.blockIds; }
 }

@@ -1,11 +1,18 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
 public class MaterializedList<T> : IEnumerable<T>
 {
-	public MaterializedList(IEnumerable<T> items) { throw new NotImplementedException(); }
-	public int Count { get { throw new NotImplementedException(); } }
-	public IEnumerator<T> GetEnumerator() { throw new NotImplementedException(); }
-	IEnumerator IEnumerable.GetEnumerator() { throw new NotImplementedException(); }
+	private List<T> items;
+
+	public MaterializedList(IEnumerable<T> items)
+	{
+		this.items = new List<T>(items);
+	}
+
+	public int Count { get { return this.items.Count; } }
+
+	public IEnumerator<T> GetEnumerator() { return this.items.GetEnumerator(); }
+
+	IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
 }

@@ -8,8 +8,8 @@ public sealed class SymbolCatalog : SyllableBase
 	public static string[] altHeads;
 	public static char[] endings;
 	public static SyllableBase Parse(string name) { throw new NotImplementedException(); }
-	public override SyllableBase CreateSyllable(int value) { throw new NotImplementedException(); }
-	protected override string[] HeadTable { get { throw new NotImplementedException(); } }
-	protected override string[] BodyTable { get { throw new NotImplementedException(); } }
-	protected override string[] TailTable { get { throw new NotImplementedException(); } }
+	public override SyllableBase CreateSyllable(int value) { return CreateFromValue<SymbolCatalog>(value); }
+	protected override string[] HeadTable { get { return heads; } }
+	protected override string[] BodyTable { get { return bodies; } }
+	protected override string[] TailTable { get { return tails; } }
 }
