@@ -7,9 +7,6 @@ using System.Windows.Forms;
 
 public class ItemListView : ListView, ISupportInitialize, IResultSource
 {
-	private IEnumerable objects;
-	private IEnumerable items;
-	private PredicateFilter filter;
 	void ISupportInitialize.BeginInit() { }
 	void ISupportInitialize.EndInit() { }
 	public object GetGroupTag() { throw new NotImplementedException(); }
@@ -22,10 +19,10 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public ListView.ColumnHeaderCollection GetHeaderColumns() { throw new NotImplementedException(); }
 	public ListView.ColumnHeaderCollection GetHeaderCollection() { throw new NotImplementedException(); }
 	public ListColumn GetColumn(int index) { throw new NotImplementedException(); }
-	public IEnumerable GetObjects() { return this.objects; }
-	public void SetObjects(IEnumerable objects) { this.objects = objects; }
-	public IEnumerable GetItems() { return this.items; }
-	public void SetItems(IEnumerable objects) { this.items = objects; }
+	public IEnumerable GetObjects() { throw new NotImplementedException(); }
+	public void SetObjects(IEnumerable objects) { throw new NotImplementedException(); }
+	public IEnumerable GetItems() { throw new NotImplementedException(); }
+	public void SetItems(IEnumerable objects) { throw new NotImplementedException(); }
 	public void AddItems(ICollection objects) { throw new NotImplementedException(); }
 	public void InsertObjects(int index, ICollection objects) { throw new NotImplementedException(); }
 	public void ClearItems() { throw new NotImplementedException(); }
@@ -45,8 +42,8 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void Regroup() { throw new NotImplementedException(); }
 	public void SetTopIndex(int index) { throw new NotImplementedException(); }
 	public void SelectValue(object value) { throw new NotImplementedException(); }
-	public PredicateFilter GetFilter() { return this.filter; }
-	public void SetFilter(PredicateFilter filter) { this.filter = filter; }
+	public PredicateFilter GetFilter() { throw new NotImplementedException(); }
+	public void SetFilter(PredicateFilter filter) { throw new NotImplementedException(); }
 	public void SetView(View view) { throw new NotImplementedException(); }
 	public void SetViewMode(View view) { throw new NotImplementedException(); }
 	public void SetViewMode(ItemListView.ViewMode mode) { throw new NotImplementedException(); }
