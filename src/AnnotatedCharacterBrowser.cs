@@ -342,7 +342,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 				continue;
 			}
 			foreach(FilterOption<bool> option in context.GetFilterOptions()) {
-				var ddmi = new ToolStripMenuItem(option.GetCaption());
+				var ddmi = new ToolStripMenuItem(option.GetName());
 				ddmi.Checked = results.GetProvider().GetActiveFilters().Contains(option);
 				ddmi.Tag = option;
 				items.Add(ddmi);
@@ -372,7 +372,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 				continue;
 			}
 			foreach(FilterOption<bool> option in context.GetFilterOptions()) {
-				var ddmi = new ToolStripMenuItem(option.GetCaption());
+				var ddmi = new ToolStripMenuItem(option.GetName());
 				ddmi.Checked = filtersApplied.Contains(option);
 				ddmi.Tag = option;
 				items.Add(ddmi);

@@ -21,7 +21,7 @@ internal sealed class BinaryRecordStore : IAttributeWritable
     internal BinaryRecordStore(BinaryStream stream, IList<AttributeEntry> attributes)
     {
         this.stream = stream;
-        index = new SparseValueTable(stream, AttributeReader.Find<IList<AttributeEntry>>(attributes, 112));
+        index = new SparseValueTable(stream, AttributeReader.GetValue<IList<AttributeEntry>>(attributes, 112));
     }
 
     public int GetCount()
@@ -127,6 +127,6 @@ internal sealed class BinaryRecordStore : IAttributeWritable
     {
         // The index is stored under attribute key 112, the same key the attribute constructor
         // reads.
-        AttributeReader.Write(attributes, 112, index);
+        AttributeReader.AddValue(attributes, 112, index);
     }
 }

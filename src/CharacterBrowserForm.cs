@@ -291,7 +291,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
             {
                 foreach (int code in this.radicalCode[key])
                 {
-                    if (!ResourceData.HasRelation(code, (CharacterVariant)criteria.GetVariantMode()) && Array.IndexOf<Dict.UnihanBlock>(criteria.GetBlocks(), BlockCatalog.GetBlockOf(code)) != -1)
+                    if (!ResourceData.HasRelation(code, (CharacterVariant)criteria.GetVariantMode()) && Array.IndexOf<Dict.UnihanBlock>(criteria.GetBlocks(), BlockCatalog.GetBlock(code)) != -1)
                     {
                         entries.Add(new CodePointEntry(code, this.dicSource.GetSyllable(key)));
                     }
@@ -490,7 +490,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
             {
                 foreach (FilterOption<bool> option in context.GetFilterOptions())
                 {
-                    ToolStripMenuItem menuItem = new ToolStripMenuItem(option.GetText());
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(option.GetName());
                     menuItem.Checked = this.shCharListView.GetProvider().GetFilters().Contains(option);
                     menuItem.Tag = option;
                     items.Add(menuItem);
@@ -526,7 +526,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
             {
                 foreach (FilterOption<bool> option in context.GetFilterOptions())
                 {
-                    ToolStripMenuItem menuItem = new ToolStripMenuItem(option.GetText());
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(option.GetName());
                     menuItem.Checked = this.displayFilters.Contains(option);
                     menuItem.Tag = option;
                     items.Add(menuItem);
@@ -874,7 +874,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
 
     private static object GetBlockKey(CodePoint item)
     {
-        return BlockCatalog.GetBlockOf(item.GetCode());
+        return BlockCatalog.GetBlock(item.GetCode());
     }
 
     private string FormatBody(object value)

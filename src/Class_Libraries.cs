@@ -184,7 +184,7 @@ public partial class IndexRange : IEnumerable<int>, IAttributeWritable
 	/// rather than the end.
 	/// </summary>
 	internal IndexRange(IList<AttributeEntry> entries)
-		: this(AttributeReader.Read<string>(entries, 1), AttributeReader.Read<int>(entries, 2), AttributeReader.Read<int>(entries, 3))
+		: this(AttributeReader.GetValue<string>(entries, 1), AttributeReader.GetValue<int>(entries, 2), AttributeReader.GetValue<int>(entries, 3))
 	{
 	}
 

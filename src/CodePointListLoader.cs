@@ -40,7 +40,7 @@ internal sealed class CodePointListLoader : LineFileLoader
     {
         // The list is named by the "file" attribute, or by the source file's name when that
         // attribute is absent. Membership is tracked across all known blocks.
-        FilterOption<bool> occurrences = new FilterOption<bool>(GetListName() ?? Path.GetFileNameWithoutExtension(reader.SourcePath), RangeTypes.FromBlocks<bool>(BlockCatalog.GetBlocks()));
+        FilterOption<bool> occurrences = new FilterOption<bool>(GetListName() ?? Path.GetFileNameWithoutExtension(reader.SourcePath), RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
         SourceDocument document = reader.Document;
 
         while (sr.Peek() != -1)
@@ -66,11 +66,11 @@ internal sealed class CodePointListLoader : LineFileLoader
                 // comments.
                 if (line.Length != 0 && line[0] != '#')
                 {
-                    foreach (int cp in CodePointParser.GetCodePoints(line))
+                    foreach (int cp in CodePointParser.ToUTF32Array(line))
                     {
                         // Only characters that belong to a CJK Unihan block are recorded;
                         // duplicate characters simply set the same entry again.
-                        if (BlockCatalog.GetUnihanBlock(cp) != UnihanBlock.NoneCjk)
+                        if (BlockCatalog.GetBlock(cp) != UnihanBlock.NoneCjk)
                         {
                             occurrences.Set(cp, true);
                         }

@@ -650,7 +650,7 @@ public sealed partial class DetailsForm : Form
         visibleBinding.SetSetter((field, value) => field.SetVisible((bool)value));
 
         var optionBinding = new Binding<FilterOption<bool>>(cdtjColumnHeaderHanzi);
-        optionBinding.SetGetter(option => option.GetValue());
+        optionBinding.SetGetter(option => option.GetName());
 
         columnHeaderHanzi.SetFormatter(new FormatDelegate(state.FormatName));
 

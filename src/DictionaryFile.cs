@@ -12,7 +12,10 @@ public sealed class DictionaryFile : IDisposable
 {
     public static readonly string BaseDirectory;
     public static readonly string DefaultFilePath;
-    public static readonly string DefaultFolder, fij, fik;
+    /// <summary>
+    /// The user dictionaries' folder, and the folder of the bundled data files.
+    /// </summary>
+    public static readonly string DefaultFolder, fik;
     private bool ownsStream;
     private bool writable;
     private bool saved;
@@ -280,7 +283,7 @@ public sealed class DictionaryFile : IDisposable
     {
         // The offset is recorded before the block is written, so it points at the block's start.
         // Its position in the list is the block number that the packed keys refer to.
-        this.blockOffsets.Add(this.stream.GetBlockOffset());
+        this.blockOffsets.Add(this.stream.GetPosition());
         this.blockBytes += this.currentBlock.GetCount();
         this.currentBlock.WriteTo(this.stream);
         this.blockCount++;
@@ -455,7 +458,7 @@ public sealed class DictionaryFile : IDisposable
     /// </summary>
     public void WriteTypedBlock<T>(FilterOption<T> option) where T : struct
     {
-        this.typedBlockOffsets.Add(this.stream.GetOffset());
+        this.typedBlockOffsets.Add(this.stream.GetPosition());
         this.stream.WriteString(option.GetName());
         // Only storages with items are counted and written. The count must equal the number
         // actually written, or ReadTypedBlock reads the wrong number of storages.
@@ -609,6 +612,10 @@ public sealed class DictionaryFile : IDisposable
     /// </summary>
     public void Save()
     {
+        if (this.currentBlock.GetCount() > 0)
+        {
+            this.FlushBlock();
+        }
         RecordWriter records = new RecordWriter();
         // Records the end of the data area. Load seeks back here before building sections, so the
         // trailer must follow it.
@@ -767,5 +774,7 @@ public sealed class DictionaryFile : IDisposable
     {
         DictionaryFile.BaseDirectory = LinkBuilder.NormalizeDirectory(AppDomain.CurrentDomain.BaseDirectory);
         DictionaryFile.DefaultFilePath = DictionaryFile.BaseDirectory + "字典.hzx";
+        DictionaryFile.DefaultFolder = LinkBuilder.NormalizeDirectory(DictionaryFile.BaseDirectory + "Dictionaries");
+        DictionaryFile.fik = LinkBuilder.NormalizeDirectory(DictionaryFile.BaseDirectory + "Data");
     }
 }

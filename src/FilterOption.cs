@@ -1,15 +1,50 @@
 using System;
+using System.Collections.Generic;
 
+/// <summary>
+/// A named set of values by code point, kept in one storage per block.
+/// </summary>
 public class FilterOption<T> where T : struct
 {
-	public FilterOption(string name, IValueStorage<T>[] items) { throw new NotImplementedException(); }
-	public string GetName() { throw new NotImplementedException(); }
-	public string GetCaption() { throw new NotImplementedException(); }
-	public string GetText() { throw new NotImplementedException(); }
-	public string Description() { throw new NotImplementedException(); }
-	public object GetValue() { throw new NotImplementedException(); }
-	public IValueStorage<T>[] GetItems() { throw new NotImplementedException(); }
-	public bool Matches(int codePoint) { throw new NotImplementedException(); }
-	public void Set(int codePoint, T value) { throw new NotImplementedException(); }
-	public int Count { get { throw new NotImplementedException(); } }
+	private string name;
+	private IValueStorage<T>[] items;
+
+	public FilterOption(string name, IValueStorage<T>[] items)
+	{
+		this.name = name;
+		this.items = items;
+	}
+
+	public string GetName() { return this.name; }
+
+	public IValueStorage<T>[] GetItems() { return this.items; }
+
+	public bool Matches(int codePoint)
+	{
+		foreach (IValueStorage<T> item in this.items)
+			if (item.Covers(codePoint))
+				return !EqualityComparer<T>.Default.Equals(item.Get(codePoint), default(T));
+		return false;
+	}
+
+	public void Set(int codePoint, T value)
+	{
+		foreach (IValueStorage<T> item in this.items)
+			if (item.Covers(codePoint))
+				item.Set(codePoint, value);
+	}
+
+	/// <summary>
+	/// The number of code points with a value.
+	/// </summary>
+	public int Count
+	{
+		get
+		{
+			int count = 0;
+			foreach (IValueStorage<T> item in this.items)
+				count += item.GetCount();
+			return count;
+		}
+	}
 }

@@ -891,7 +891,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         using (Graphics graphics = Graphics.FromImage(bitmap))
         using (var font = new FontHandle(settings.FontFamily, fontSize, settings.Antialias))
         {
-            string text = char.ConvertFromUtf32(CollectionHelper.FirstItem(settings.GetCodePoints()));
+            string text = char.ConvertFromUtf32(CollectionHelper.GetFirst(settings.GetCodePoints()));
             foreach (int codePoint in settings.GetCodePoints())
             {
                 // Each code point starts from a cleared bitmap, so no pixels from the glyph before
@@ -975,7 +975,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             {
                 graphics.TextRenderingHint = TextRenderingHint.SingleBitPerPixel;
             }
-            string text = char.ConvertFromUtf32(CollectionHelper.FirstItem(settings.GetCodePoints()));
+            string text = char.ConvertFromUtf32(CollectionHelper.GetFirst(settings.GetCodePoints()));
             SizeF sizeF = graphics.MeasureString(text, font);
             // A font size below 1 means fit to height. The first glyph is measured at 100 px and
             // scaled, e.g. image height 64 and measured height 120 give 100*64/120 ≈ 53.3 px.

@@ -59,7 +59,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 		if (this.offset != 0)
 		{
 			this.dictionary.Seek(this.offset);
-			using (MemoryStream input = new MemoryStream(this.dictionary.GetBytes(), false))
+			using (MemoryStream input = new MemoryStream(this.dictionary.ReadBytes(), false))
 			{
 				using (BinaryStream es = new BinaryStream(input))
 				{
@@ -75,7 +75,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				}
 			}
 		}
-		this.dictionary.MoveTo(current);
+		this.dictionary.Seek(current);
 	}
 
 	public RecordWriter GetExtras()
@@ -124,7 +124,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				{
 					return this.HasValueFor(v);
 				});
-				if (CollectionHelper.IsNotNullOrEmpty<int>(collection))
+				if (CollectionHelper.HasItems<int>(collection))
 				{
 					num *= collection.Count + 1;
 					// Stops multiplying once the product passes 1024, so the result is only exact
@@ -166,9 +166,9 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 			if (this.perCodepoint)
 				for (int i = 0; i < count; i++)
 				{
-					if (this.dictionary.ReadFixed(1) == 0)
-						this.dictionary.ReadFixed(this.indexEncodedBytes);
-					else this.dictionary.ReadFixed(this.indexEncodedBytes);
+					if (this.dictionary.ReadInt(1) == 0)
+						this.dictionary.ReadInt(this.indexEncodedBytes);
+					else this.dictionary.ReadInt(this.indexEncodedBytes);
 				}
 		}
 		return dictionary;
@@ -188,16 +188,16 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				// A cell takes indexEncodedBytes bytes, plus one compression-code byte when
 				// perCodepoint is set. For example, with 3-byte offsets, cell 5 starts 5 x 4 = 20
 				// bytes past the range start.
-				this.dictionary.MoveTo(indexTable.Start, (this.perCodepoint ? 1 + this.indexEncodedBytes : this.indexEncodedBytes) * num);
+				this.dictionary.Seek(indexTable.Start, (this.perCodepoint ? 1 + this.indexEncodedBytes : this.indexEncodedBytes) * num);
 				IntSequence result = null;
 				if (this.perCodepoint)
 				{
-					CodecInfo.CompressionCode code;
+					TypeCodes.CompressionCode code;
 					// A non-zero code means the cell points at a compressed sequence; a sequence
 					// with no positive value counts as absent.
 					if ((code = this.dictionary.ReadCompressionCode()) != 0)
 					{
-						this.dictionary.MoveTo(this.dictionary.ReadFixed(this.indexEncodedBytes));
+						this.dictionary.Seek(this.dictionary.ReadInt(this.indexEncodedBytes));
 						result = new IntSequence(this.dictionary, code);
 						if (!IntSequence.HasPositiveValue(result))
 							result = null;
@@ -206,7 +206,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				}
 				// Without a compression code the cell holds the value itself, and zero means no
 				// value.
-				num = this.dictionary.ReadFixed(this.indexEncodedBytes);
+				num = this.dictionary.ReadInt(this.indexEncodedBytes);
 				if (num > 0)
 					result = new IntSequence(num);
 				return result;
@@ -300,7 +300,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 						IntSequence bitString = grid[j];
 						if (bitString != null && bitString.HasNext())
 						{
-							int num5 = this.dictionary.GetWritePosition();
+							int num5 = this.dictionary.GetPosition();
 							bitString.WriteCompressed(this.dictionary, false);
 							grid[j] = new IntSequence(num5, bitString);
 						}
@@ -308,7 +308,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				}
 				// Only the span from Cmin to Cmax is written, so a reader must use the same span
 				// to compute cell positions.
-				indexTable.Start = this.dictionary.StartBlock();
+				indexTable.Start = this.dictionary.GetPosition();
 				for (int k = num; k < num2; k++)
 				{
 					IntSequence bitString2 = grid[k];
@@ -316,13 +316,13 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 					{
 						this.dictionary.WriteCompressionCode(bitString2 != null && bitString2.HasNext() ? bitString2.GetNext().GetCompressionCode() : 0);
 					}
-					this.dictionary.WriteFixed((bitString2 != null) ? bitString2.GetValue() : 0, this.indexEncodedBytes);
+					this.dictionary.WriteInt((bitString2 != null) ? bitString2.GetValue() : 0, this.indexEncodedBytes);
 				}
 			}
 		}
 		if (this.sparseGrid != null || list.Count > 0)
 		{
-			this.offset = this.dictionary.StartBlock();
+			this.offset = this.dictionary.GetPosition();
 			using (MemoryStream memoryStream = new MemoryStream())
 			{
 				using (BinaryStream entryStream = new BinaryStream(memoryStream))
@@ -359,7 +359,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 							}
 						}
 					}
-					this.dictionary.WriteBlock(memoryStream.ToArray(), Dict.CompressionAlgorithm.Zlib);
+					this.dictionary.WriteCompressed(memoryStream.ToArray(), Dict.CompressionAlgorithm.Zlib);
 				}
 			}
 		}
@@ -368,19 +368,19 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 	void IAttributeWritable.WriteAttributes(IList<AttributeEntry> data)
 	{
 		RecordWriter constructor = new RecordWriter();
-		AttributeReader.SetValue(constructor, 1, this.indexEncodedBytes);
+		AttributeReader.AddValue(constructor, 1, this.indexEncodedBytes);
 		if (this.perCodepoint)
-			AttributeReader.SetValue(constructor, 3, true);
+			AttributeReader.AddValue(constructor, 3, true);
 		if (this.offset != 0)
-			AttributeReader.SetValue(constructor, 2, this.offset);
-		AttributeReader.SetValue(constructor, 4, this.totalIndexedCodepoints);
+			AttributeReader.AddValue(constructor, 2, this.offset);
+		AttributeReader.AddValue(constructor, 4, this.totalIndexedCodepoints);
 		foreach (RangeSection indexTable in this.indexTables)
 		{
 			// Ranges that were never written, whether empty or moved to the sparse block, keep
 			// Start at zero and are left out.
 			if (indexTable.Start != 0)
-				AttributeReader.SetValue(constructor, 6, indexTable);
+				AttributeReader.AddValue(constructor, 6, indexTable);
 		}
-		CollectionHelper.Add<AttributeEntry>(data, constructor);
+		CollectionHelper.AddRange<AttributeEntry>(data, constructor);
 	}
 }

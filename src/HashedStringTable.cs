@@ -52,16 +52,16 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		// The bucket index must use the same hash and modulus as WriteCache, or lookups land in
 		// the wrong bucket after a save.
 		int strHashCode = HashFunctions.FNV1Hash32(input) % strCount;
-		_in.SetPosition(strOffsetsOffset, strHashCode * 4);
-		int strOffset = _in.ReadDirect(4);
+		_in.Seek(strOffsetsOffset, strHashCode * 4);
+		int strOffset = _in.ReadInt(4);
 		// A zero offset marks an empty bucket, because the first group is written after the 4-byte
 		// group count and never sits at offset 0.
 		if (strOffset == 0) return null;
-		_in.SetPosition(strGroupsOffset, strOffset);
+		_in.Seek(strGroupsOffset, strOffset);
 
 		// Every entry in the group is read in full, even on a miss, so the stream moves on to the
 		// next string.
-		int groupSize = _in.ReadUCode();
+		int groupSize = _in.ReadPackedInt();
 		for (int i = groupSize - 1; i >= 0; i--) {
 			string str = ReadEncodedString(_in);
 			IntSequence item = new IntSequence(_in);
@@ -74,7 +74,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	internal string ReadKeyAt(int index) {
 		// The index is a byte offset relative to the string groups, such as one stored by
 		// GetEntries, not an ordinal.
-		_in.SetPosition(strGroupsOffset, index);
+		_in.Seek(strGroupsOffset, index);
 		return ReadEncodedString(_in);
 	}
 
@@ -82,7 +82,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	internal IList<string> ReadKeys(List<int> indices) {
 		string[] ret = new string[indices.Count];
 		for (int i = 0; i < ret.Length; i++) {
-			_in.SetPosition(strGroupsOffset, indices[i]);
+			_in.Seek(strGroupsOffset, indices[i]);
 			ret[i] = ReadEncodedString(_in);
 		}
 		return ret;
@@ -107,11 +107,11 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		// unknown.
 		if (strGroupsOffset == 0 || wordCount == 0) throw new DataFormatException("Metadata was not defined.");
 		_in.Seek(strGroupsOffset);
-		int groupCount = _in.ReadDirect(4);
+		int groupCount = _in.ReadInt(4);
 		KeyValuePair<string, IntSequence>[] _enum = new KeyValuePair<string, IntSequence>[wordCount];
 		int index = -1;
 		for (int i = groupCount - 1; i >= 0; i--) {
-			for (int j = _in.ReadUCode() - 1; j >= 0; j--) {
+			for (int j = _in.ReadPackedInt() - 1; j >= 0; j--) {
 				// This offset is taken before the string is read, so it points at the key and can
 				// be passed back to ReadKeyAt.
 				int base2 = _in.GetPosition() - strGroupsOffset;
@@ -188,32 +188,32 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	void WriteRefTable(CodePointCount[] arr) {
 		// The offset must be saved before writing, since it is stored as attribute 83 and read
 		// back by LoadAttributes.
-		refTableOffset = _in.GetOffset();
+		refTableOffset = _in.GetPosition();
 		testTable = new Dictionary<int, int>(refTableCount);
 		int writeTest = -1;
 		using (MemoryStream ms = new MemoryStream(refTableCount * 3)) {
 			using (BinaryStream _out = new BinaryStream(ms)) {
-				_out.WriteUCode(refTableCount);
+				_out.WritePackedInt(refTableCount);
 				foreach (CodePointCount elem in arr) {
 					// Three bytes hold any code point up to 0x10FFFF.
-					_out.WriteDirect(elem.GetCode(), 3); // Write character code
+					_out.WriteInt(elem.GetCode(), 3); // Write character code
 					// testTable maps a code point back to its position in the sorted array;
 					// WriteString uses it through BinarySearch.
 					testTable.Add(elem.GetCode(), ++writeTest);
 				}
 				ms.Flush();
-				_in.Write(ms.ToArray(), Dict.CompressionAlgorithm.Zlib); // Create reference table
+				_in.WriteCompressed(ms.ToArray(), Dict.CompressionAlgorithm.Zlib); // Create reference table
 			}
 		}
 	}
 
 	// Write string table
 	int[] WriteStringTables(HashBucket[] gts) {
-		strGroupsOffset = _in.GetOffset();
+		strGroupsOffset = _in.GetPosition();
 		// Group offsets are relative to this position, which matches the base that FindEntry gives
 		// to SetPosition.
-		long xx = _in.GetObjectPosition();
-		_in.WriteDirect(gts.Length - cntDuplication, 4);
+		long xx = _in.GetPosition();
+		_in.WriteInt(gts.Length - cntDuplication, 4);
 		int[] strOffsets = new int[gts.Length];
 
 		// Write element
@@ -221,12 +221,12 @@ sealed partial class HashedStringTable : IAttributeWritable {
 			HashBucket gt = gts[i]; // string store
 			if (gt == null) continue;
 			// Current string offset
-			strOffsets[i] = (int)(_in.GetObjectPosition() - xx);
+			strOffsets[i] = (int)(_in.GetPosition() - xx);
 
 			IList<string> list = gt.GetItems(); // getting duplication items
-			_in.WriteUCode(list.Count); // Writes strings group length
+			_in.WritePackedInt(list.Count); // Writes strings group length
 			foreach (string str in list) {
-				int strOffsetPos = (int)(_in.GetObjectPosition() - xx);
+				int strOffsetPos = (int)(_in.GetPosition() - xx);
 				WriteString(_in, str);
 				IntSequence item = strings[str];
 				item.WriteCompressed(_in, true);
@@ -237,7 +237,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		}
 		Console.WriteLine("word count with the same character code : " + cntDuplication);
 		Console.WriteLine("max word count with the same character code : " + maxGroupSize);
-		Console.WriteLine("Appearance word count of the same character code : " + (int)(_in.GetObjectPosition() - xx));
+		Console.WriteLine("Appearance word count of the same character code : " + (int)(_in.GetPosition() - xx));
 		return strOffsets;
 	}
 
@@ -258,10 +258,10 @@ sealed partial class HashedStringTable : IAttributeWritable {
 
 	// Write string group offset table
 	void WriteStringGroupOffsetOffset(int[] arrGroupOffset) {
-		strOffsetsOffset = _in.GetOffset(); // Create string group offset
+		strOffsetsOffset = _in.GetPosition(); // Create string group offset
 		int test = 0;
 		foreach (int offset in arrGroupOffset) {
-			_in.WriteDirect(offset, 4);
+			_in.WriteInt(offset, 4);
 			test += 4;
 		}
 		Console.WriteLine("Number of items in StrOffsets and GroupOffsetOffset test: " + test);
@@ -287,25 +287,25 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		strCount = AttributeReader.GetRequired<int>(mt, (byte)97);
 		strOffsetsOffset = AttributeReader.GetRequired<int>(mt, (byte)98);
 		strGroupsOffset = AttributeReader.GetRequired<int>(mt, (byte)99);
-		refTableOffset = AttributeReader.GetOrDefault<int>(mt, 83, 0);
+		refTableOffset = AttributeReader.GetValueOrDefault<int>(mt, 83, 0);
 		// A zero or missing offset means strings are stored plain, and refTableCount stays 0.
 		if (refTableOffset > 0) {
 			// The stream position is restored afterwards, so loading attributes does not disturb
 			// the caller's reading.
-			long position = _in.GetObjectPosition();
+			long position = _in.GetPosition();
 			_in.Seek(refTableOffset);
-			using (MemoryStream ms = new MemoryStream(_in.ReadCompressedBlock(), false)) {
+			using (MemoryStream ms = new MemoryStream(_in.ReadBytes(), false)) {
 				using (BinaryStream reader = new BinaryStream(ms)) {
-					int refCount = reader.ReadUCode();
+					int refCount = reader.ReadPackedInt();
 					// The count inside the compressed block must equal attribute 82; a mismatch
 					// rejects the file.
 					if (refCount != AttributeReader.GetRequired<int>(mt, (byte)82)) throw new DataFormatException("Illegal dictionary format.");
 					refTableCount = refCount;
 					refTable = new int[refCount];
-					for (int i = 0; i < refCount; i++) refTable[i] = reader.ReadDirect(3);
+					for (int i = 0; i < refCount; i++) refTable[i] = reader.ReadInt(3);
 				}
 			}
-			_in.SetPosition(position);
+			_in.Seek(position);
 		}
 	}
 

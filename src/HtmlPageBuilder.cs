@@ -366,7 +366,7 @@ internal static class HtmlPageBuilder
         // ConvertFromUtf32 throws for surrogate code points or values above the Unicode range.
         string s = char.ConvertFromUtf32(recordCode);
         HtmlElement l2 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755086519), s);
-        l2.Style = StringResolver.ResolveString(1755064043) + style.GetBlockStyle(BlockCatalog.FindBlock(recordCode)).GetColor() + StringResolver.ResolveString(1755082922);
+        l2.Style = StringResolver.ResolveString(1755064043) + style.GetBlockStyle(BlockCatalog.GetBlock(recordCode)).GetColor() + StringResolver.ResolveString(1755082922);
         HtmlElement l3 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755064060));
         AddNode(l3, StringResolver.ResolveString(1755064015), recordCode.ToString() + StringResolver.ResolveString(1755064024) + BlockCatalog.GetHexText(recordCode) + StringResolver.ResolveString(1755064017));
         // Upper and lower case rows appear only when the case mapping changes the character.

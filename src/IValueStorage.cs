@@ -6,4 +6,7 @@ public interface IValueStorage<T>
 	int Start { get; }
 	int GetCount();
 	byte[] GetData(bool compact);
+	bool Covers(int codePoint);
+	T Get(int codePoint);
+	void Set(int codePoint, T value);
 }

@@ -1,9 +1,44 @@
 using System;
 using System.IO;
 
+/// <summary>
+/// A named file embedded in a dictionary file. A link to add holds its bytes; a link found in an
+/// opened file reads them from its block when asked.
+/// </summary>
 public class Link
 {
-	public Stream GetAppendix() { throw new NotImplementedException(); }
-	public byte[] hzj() { throw new NotImplementedException(); }
-	public Stream hzk() { throw new NotImplementedException(); }
+	private string name;
+	private byte[] data;
+	private BinaryStream stream;
+	private int offset;
+
+	public Link(string name, byte[] data)
+	{
+		this.name = name;
+		this.data = data;
+	}
+
+	internal Link(string name, BinaryStream stream, int offset)
+	{
+		this.name = name;
+		this.stream = stream;
+		this.offset = offset;
+	}
+
+	public string GetName() { return this.name; }
+
+	public Stream GetAppendix()
+	{
+		return new MemoryStream(hzj(), false);
+	}
+
+	public byte[] hzj()
+	{
+		if (this.data == null)
+		{
+			this.stream.Seek((long)this.offset);
+			return this.stream.ReadBytes();
+		}
+		return this.data;
+	}
 }

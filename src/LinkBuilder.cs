@@ -1,8 +1,13 @@
 using System;
+using System.IO;
 
 public static class LinkBuilder
 {
-	public static string NormalizeDirectory(string path) { throw new NotImplementedException(); }
+	public static string NormalizeDirectory(string path)
+	{
+		return path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;
+	}
+
 	public static string Combine(string a, string b) { throw new NotImplementedException(); }
 	public static string GetTitle(string keyword) { throw new NotImplementedException(); }
 	public static string GetText(string keyword) { throw new NotImplementedException(); }

@@ -802,7 +802,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         UiHelper.ClearItems(items);
         foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlagsFlags()) {
             foreach(FilterOption<bool> _ in info.GetSearchFlagsFlags())
-                items.Add(new ToolStripMenuItem(_.Description()) {
+                items.Add(new ToolStripMenuItem(_.GetName()) {
                     Checked = this.resultsView.GetProvider().Flags().Contains(_),
                     Tag = _
                 });

@@ -37,7 +37,7 @@ public sealed class MetaEntry : MetaBase, IAttributeWritable
     }
     void IAttributeWritable.WriteAttributes(IList<AttributeEntry> target)
     {
-        CollectionHelper.AddItems<AttributeEntry>(target, new AttributeEntry[]
+        CollectionHelper.AddRange<AttributeEntry>(target, new AttributeEntry[]
         {
             new AttributeEntry(1, GetEntryName()),
             new AttributeEntry(2, GetEntryValue())

@@ -20,10 +20,4 @@ public class SearchOptions
 	public void SetFirstMode(byte v) { this.firstMode = v; }
 	public byte GetSecondMode() { return this.secondMode; }
 	public void SetSecondMode(byte v) { this.secondMode = v; }
-	public bool UseVariants() { throw new NotImplementedException(); }
-	public bool UseSemanticVariants() { throw new NotImplementedException(); }
-	public int GetMinLength() { throw new NotImplementedException(); }
-	public int GetMaxLength() { throw new NotImplementedException(); }
-	public bool RequireFirstMatch() { throw new NotImplementedException(); }
-	public bool RequireLastMatch() { throw new NotImplementedException(); }
 }

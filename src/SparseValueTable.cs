@@ -6,9 +6,30 @@ internal sealed partial class SparseValueTable
 {
 	private RecordWriter attributes;
 
+	/// <summary>
+	/// Every spelling of the code points with each one kept or replaced by a variant that this
+	/// table covers, as CountCombinations counts them.
+	/// </summary>
 	internal string[] FindWords(int[] codePoints)
 	{
-		throw new NotImplementedException();
+		List<string> words = new List<string>();
+		words.Add(string.Empty);
+		foreach (int codePoint in codePoints)
+		{
+			List<int> options = new List<int>();
+			options.Add(codePoint);
+			ICollection<int> candidates = ResourceData.GetCandidates(codePoint, CharacterVariant.AllVariants);
+			if (candidates != null)
+				foreach (int candidate in candidates)
+					if (candidate != codePoint && this.HasValueFor(candidate))
+						options.Add(candidate);
+			List<string> longer = new List<string>(words.Count * options.Count);
+			foreach (string word in words)
+				foreach (int option in options)
+					longer.Add(word + char.ConvertFromUtf32(option));
+			words = longer;
+		}
+		return words.ToArray();
 	}
 
 	internal void WriteSubset(StreamWriter writer, int[] groups)
@@ -30,9 +51,13 @@ internal sealed partial class SparseValueTable
 
 		internal int PopulatedCodepointCount { get { return filledCells; } set { filledCells = value; } }
 
+		/// <summary>
+		/// Stores the written Cmin..Cmax span as the range, so a loaded table counts cells from Cmin.
+		/// </summary>
 		void IAttributeWritable.WriteAttributes(IList<AttributeEntry> attributes)
 		{
-			throw new NotImplementedException();
+			((IAttributeWritable)SearchLocation.WithRange(Cmin, Cmax - Cmin + 1)).WriteAttributes(attributes);
+			attributes.Add(new AttributeEntry(16, Start));
 		}
 	}
 }

@@ -1,10 +1,15 @@
+/// <summary>
+/// The shape of a stored IntSequence by its length. Every shape is non-zero, so a zero code byte
+/// means an inline value with no sequence behind it.
+/// </summary>
 public class TypeCodes
 {
 	public enum CompressionCode
 	{
-		Single = 0,
-		Pair = 1,
-		Triple = 2,
-		Sequence = 3
+		None = 0,
+		Single = 1,
+		Pair = 2,
+		Triple = 3,
+		Sequence = 4
 	}
 }

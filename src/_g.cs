@@ -20,9 +20,9 @@ internal sealed class SearchIndex : IAttributeWritable {
     internal SearchIndex(BinaryStream stream, IList<AttributeEntry> attributes) {
         this.stream = stream;
         wordTable = new HashedStringTable(stream);
-        wordTable.LoadAttributes(AttributeReader.Read<IList<AttributeEntry>>(attributes, WordTableKey));
-        valueTable = new SparseValueTable(stream, AttributeReader.Read<IList<AttributeEntry>>(attributes, ValueTableKey));
-        dataOffset = AttributeReader.Read<int>(attributes, DataOffsetKey);
+        wordTable.LoadAttributes(AttributeReader.GetValue<IList<AttributeEntry>>(attributes, WordTableKey));
+        valueTable = new SparseValueTable(stream, AttributeReader.GetValue<IList<AttributeEntry>>(attributes, ValueTableKey));
+        dataOffset = AttributeReader.GetValue<int>(attributes, DataOffsetKey);
     }
 
     public int CountEntries() {
@@ -43,7 +43,7 @@ internal sealed class SearchIndex : IAttributeWritable {
             return 0;
         }
         stream.Seek(dataOffset, offset.GetValue());
-        return stream.ReadCount();
+        return stream.ReadPackedInt();
     }
 
     internal IList<LinkSpan> FindMatches(NamedToken token) {
@@ -114,7 +114,7 @@ internal sealed class SearchIndex : IAttributeWritable {
             if (position != 0) {
                 string word = wordTable.ReadKeyAt(position);
                 bool equivalent = true;
-                int[] wordPoints = CodePointParser.ToCodePoints(word);
+                int[] wordPoints = CodePointParser.ToUTF32Array(word);
                 if (wordPoints.Length == codePoints.Length && !(word == token.GetText())) {
                     for (int m = 0; m < codePoints.Length; m++) {
                         if (!ResourceData.AreEquivalent(wordPoints[m], codePoints[m])) {
@@ -148,7 +148,7 @@ internal sealed class SearchIndex : IAttributeWritable {
     internal void ScoreCandidates(NamedToken token, Dictionary<string, Score> scores) {
         SearchOptions options = token.GetOptions();
         TaggedCodePoint[] points = CollectCodePoints(token, true);
-        List<int>[] postings = CollectPostings(points, options.UseVariants(), options.UseSemanticVariants());
+        List<int>[] postings = CollectPostings(points, options.GetThirdFlag(), options.GetFourthFlag());
         Dictionary<int, int> hits = new Dictionary<int, int>();
         List<int> candidates = new List<int>();
         int count = points.Length;
@@ -191,9 +191,9 @@ internal sealed class SearchIndex : IAttributeWritable {
                 if (word == token.GetText()) {
                     score = 100;
                 } else {
-                    int[] wordPoints = CodePointParser.ToCodePoints(word);
+                    int[] wordPoints = CodePointParser.ToUTF32Array(word);
                     int wordLength = wordPoints.Length;
-                    if (options.GetMinLength() != 0 && wordLength < options.GetMinLength() || options.GetMaxLength() != 0 && wordLength > options.GetMaxLength()) {
+                    if (options.GetFirstMode() != 0 && wordLength < options.GetFirstMode() || options.GetSecondMode() != 0 && wordLength > options.GetSecondMode()) {
                         continue;
                     }
                     if (score == queryLength && wordLength == queryLength) {
@@ -214,7 +214,7 @@ internal sealed class SearchIndex : IAttributeWritable {
                                 score += 3;
                             }
                         } else {
-                            if (index == 0 && options.RequireFirstMatch()) {
+                            if (index == 0 && options.GetFirstFlag()) {
                                 rejected = true;
                                 break;
                             }
@@ -231,7 +231,7 @@ internal sealed class SearchIndex : IAttributeWritable {
                                 score += 3;
                             }
                         } else {
-                            if (index == 0 && options.RequireLastMatch()) {
+                            if (index == 0 && options.GetSecondFlag()) {
                                 rejected = true;
                                 break;
                             }
@@ -328,9 +328,9 @@ internal sealed class SearchIndex : IAttributeWritable {
     }
 
     private void WritePostings(Dictionary<int, List<int>> postings) {
-        dataOffset = stream.GetOffset();
+        dataOffset = stream.GetPosition();
         long start = stream.GetPosition();
-        stream.WriteValue(0, 1);
+        stream.WriteInt(0, 1);
         foreach (KeyValuePair<int, List<int>> pair in postings) {
             TaggedCodePoint point = TaggedCodePoint.FromPacked(pair.Key);
             if (point.GetFlags() <= 0) {
@@ -340,7 +340,7 @@ internal sealed class SearchIndex : IAttributeWritable {
                 TaggedCodePoint repeated = new TaggedCodePoint(1, point.GetCodePoint());
                 List<int> repeatedPositions;
                 if (!postings.TryGetValue(repeated.ToPacked(), out repeatedPositions)) {
-                    stream.WriteCount(0);
+                    stream.WritePackedInt(0);
                 } else {
                     stream.WriteList(repeatedPositions);
                 }
@@ -350,7 +350,7 @@ internal sealed class SearchIndex : IAttributeWritable {
     }
 
     private void AddPostings(Dictionary<int, List<int>> postings, int position, string word) {
-        int[] codePoints = CodePointParser.ToCodePoints(word);
+        int[] codePoints = CodePointParser.ToUTF32Array(word);
         if (codePoints.Length < 2) {
             return;
         }
@@ -395,6 +395,6 @@ internal sealed class SearchIndex : IAttributeWritable {
         entries[0] = new AttributeEntry(WordTableKey, wordTable);
         entries[1] = new AttributeEntry(ValueTableKey, valueTable);
         entries[2] = new AttributeEntry(DataOffsetKey, dataOffset);
-        CollectionHelper.AddAll<AttributeEntry>(attributes, entries);
+        CollectionHelper.AddRange<AttributeEntry>(attributes, entries);
     }
 }

@@ -40,31 +40,31 @@ public sealed partial class PackageInfo : IAttributeWritable {
     /// them.
     /// </summary>
     internal PackageInfo(IList<AttributeEntry> fields) {
-        SetName(AttributeReader.bmv<string>(fields, (byte)1));
-        SetLabel(AttributeReader.bmv<string>(fields, (byte)2));
-        SetCategory(AttributeReader.bmv<string>(fields, (byte)3));
-        SetSource(AttributeReader.bmv<string>(fields, (byte)4));
-        SetNotes(AttributeReader.bmv<string>(fields, (byte)5));
-        SetSignature(AttributeReader.bmv<string>(fields, (byte)16));
-        SetCreated(AttributeReader.bmv<string>(fields, (byte)17));
+        SetName(AttributeReader.GetValue<string>(fields, (byte)1));
+        SetLabel(AttributeReader.GetValue<string>(fields, (byte)2));
+        SetCategory(AttributeReader.GetValue<string>(fields, (byte)3));
+        SetSource(AttributeReader.GetValue<string>(fields, (byte)4));
+        SetNotes(AttributeReader.GetValue<string>(fields, (byte)5));
+        SetSignature(AttributeReader.GetValue<string>(fields, (byte)16));
+        SetCreated(AttributeReader.GetValue<string>(fields, (byte)17));
         // Keywords and tags are stored as one repeated field per item, so here they are read back
         // as lists.
-        SetKeywords(AttributeReader.bmx<string>(fields, 18));
-        SetPayload(AttributeReader.bmv<byte[]>(fields, (byte)33));
+        SetKeywords(AttributeReader.ChainValues<string>(fields, 18));
+        SetPayload(AttributeReader.GetValue<byte[]>(fields, (byte)33));
         // The fallback passed here is build_, which has not been set yet at this point.
-        SetBuild(AttributeReader.bmw<string>(fields, 48, GetBuild()));
+        SetBuild(AttributeReader.GetValueOrDefault<string>(fields, 48, GetBuild()));
 
-        tags_ = new List<string>(AttributeReader.bmx<string>(fields, 32));
+        tags_ = new List<string>(AttributeReader.ChainValues<string>(fields, 32));
 
-        IList<IList<AttributeEntry>> nested = AttributeReader.bmx<IList<AttributeEntry>>(fields, 64);
-        if (CollectionHelper.dxi<IList<AttributeEntry>>(nested)) {
+        IList<IList<AttributeEntry>> nested = AttributeReader.ChainValues<IList<AttributeEntry>>(fields, 64);
+        if (CollectionHelper.HasItems<IList<AttributeEntry>>(nested)) {
             entries_ = new List<MetaEntry>(nested.Count);
             foreach (var entry in nested)
                 entries_.Add(new MetaEntry(entry));
         }
 
-        nested = AttributeReader.bmx<IList<AttributeEntry>>(fields, 65);
-        if (CollectionHelper.dxi<IList<AttributeEntry>>(nested)) {
+        nested = AttributeReader.ChainValues<IList<AttributeEntry>>(fields, 65);
+        if (CollectionHelper.HasItems<IList<AttributeEntry>>(nested)) {
             groups_ = new List<FieldDefinition>(nested.Count);
             foreach (var group in nested)
                 groups_.Add(new FieldDefinition(group));
@@ -186,7 +186,7 @@ public sealed partial class PackageInfo : IAttributeWritable {
     public void AddTags(string[] files) {
         if (tags_ == null)
             tags_ = new List<string>(files.Length);
-        CollectionHelper.dxj<string>(tags_, files);
+        CollectionHelper.AddRange<string>(tags_, files);
     }
 
     /// <summary>
@@ -202,32 +202,32 @@ public sealed partial class PackageInfo : IAttributeWritable {
     /// </summary>
     void IAttributeWritable.WriteAttributes(IList<AttributeEntry> fields) {
         var writer = new RecordWriter();
-        AttributeReader.bmv(writer, (byte)1, GetName2());
-        AttributeReader.bmv(writer, (byte)2, GetLabel());
-        AttributeReader.bmv(writer, (byte)3, GetCategory());
-        AttributeReader.bmv(writer, (byte)4, GetSource());
-        AttributeReader.bmv(writer, (byte)5, GetNotes());
-        AttributeReader.bmv(writer, (byte)16, GetSignature());
-        AttributeReader.bmv(writer, (byte)17, GetCreated());
-        AttributeReader.bmv(writer, (byte)48, GetBuild());
+        AttributeReader.AddValue(writer, (byte)1, GetName2());
+        AttributeReader.AddValue(writer, (byte)2, GetLabel());
+        AttributeReader.AddValue(writer, (byte)3, GetCategory());
+        AttributeReader.AddValue(writer, (byte)4, GetSource());
+        AttributeReader.AddValue(writer, (byte)5, GetNotes());
+        AttributeReader.AddValue(writer, (byte)16, GetSignature());
+        AttributeReader.AddValue(writer, (byte)17, GetCreated());
+        AttributeReader.AddValue(writer, (byte)48, GetBuild());
 
         // Each keyword is written as its own field 18 entry; an empty or null list writes nothing.
-        if (CollectionHelper.dxi<string>(GetKeywords())) {
+        if (CollectionHelper.HasItems<string>(GetKeywords())) {
             foreach (var text in GetKeywords())
-                AttributeReader.bmv((ICollection<AttributeEntry>)writer, (byte)18, text);
+                AttributeReader.AddValue((ICollection<AttributeEntry>)writer, (byte)18, text);
         }
 
-        AttributeReader.bmv(writer, (byte)33, GetPayload());
+        AttributeReader.AddValue(writer, (byte)33, GetPayload());
 
-        if (CollectionHelper.dxi<string>(tags_)) {
+        if (CollectionHelper.HasItems<string>(tags_)) {
             foreach (var text in tags_)
-                AttributeReader.bmv((ICollection<AttributeEntry>)writer, (byte)32, text);
+                AttributeReader.AddValue((ICollection<AttributeEntry>)writer, (byte)32, text);
         }
 
         AttributeReader.bmy<MetaEntry>(writer, 64, entries_);
         AttributeReader.bmy<FieldDefinition>(writer, 65, groups_);
 
-        CollectionHelper.dxk<AttributeEntry>(fields, writer);
+        CollectionHelper.AddRange<AttributeEntry>(fields, writer);
     }
 }
 
@@ -365,7 +365,7 @@ sealed class NamedMapping : EntryList {
     private IList<EntryItem> items_;
 
     public NamedMapping(NamedToken token, TokenResolver resolver) {
-        SetKey(token.cul());
+        SetKey(token.GetText());
         SetItems(resolver.bmo(token));
     }
 
@@ -779,11 +779,11 @@ static class ResourceData {
     }
 
     public static string GetPrimaryPath() {
-        return DictionaryFile.fij + StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171);
+        return DictionaryFile.fik + StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171);
     }
 
     public static string GetSecondaryPath() {
-        return DictionaryFile.fij + StringResolver.ResolveString(1755056795) + StringResolver.ResolveString(1755079171);
+        return DictionaryFile.fik + StringResolver.ResolveString(1755056795) + StringResolver.ResolveString(1755079171);
     }
 
     public static GlyphMetrics GetLookup() {
@@ -826,20 +826,20 @@ static class ResourceData {
 
     /// <summary>
     /// Layout: for each table, a group count, then for each group a key and a value count followed
-    /// by the values. The widths passed to hqd must match the layout the data was written with, or
+    /// by the values. The widths passed to ReadInt must match the layout the data was written with, or
     /// every later read is shifted.
     /// </summary>
     public static BlockTable[] LoadRules() {
         DictionaryFile file = GetFile();
-        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755057022)).hzk()) {
+        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755057022)).GetAppendix()) {
             using (var reader = new BinaryStream(stream)) {
                 BlockTable[] tables = new BlockTable[CharacterInfo.ito()];
                 for (int t = 0; t < tables.Length; t++) {
                     tables[t] = new BlockTable();
-                    for (int groupCount = reader.hqd(1), g = 0; g < groupCount; g++) {
-                        int key = reader.hqd(1);
-                        for (int count = reader.hqd(2), c = 0; c < count; c++)
-                            tables[t].fln(key, reader.hqd(3));
+                    for (int groupCount = reader.ReadInt(1), g = 0; g < groupCount; g++) {
+                        int key = reader.ReadInt(1);
+                        for (int count = reader.ReadInt(2), c = 0; c < count; c++)
+                            tables[t].fln(key, reader.ReadInt(3));
                     }
                 }
                 return tables;
@@ -853,19 +853,19 @@ static class ResourceData {
     /// </summary>
     public static Dictionary<int, int[]> LoadSortedGroups(string name) {
         DictionaryFile file = GetFile();
-        using (Stream stream = file.GetLink(name).hzk()) {
+        using (Stream stream = file.GetLink(name).GetAppendix()) {
             using (var reader = new BinaryStream(stream)) {
-                int count = reader.hqd(2);
+                int count = reader.ReadInt(2);
                 var groups = new Dictionary<int, int[]>();
                 int[] keys = new int[count];
                 for (int k = 0; k < count; k++) {
-                    keys[k] = reader.hqd(3);
-                    groups[keys[k]] = new int[reader.hqd(2)];
+                    keys[k] = reader.ReadInt(3);
+                    groups[keys[k]] = new int[reader.ReadInt(2)];
                 }
                 for (int k = 0; k < count; k++) {
                     int[] values = groups[keys[k]];
                     for (int v = 0; v < values.Length; v++)
-                        values[v] = reader.hqd(3);
+                        values[v] = reader.ReadInt(3);
                     Array.Sort(values);
                 }
                 return groups;
@@ -879,16 +879,16 @@ static class ResourceData {
     /// </summary>
     public static Dictionary<int, int[]> LoadGroupMap(string name) {
         using (DictionaryFile file = OpenFile(StringResolver.ResolveString(1755056962))) {
-            using (Stream stream = file.GetLink(name).hzk()) {
+            using (Stream stream = file.GetLink(name).GetAppendix()) {
                 using (var reader = new BinaryStream(stream)) {
                     var map = new Dictionary<int, int[]>();
-                    for (int count = reader.hqd(2), i = 0; i < count; i++) {
-                        int key = reader.hqd(3);
-                        int length = reader.hqd(2);
+                    for (int count = reader.ReadInt(2), i = 0; i < count; i++) {
+                        int key = reader.ReadInt(3);
+                        int length = reader.ReadInt(2);
                         int[] values = new int[length];
                         map[key] = values;
                         for (int j = 0; j < length; j++)
-                            values[j] = reader.hqd(3);
+                            values[j] = reader.ReadInt(3);
                     }
                     return map;
                 }
@@ -897,16 +897,16 @@ static class ResourceData {
     }
 
     /// <summary>
-    /// Entries pair a 3-byte-width read with a bfc read, and the count is also read with bfc.
+    /// Entries pair a 3-byte-width read with a packed-int read, and the count is also packed.
     /// </summary>
     public static KeyValuePair<int, int>[] LoadPairs() {
         using (DictionaryFile file = OpenFile(StringResolver.ResolveString(1755056962))) {
-            using (Stream stream = file.GetLink(StringResolver.ResolveString(1755056977)).hzk()) {
+            using (Stream stream = file.GetLink(StringResolver.ResolveString(1755056977)).GetAppendix()) {
                 using (var reader = new BinaryStream(stream)) {
-                    int count = reader.bfc();
+                    int count = reader.ReadPackedInt();
                     var pairs = new KeyValuePair<int, int>[count];
                     for (int i = 0; i < count; i++)
-                        pairs[i] = new KeyValuePair<int, int>(reader.hqd(3), reader.bfc());
+                        pairs[i] = new KeyValuePair<int, int>(reader.ReadInt(3), reader.ReadPackedInt());
                     return pairs;
                 }
             }
@@ -920,7 +920,7 @@ static class ResourceData {
     }
 
     private static void LoadMetrics(DictionaryFile file) {
-        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755074176)).hzk()) {
+        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755074176)).GetAppendix()) {
             using (var reader = new BinaryStream(stream)) {
                 metrics_.bpb(reader);
             }
@@ -998,7 +998,7 @@ static class ResourceData {
             while (reader.Peek() != -1) {
                 string line = reader.ReadLine();
                 if (line.Length != 0 && line[0] != '#')
-                    ids.AddRange(Array.FindAll(CodePointParser.hzv(line), code => code != 32 && code != 9));
+                    ids.AddRange(Array.FindAll(CodePointParser.ToUTF32Array(line), code => code != 32 && code != 9));
             }
         }
         return ids;
@@ -1013,7 +1013,7 @@ static class ResourceData {
             return NumberText.ParseHex(text.Substring(2), 0);
         if (text.Length > 2 && text[0] >= '0' && text[0] <= '9')
             return NumberText.ParseInt(text, 0);
-        return CodePointParser.dwr(text);
+        return CodePointParser.Parse(text);
     }
 
     public static bool HasRelation(int code, CharacterVariant variant) {
