@@ -43,11 +43,11 @@ internal static class HtmlPageBuilder
     internal static void RenderContent(HtmlDocument document, GlyphSource style)
     {
         // Clears any selection in the document before the body is emptied and scrolled to top.
-        document.ExecCommand(StringResolver.ResolveString(1755063439), false, null);
+        DocumentHelper.ExecCommand(document, StringResolver.ResolveString(1755063439), false, null);
         HtmlElement l = document.Body;
         l.InnerText = string.Empty;
         l.ScrollTop = 0;
-        DocumentScript bodyStyle = (l.DomElement as ScriptHost).GetStyle();
+        DocumentScript bodyStyle = (DocumentHelper.GetDomElement(l) as ScriptHost).GetStyle();
         // Without a style, background image and colour are removed so an earlier styled page does
         // not carry over.
         if (style != null)
@@ -84,7 +84,7 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void ScrollTo(HtmlDocument document, int top)
     {
-        (document.Window.DomWindow as WindowScript).ScrollTo(0, top);
+        (DocumentHelper.GetDomWindow(document.Window) as WindowScript).ScrollTo(0, top);
     }
 
     [Export]

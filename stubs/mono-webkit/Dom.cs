@@ -260,7 +260,8 @@ namespace Mono.WebKit
         public int TabIndex { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
     }
 
-    // An element's inline style: CSS properties in the order they were set.
+    // An element's inline style: CSS properties in the order they were set; text that is no declaration is
+    // kept as it was written.
     internal class Style : DocumentScript
     {
         private readonly Document document;
@@ -275,7 +276,7 @@ namespace Mono.WebKit
         {
             StringBuilder css = new StringBuilder();
             foreach (KeyValuePair<string, string> property in properties)
-                css.Append((css.Length > 0 ? " " : string.Empty) + property.Key + ": " + property.Value + ";");
+                css.Append((css.Length > 0 ? " " : string.Empty) + property.Key + (property.Value == null ? string.Empty : ": " + property.Value + ";"));
             return css.ToString();
         }
 
@@ -288,16 +289,16 @@ namespace Mono.WebKit
                 if (colon > 0)
                     Set(declaration.Substring(0, colon), declaration.Substring(colon + 1));
                 else if (declaration.Trim().Length > 0)
-                    Set(declaration, string.Empty);
+                    Set(declaration, null);
             }
             document.Changed();
         }
 
         private void Set(string name, string value)
         {
-            name = name.Trim().ToLowerInvariant();
-            properties.RemoveAll(p => p.Key == name);
-            properties.Add(new KeyValuePair<string, string>(name, value.Trim()));
+            name = name.Trim();
+            properties.RemoveAll(p => p.Key.Equals(name, StringComparison.OrdinalIgnoreCase));
+            properties.Add(new KeyValuePair<string, string>(name, value == null ? null : value.Trim()));
         }
 
         // Script names (backgroundColor) and CSS names (background-color) address the same property.
@@ -309,7 +310,7 @@ namespace Mono.WebKit
         public void RemoveAttribute(string name, int flags)
         {
             string css = CssName(name);
-            properties.RemoveAll(p => p.Key == css);
+            properties.RemoveAll(p => p.Key.Equals(css, StringComparison.OrdinalIgnoreCase) || p.Key == name);
             document.Changed();
         }
 

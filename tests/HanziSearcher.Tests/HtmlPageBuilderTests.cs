@@ -4,7 +4,7 @@ using Xunit;
 
 public class HtmlPageBuilderTests
 {
-    // Shows a browser on a form and waits for its first document (about:blank) to complete.
+    // Shows a browser on a form, waits for its first document (about:blank) and builds into it.
     private static void WithDocument(Action<HtmlDocument> build)
     {
         Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
@@ -24,18 +24,58 @@ public class HtmlPageBuilderTests
     }
 
     [Fact]
-    public void EngineBuildsThroughDocumentHelper()
+    public void AboutPageShowsProductLinesAndImage()
     {
         WithDocument(document =>
         {
-            HtmlElement div = DocumentHelper.AppendChild(document.Body, "div", "c", "hello");
-            DocumentHelper.AppendSpan(div, " world");
-            (DocumentHelper.GetDomElement(document.Body) as ScriptHost).GetStyle().SetFontSize("12pt");
-            (DocumentHelper.GetDomWindow(document.Window) as WindowScript).ScrollTo(0, 5);
-            Assert.Equal("hello world", document.GetElementsByTagName("div")[0].InnerText);
-            Assert.Equal("c", div.GetAttribute("className"));
-            Assert.Equal("font-size: 12pt;", document.Body.Style);
-            Assert.Equal(5, document.Body.ScrollTop);
+            HtmlPageBuilder.BuildAboutPage(document);
+            HtmlElementCollection blocks = document.Body.Children;
+            Assert.Equal(6, blocks.Count);
+            Assert.Equal("S1755064634", blocks[0].Style);
+            HtmlElement lines = blocks[0].Children[1];
+            Assert.Equal("S1755064604", lines.Style);
+            Assert.Equal("S1755064802", lines.Children[0].InnerText);
+            Assert.Equal("S1755064775" + Application.ProductVersion, lines.Children[1].InnerText);
+            Assert.Equal("S1755064584", lines.Children[3].GetAttribute("S1755064714"));
+            Assert.Equal("S1755065078", document.GetElementsByTagName("S1755065058")[0].GetAttribute("S1755065080"));
+            Assert.Equal("S1755064995", blocks[2].Style);
+            Assert.Equal("S1755065052", blocks[2].InnerText);
+        });
+    }
+
+    [Fact]
+    public void RenderContentWithoutStyleEmptiesTheBodyAndScrollsToTop()
+    {
+        WithDocument(document =>
+        {
+            HtmlPageBuilder.BuildAboutPage(document);
+            HtmlPageBuilder.ScrollTo(document, 40);
+            Assert.Equal(40, document.Body.ScrollTop);
+            HtmlPageBuilder.RenderContent(document, null);
+            Assert.Empty(document.Body.Children);
+            Assert.Equal(string.Empty, document.Body.InnerText);
+            Assert.Equal(0, document.Body.ScrollTop);
+            Assert.Equal(string.Empty, document.Body.Style);
+        });
+    }
+
+    [Fact]
+    public void HeaderFieldsReplaceThePageAndTextIsAppended()
+    {
+        WithDocument(document =>
+        {
+            HtmlPageBuilder.BuildAboutPage(document);
+            HtmlPageBuilder.SetHeaderFields(document, "keyword", "漢字");
+            HtmlPageBuilder.AppendText(document, "message");
+            HtmlElementCollection blocks = document.Body.Children;
+            Assert.Equal(3, blocks.Count);
+            Assert.Equal("S1755071398", blocks[0].TagName);
+            Assert.Equal("keyword", blocks[0].InnerText);
+            Assert.Equal("S1755071423", blocks[1].TagName);
+            Assert.Equal("漢字", blocks[1].InnerText);
+            Assert.Equal("S1755071382", blocks[2].TagName);
+            Assert.Equal("S1755086636", blocks[2].GetAttribute("className"));
+            Assert.Equal("message", blocks[2].InnerText);
         });
     }
 }
