@@ -19,8 +19,10 @@ public partial class MainForm
 		throw new NotImplementedException();
 	}
 
+	private RenderOptions defaultSettings = new RenderOptions();
+
 	public RenderOptions GetDefaultSettings()
 	{
-		throw new NotImplementedException();
+		return defaultSettings;
 	}
 }
