@@ -597,7 +597,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         ColorButtonInitialize(backColorBitmap, settings.BackColor);
         btnForeColor.Image = backColorBitmap;
         txtCodePoints.TextChanged += UnicodePointRangeTextChanged;
-        UiHelper.SetValue(cmbFontFamily, settings.FontFamily, false);
+        UiHelper.FillFontList(cmbFontFamily, settings.FontFamily, false);
         // Code points are limited to 0x20 through 0x10FFFF, which keeps out control characters
         // below space.
         nuCodePointStart.Minimum = nuCodePointEnd.Minimum = new decimal(0x20);
@@ -724,8 +724,8 @@ public sealed class GlyphExportForm : HideOnCloseForm
         IEnumerable<int> indexes;
         if (rdbAllCodePoints.Checked)
         {
-            // The count here is end minus start, and it also becomes the progress bar maximum.
-            count = (int) (nuCodePointEnd.Value - nuCodePointStart.Value);
+            // The bounds are inclusive, as in the preview; the count also becomes the progress bar maximum.
+            count = (int) (nuCodePointEnd.Value - nuCodePointStart.Value) + 1;
             indexes = new IndexRange(StringResolver.ResolveString(1755065984), (int) nuCodePointStart.Value, count);
         }
         else
@@ -785,6 +785,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
 
     private void ConvertCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
+        if (e.Error != null) UiHelper.ShowError(e.Error.Message);
         grpCodePoints.Enabled = pnlSettings.Enabled = true;
         btnAction.Text = "开始转换";
         btnAction.Image = ImageResources.Bitmap29();

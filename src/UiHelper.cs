@@ -1,23 +1,47 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using HanziSearcher.GdiSharp;
 
 public static class UiHelper
 {
-	public static Icon ToIcon(Bitmap bitmap) { throw new NotImplementedException(); }
+	public static Icon ToIcon(Bitmap bitmap) { return Icon.FromHandle(bitmap.GetHicon()); }
 	public static Icon CreateIcon(Bitmap bitmap) { throw new NotImplementedException(); }
-	public static void ShowError(string message) { throw new NotImplementedException(); }
+	public static void ShowError(string message) { MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); }
 	public static void ShowInfo(string message) { throw new NotImplementedException(); }
-	public static bool Confirm(string message) { throw new NotImplementedException(); }
+	public static bool Confirm(string message) { return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes; }
 	public static void CloseForm(Form form) { throw new NotImplementedException(); }
 	public static void SetMessageOwner(Form owner) { throw new NotImplementedException(); }
 	public static void ClearItems(ToolStripItemCollection items) { throw new NotImplementedException(); }
 	public static void CloseDropDown(ToolStripItem item) { throw new NotImplementedException(); }
 	public static void SetSelectedIndex(ComboBox box, int index) { throw new NotImplementedException(); }
 	public static void SelectIndex(ComboBox box, int index) { throw new NotImplementedException(); }
-	public static void SetValue(ComboBox box, string value, bool add) { throw new NotImplementedException(); }
-	public static void SetValue(ComboBox box, string value) { throw new NotImplementedException(); }
-	public static void SetValue(NumericUpDown box, int value) { throw new NotImplementedException(); }
+	// An entry with the same text is selected; other text goes into the edit box.
+	public static void SetValue(ComboBox box, string value)
+	{
+		int index = box.FindStringExact(value);
+		if (index >= 0) box.SelectedIndex = index;
+		else box.Text = value;
+	}
+
+	// The value is clamped to the control's range, which would otherwise throw.
+	public static void SetValue(NumericUpDown box, int value)
+	{
+		box.Value = Math.Max(box.Minimum, Math.Min(box.Maximum, value));
+	}
+
 	public static void StepValue(NumericUpDown box, int delta) { throw new NotImplementedException(); }
-	public static void FillFontList(ComboBox box, string selected, bool flag) { throw new NotImplementedException(); }
+
+	// Entry 0 stands for the default font; the installed faces follow. An unknown or empty name selects entry 0.
+	public static void FillFontList(ComboBox box, string selected, bool trueTypeOnly)
+	{
+		box.BeginUpdate();
+		box.Items.Clear();
+		box.Items.Add(SystemFonts.DefaultFont.Name);
+		foreach (FontFamilyInfo family in GdiPainter.GetFilteredItems(trueTypeOnly))
+			box.Items.Add(family.GetLogFont().FaceName);
+		box.EndUpdate();
+		int index = string.IsNullOrEmpty(selected) ? -1 : box.FindStringExact(selected, 0);
+		box.SelectedIndex = index > 0 ? index : 0;
+	}
 }
