@@ -8,7 +8,7 @@ public static class LinkBuilder
 		return path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;
 	}
 
-	public static string Combine(string a, string b) { throw new NotImplementedException(); }
+	public static string Combine(string a, string b) { return System.IO.Path.Combine(a, b); }
 	public static string GetTitle(string keyword) { throw new NotImplementedException(); }
 	public static string GetText(string keyword) { throw new NotImplementedException(); }
 	public static byte[] ReadFile(string path) { throw new NotImplementedException(); }
