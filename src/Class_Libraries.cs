@@ -361,10 +361,8 @@ internal static partial class RangeTypes
 					continue;
 				}
 
-				// The table gives the set-bit count of one byte, and the loop stops after the
-				// first non-zero byte, so only that byte's bits are added.
+				// The table gives the set-bit count of one byte.
 				SetNonZeroCount(GetNonZeroCount() + _bitCounts[value]);
-				break;
 			}
 		}
 

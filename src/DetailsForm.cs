@@ -665,7 +665,7 @@ public sealed partial class DetailsForm : Form
             tabControl.TabPages.Remove(hdxTabPage);
         }
 
-        if (!dictionary.HasSection(ItemFlag.Filters))
+        if (!dictionary.HasSection(ItemFlag.StringTable))
         {
             tabControl.TabPages.Remove(tabPageJyutpingHanjaHangulPinyin);
         }

@@ -312,7 +312,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	// Write metadata
 	void IAttributeWritable.WriteAttributes(IList<AttributeEntry> mt) {
 		CollectionHelper.AddRange<AttributeEntry>(mt, new AttributeEntry[] {
-			new AttributeEntry((byte)80, wordCount),
+			new AttributeEntry((byte)80, GetCount()),
 			new AttributeEntry((byte)97, strCount),
 			new AttributeEntry((byte)98, strOffsetsOffset),
 			new AttributeEntry((byte)99, strGroupsOffset)

@@ -9,7 +9,6 @@ public enum ItemFlag
 	CharacterIndex = 80,
 	StringIndex = 88,
 	Links = 112,
-	Filters = 113,
 	Variant = 114,
 	ExtraIndex = 115,
 }

@@ -45,6 +45,7 @@ public class DictionaryFileTests : IDisposable
             FilterOption<bool> common = new FilterOption<bool>("common", RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
             common.Set(0x4E2D, true);
             common.Set(0x3400, true);
+            common.Set(0x4E00, true);
             file.WriteTypedBlock(common);
         }
     }
@@ -62,6 +63,8 @@ public class DictionaryFileTests : IDisposable
             Assert.Null(file.LookupEntry(0x4E00).GetDataEntries());
             Assert.True(file.HasSection(ItemFlag.CharacterIndex) && file.HasSection(ItemFlag.StringIndex) && file.HasSection(ItemFlag.Links));
             Assert.False(file.HasSection(ItemFlag.Records));
+            Assert.Equal(2, file.GetKeyIndexCount());
+            Assert.Equal(3, file.GetStringIndexCount());
         }
     }
 
@@ -79,10 +82,12 @@ public class DictionaryFileTests : IDisposable
             Assert.Contains("Unified：區2", info.GetTags());
             Assert.Equal(new byte[] { 1, 2, 3 }, file.GetLink("Data/a.bin").hzj());
             Assert.Null(file.GetLink("Data/b.bin"));
+            Assert.True(file.HasSection(ItemFlag.StringTable));
             Assert.Equal(1, file.GetTypedBlockCount());
             FilterOption<bool> common = file.ReadTypedBlock<bool>(0);
             Assert.Equal("common", common.GetName());
-            Assert.True(common.Matches(0x4E2D) && common.Matches(0x3400));
+            Assert.True(common.Matches(0x4E2D) && common.Matches(0x3400) && common.Matches(0x4E00));
+            Assert.Equal(3, common.Count);
             Assert.False(common.Matches(0x4E2E));
         }
     }
@@ -98,6 +103,109 @@ public class DictionaryFileTests : IDisposable
             Assert.Equal(new[] { "wen2 zi4", "script" }, Texts(items.Single().GetDataEntries()));
             file.CollectStringEntries(new NamedToken("字文", new SearchOptions()), items);
             Assert.Single(items);
+        }
+    }
+
+    // Small blocks: each block closes past 40 bytes or at 4 groups, so the entries spread over
+    // several blocks and slots, and each key must still find its own group.
+    [Fact]
+    public void PacksBlocksAcrossTheLimit()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            file.SetIndexBits(2);
+            file.SetBlockSizeLimit(40);
+            for (int i = 0; i < 20; i++)
+                file.AddKeyEntries(0x4E00 + i, Entries("entry " + i, new string('x', i % 3 == 0 ? 50 : 1)));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            for (int i = 0; i < 20; i++)
+                Assert.Equal("entry " + i, file.LookupEntry(0x4E00 + i).GetDataEntries()[0].GetText());
+        }
+    }
+
+    // A dense range, a range sparse enough to move to the sparse block, a code point outside
+    // every range, and code points with two and with four keys.
+    [Fact]
+    public void LooksUpKeysAcrossRanges()
+    {
+        int[] codePoints = { 0x4E00, 0x4E05, 0x9FA5, 0x20000, 0x20300, 0x41, 0xF900 };
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            foreach (int cp in codePoints)
+                file.AddKeyEntries(cp, Entries("U+" + cp.ToString("X")));
+            file.AddKeyEntries(0x4E05, Entries("second"));
+            file.AddKeyEntries(0x41, Entries("second"));
+            for (int i = 0; i < 3; i++)
+                file.AddKeyEntries(0x9FA5, Entries("more " + i));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            foreach (int cp in new[] { 0x4E00, 0x20000, 0x20300, 0xF900 })
+                Assert.Equal(new[] { "U+" + cp.ToString("X") }, Texts(file.LookupEntry(cp).GetDataEntries()));
+            Assert.Equal(new[] { "U+4E05", "second" }, Texts(file.LookupEntry(0x4E05).GetDataEntries()));
+            Assert.Equal(new[] { "U+41", "second" }, Texts(file.LookupEntry(0x41).GetDataEntries()));
+            Assert.Equal(new[] { "U+9FA5", "more 0", "more 1", "more 2" }, Texts(file.LookupEntry(0x9FA5).GetDataEntries()));
+            foreach (int cp in new[] { 0x4E01, 0x4E06, 0x20001, 0x42, 0xF901 })
+                Assert.Null(file.LookupEntry(cp).GetDataEntries());
+            Assert.Contains("ExtensionB：區2", file.GetHeader().GetTags());
+        }
+    }
+
+    [Theory]
+    [InlineData(2, 0x00)] // magic
+    [InlineData(0, 0x03)] // older version
+    [InlineData(0, 0x05)] // newer version
+    [InlineData(3, 0x07)] // encoding
+    public void RejectsAFileThatIsNotOne(int offset, byte value)
+    {
+        WriteSample();
+        using (FileStream stream = new FileStream(path, FileMode.Open))
+        {
+            stream.Position = offset;
+            stream.WriteByte(value);
+        }
+        DataFormatException e = Assert.Throws<DataFormatException>(() => DictionaryFile.OpenRead(path));
+        Assert.Equal(Path.GetFullPath(path), e.GetPath());
+    }
+
+    [Fact(Skip = "needs issue 9 (GlyphCode)")]
+    public void WritesAndReadsRecords()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            file.InitRecordIndex(BlockCatalog.GetRanges());
+            file.SetRecord(0x4E2D, new BlockFilter { StrokeCount = 4, Code = GlyphCode.FromValue(12), Variants = new[] { GlyphCode.FromValue(7) } });
+            file.SetRecord(0x6587, new BlockFilter { StrokeCount = 4 });
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            BlockFilter record = file.GetRecord(0x4E2D);
+            Assert.Equal(4, record.StrokeCount);
+            Assert.Equal(12, record.Code.ToValue());
+            Assert.Equal(7, record.Variants.Single().ToValue());
+            Assert.Null(file.GetRecord(0x6587).Variants);
+            Assert.Null(file.GetRecord(0x4E2E));
+        }
+    }
+
+    // The exact word ranks first, then words that start with the query, shorter ones higher;
+    // a word holding only one of the query's characters is no candidate.
+    [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
+    public void RanksWordsFound()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            foreach (string word in new[] { "中文課本", "文字", "中文", "中文字" })
+                file.AddStringKey(word, Entries(word));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            Dictionary<string, Score> scores = new Dictionary<string, Score>();
+            file.AddStringIndex(new NamedToken("中文", new SearchOptions()), scores);
+            Assert.Equal(new[] { "中文", "中文字", "中文課本" }, scores.OrderByDescending(p => p.Value.GetValue()).Select(p => p.Key).ToArray());
+            Assert.Equal(100, scores["中文"].GetValue());
         }
     }
 }
