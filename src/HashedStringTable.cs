@@ -178,7 +178,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 			int i = -1;
 			foreach (KeyValuePair<int, int> p in strrefs) arr[++i] = new CodePointCount(p.Key, p.Value);
 			// Sorting by falling frequency gives the most common characters the smallest indices,
-			// and WriteUCode-style codes are presumably shorter for smaller values.
+			// and packed codes are shorter for smaller values.
 			Array.Sort(arr, delegate (CodePointCount a, CodePointCount b) { return b.GetCount().CompareTo(a.GetCount()); });
 		}
 		return arr;
@@ -211,7 +211,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	int[] WriteStringTables(HashBucket[] gts) {
 		strGroupsOffset = _in.GetPosition();
 		// Group offsets are relative to this position, which matches the base that FindEntry gives
-		// to SetPosition.
+		// to Seek.
 		long xx = _in.GetPosition();
 		_in.WriteInt(gts.Length - cntDuplication, 4);
 		int[] strOffsets = new int[gts.Length];
