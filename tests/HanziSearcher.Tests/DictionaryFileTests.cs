@@ -190,6 +190,28 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
+    // With variants on, a word spelled with the traditional form comes after the exact word,
+    // behind a marker entry (254) that names it.
+    [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
+    public void CollectsWordWithVariantSpans()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            file.AddStringKey("身体", Entries("body"));
+            file.AddStringKey("身體", Entries("body (traditional)"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            SearchOptions options = new SearchOptions();
+            options.SetThirdFlag(true);
+            List<EntryItem> items = new List<EntryItem>();
+            file.CollectStringEntries(new NamedToken("身体", options), items);
+            IList<DataEntry> entries = items.Single().GetDataEntries();
+            Assert.Equal(new[] { "body", "身體", "body (traditional)" }, Texts(entries));
+            Assert.Equal(254, entries[1].GetFieldIndex());
+        }
+    }
+
     // The exact word ranks first, then words that start with the query, shorter ones higher;
     // a word holding only one of the query's characters is no candidate.
     [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
