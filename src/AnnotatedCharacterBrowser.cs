@@ -80,8 +80,8 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		this.isProgramChanging = true;
 
 		Binding<CharacterInfo> binding = new Binding<CharacterInfo>(stroke);
-		binding.SetFlagGetter(new Binding<CharacterInfo>.FlagGetter(AnnotatedCharacterBrowser.SelectNumber));
-		binding.SetSortKeySelector(new Binding<CharacterInfo>.SortKeySelector(AnnotatedCharacterBrowser.SelectSortKey));
+		binding.SetGetter(new Binding<CharacterInfo>.FlagGetter(AnnotatedCharacterBrowser.SelectNumber));
+		binding.SetKeySelector(new Binding<CharacterInfo>.SortKeySelector(AnnotatedCharacterBrowser.SelectSortKey));
 		stroke.SetLabelFormatter(new LabelFormatter(AnnotatedCharacterBrowser.MakeStrokeColumnCaptionItem));
 		stroke.SetFormatter(new FormatDelegate(AnnotatedCharacterBrowser.MakeStrokeColumnItemCount));
 
@@ -98,8 +98,8 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 		highlightedUnihanCharacter.SetSource(GetWorkspace().GetGlyphSource());
 
-		searchbox.SetBlockEntry(new BlockStrokeCounts(GetWorkspace().GetGlyphSource(), indexes));
-		searchbox.SetItems(CharacterInfo.GetAll());
+		searchbox.SetEntryProvider(new BlockStrokeCounts(GetWorkspace().GetGlyphSource(), indexes));
+		searchbox.SetObjects(CharacterInfo.GetAll());
 		searchbox.SelectedIndexChanged += new EventHandler(searchbox_SelectedIndexChanged);
 		searchbox.SelectedIndexChanged += new EventHandler(searchTab_Commit);
 		searchbox.ItemActivate += new EventHandler(buttonSearch_Click);
@@ -194,7 +194,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 				allowedResults.Add(new ResultItem(utf32, i));
 			}
 		}
-		results.SetItems(allowedResults);
+		results.SetObjects(allowedResults);
 		textBoxSearchResultsCount.Text = results.GetVisibleItems().Count.ToString();
 	}
 
@@ -485,7 +485,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		// 
 		this.searchbox.GetListColumns().Add(this.stroke);
 		this.searchbox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		this.searchbox.GetColumns().AddRange(new ColumnHeader[] { this.stroke });
+		this.searchbox.GetColumnHeaders().AddRange(new ColumnHeader[] { this.stroke });
 		this.searchbox.HeaderStyle = ColumnHeaderStyle.None;
 		this.searchbox.Location = new Point(6, 55);
 		this.searchbox.MultiSelect = false;
@@ -496,11 +496,11 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		this.searchbox.TileSize = new Size(64, 64);
 		this.searchbox.UseCompatibleStateImageBehavior = false;
 		this.searchbox.SetDoubleBuffered(true);
-		this.searchbox.SetViewMode(View.Tile);
+		this.searchbox.SetView(View.Tile);
 		// 
 		// stroke
 		// 
-		this.stroke.SetImageBounds(null);
+		this.stroke.SetCellBounds(null);
 		this.stroke.Text = StringResolver.ResolveString(1755070945);
 		this.stroke.SetMinimumWidth(80);
 		// 
@@ -526,7 +526,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		// results
 		// 
 		this.results.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		this.results.SetShowGroups(false);
+		this.results.SetShowNames(false);
 		this.results.Location = new Point(6, 32);
 		this.results.Name = StringResolver.ResolveString(1755079052);
 		this.results.OwnerDraw = true;
@@ -535,7 +535,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		this.results.TileSize = new Size(64, 64);
 		this.results.UseCompatibleStateImageBehavior = false;
 		this.results.SetDoubleBuffered(true);
-		this.results.SetViewMode(View.Tile);
+		this.results.SetView(View.Tile);
 		// 
 		// listViewAvailibleSets
 		// 
@@ -959,8 +959,8 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 	sealed class ResultComparer : IComparer<ListItem> {
 		public int Compare(ListItem a, ListItem b) {
-			ResultItem xai = a.GetData() as ResultItem;
-			ResultItem yai = b.GetData() as ResultItem;
+			ResultItem xai = a.GetTag() as ResultItem;
+			ResultItem yai = b.GetTag() as ResultItem;
 			// Results are ordered by residual stroke count, then by code point.
 			int result = xai.GetStrokeCount().CompareTo(yai.GetStrokeCount());
 			if(result != 0) {

@@ -298,7 +298,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
                 }
             }
         }
-        this.shCharListView.SetItems(entries);
+        this.shCharListView.SetObjects(entries);
         // The count reflects the items left visible after the display filter, not every item
         // matched.
         this.tbxResultCount.Text = this.shCharListView.GetVisibleItems().Count.ToString();
@@ -347,7 +347,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
                 this.shCharListView.SetComparer(new CharacterListView.BlockComparer());
                 break;
         }
-        this.shCharListView.RefreshItems();
+        this.shCharListView.RefreshView();
     }
 
     private void UpdateToneLabels()
@@ -491,7 +491,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
                 foreach (FilterOption<bool> option in context.GetFilterOptions())
                 {
                     ToolStripMenuItem menuItem = new ToolStripMenuItem(option.GetText());
-                    menuItem.Checked = this.shCharListView.GetProvider().GetFilters().Contains(option);
+                    menuItem.Checked = this.shCharListView.GetProvider().GetActiveFilters().Contains(option);
                     menuItem.Tag = option;
                     items.Add(menuItem);
                 }
@@ -507,11 +507,11 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         // is being removed.
         if (menuItem.Checked)
         {
-            this.shCharListView.GetProvider().GetFilters().Remove(option);
+            this.shCharListView.GetProvider().GetActiveFilters().Remove(option);
         }
         else
         {
-            this.shCharListView.GetProvider().GetFilters().Add(option);
+            this.shCharListView.GetProvider().GetActiveFilters().Add(option);
         }
         this.shCharListView.Refresh();
     }
@@ -665,7 +665,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.lbxRadicalTable.TabIndex = 3;
         this.lbxRadicalTable.MouseDoubleClick += new MouseEventHandler(this.OnListBoxDoubleClick);
         this.shCharListView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-        this.shCharListView.SetShowItemLabels(false);
+        this.shCharListView.SetShowNames(false);
         this.shCharListView.HeaderStyle = ColumnHeaderStyle.None;
         this.shCharListView.Location = new Point(0, 31);
         this.shCharListView.Name = StringResolver.ResolveString(1755079052);
@@ -674,8 +674,8 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.shCharListView.TabIndex = 16;
         this.shCharListView.TileSize = new Size(64, 64);
         this.shCharListView.UseCompatibleStateImageBehavior = false;
-        this.shCharListView.SetSmoothDrawing(true);
-        this.shCharListView.SetViewMode(View.Tile);
+        this.shCharListView.SetDoubleBuffered(true);
+        this.shCharListView.SetView(View.Tile);
         this.lblStrokeRange.AutoSize = true;
         this.lblStrokeRange.Location = new Point(10, 9);
         this.lblStrokeRange.Name = StringResolver.ResolveString(1755081766);

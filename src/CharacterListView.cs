@@ -20,7 +20,7 @@ public sealed partial class CharacterListView : ItemListView
 
 		// Add the column
 		this.GetListColumns().Add( this.codePointColumn );
-		this.GetHeaderCollection().AddRange( new ColumnHeader[] { this.codePointColumn } );
+		this.GetColumnHeaders().AddRange( new ColumnHeader[] { this.codePointColumn } );
 		this.SetHideSelection( false );
 
 		this.Name = StringResolver.ResolveString(1755079052);
@@ -41,7 +41,7 @@ public sealed partial class CharacterListView : ItemListView
 		this.codePointColumn.SetFormatter( FormatBlockName );
 
 		Binding<CodePoint> binding = new Binding<CodePoint>( this.codePointColumn );
-		binding.SetValueGetter( CharacterOf );
+		binding.SetGetter( CharacterOf );
 		binding.SetKeySelector( BlockOf );
 	}
 
@@ -176,7 +176,7 @@ public sealed partial class CharacterListView : ItemListView
 
 	internal string[] GetItemTexts()
 	{
-		IList selitems = this.GetSelectedItems();
+		IList selitems = this.GetSelectedObjects();
 		string[] chars = new string[selitems.Count];
 
 		for (int i = 0; i < chars.Length; i++)
@@ -278,7 +278,7 @@ public sealed partial class CharacterListView : ItemListView
 		if (this.GetComparer() != null)
 		{
 			// Without a comparer the results keep their incoming order.
-			e.GetSource().Sort( this.GetComparer() );
+			e.GetSource().SetPrimaryComparer( this.GetComparer() );
 		}
 	}
 
@@ -339,7 +339,7 @@ public sealed partial class CharacterListView : ItemListView
 		{
 			// Both tags must be CodePoint; any other tag makes the cast give null and the call
 			// throw.
-			return CompareValues( ( x.GetTag() as CodePoint ).ToInt32(), ( y.GetTag() as CodePoint ).ToInt32() );
+			return CompareCodes( ( x.GetTag() as CodePoint ).ToInt32(), ( y.GetTag() as CodePoint ).ToInt32() );
 		}
 	}
 
@@ -358,7 +358,7 @@ public sealed partial class CharacterListView : ItemListView
 			if (cmpBlocks != 0)
 				return cmpBlocks;
 
-			return CodePointComparer.CompareValues( left, right );
+			return CodePointComparer.CompareCodes( left, right );
 		}
 	}
 

@@ -474,7 +474,7 @@ public sealed partial class DetailsForm : Form
         cdtjListView.Location = new Point(6, 6);
         cdtjListView.Name = StringResolver.ResolveString(1755084211);
         cdtjListView.OwnerDraw = true;
-        cdtjListView.SetGroupingEnabled(false);
+        cdtjListView.SetShowGroups(false);
         cdtjListView.Size = new Size(503, 232);
         cdtjListView.TabIndex = 8;
         cdtjListView.UseCompatibleStateImageBehavior = false;
@@ -638,7 +638,7 @@ public sealed partial class DetailsForm : Form
         nameBinding.SetGetter(field => field.GetName());
         // Sorting the name column by visibility groups shown and hidden fields apart, not
         // alphabetically.
-        nameBinding.SetSortKeySelector(field => field.IsVisible());
+        nameBinding.SetKeySelector(field => field.IsVisible());
 
         var kindBinding = new Binding<FieldDefinition>(columnHeaderTranslation);
         kindBinding.SetGetter(field => field.GetKind());

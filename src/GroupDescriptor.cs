@@ -7,10 +7,15 @@ using System.Windows.Forms;
 public sealed partial class GroupDescriptor
 {
 	private static PropertyInfo group_id_property;
+	private static int lastId;
+	private ListViewGroup group;
+	private int storedId;
 
 	public GroupDescriptor(string header)
 	{
-		throw new NotImplementedException();
+		group = new ListViewGroup(header);
+		group.Tag = this;
+		storedId = ++lastId;
 	}
 
 	public object Tag { get; set; }
@@ -21,13 +26,13 @@ public sealed partial class GroupDescriptor
 
 	public int Results { get; set; }
 
-	public ListViewGroup GetGroup() { throw new NotImplementedException(); }
+	public ListViewGroup GetGroup() { return group; }
 
-	public int GetStoredId() { throw new NotImplementedException(); }
+	public int GetStoredId() { return storedId; }
 
-	public ICollection GetGroupItems() { throw new NotImplementedException(); }
+	public ICollection GetGroupItems() { return group.Items; }
 
-	public int GetItemCount() { throw new NotImplementedException(); }
+	public int GetItemCount() { return group.Items.Count; }
 
-	public void InsertInto(ListView listView) { throw new NotImplementedException(); }
+	public void InsertInto(ListView listView) { listView.Groups.Add(group); }
 }

@@ -18,10 +18,10 @@ public sealed class ItemEventArgs : System.EventArgs {
         this.bounds = bounds;
         this.entry = entry;
         // Entry must not be null, and source must not be null, since both are dereferenced here.
-        key = entry.GetKey();
+        key = entry.GetTag();
         this.priority = priority;
         // Mapped through the source column, so it may differ from the raw key.
-        mappedKey = source.MapKey(entry.GetKey());
+        mappedKey = source.MapKey(entry.GetTag());
     }
     public ListColumn GetSource() {
         return source;

@@ -273,7 +273,7 @@ public sealed class ListViewKeyHandler
     protected List<ListColumn> GetFocusableItems()
     {
         List<ListColumn> columns = new List<ListColumn>();
-        foreach (ListColumn column in GetListView().GetColumns())
+        foreach (ListColumn column in GetListView().GetColumnHeaders())
         {
             if (column.IsFocusable())
                 columns.Add(column);

@@ -499,7 +499,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
             this.queryFormsCombo.SelectedIndexChanged += this.LoadQueryFormTab;
             UiHelper.SelectIndex(this.queryFormsCombo.ComboBox, this.prefs.QueryForm());
             this.touchPane.ItemActivate += this.OnTouchCharSelect;
-            this.touchPane.SetEntry(new FilterItem(this.GetContext().GetGlyphSource()));
+            this.touchPane.SetEntryProvider(new FilterItem(this.GetContext().GetGlyphSource()));
             this.touchFormsFilter.SelectedIndexChanged += this.LoadTouchFormTab;
             UiHelper.SelectIndex(this.touchFormsFilter.ComboBox, this.prefs.TouchForm());
             this.queryFormsMenu.ShowImageMargin = false;
@@ -532,7 +532,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 // Only components seen more than 4 times are listed, so the lowest frequency group
                 // in GetGroupKey covers counts 5 to 49.
                 pairs = Array.FindAll<KeyValuePair<int, int>>(pairs, IsFrequent);
-                this.touchPane.SetItems(Array.ConvertAll<KeyValuePair<int, int>, CountedEntry>(pairs, ToCountedEntry));
+                this.touchPane.SetObjects(Array.ConvertAll<KeyValuePair<int, int>, CountedEntry>(pairs, ToCountedEntry));
             }
         } catch(Exception exc) {
             UiHelper.ShowError(exc.Message);
@@ -728,7 +728,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                     queryResult.Add(new PendingItem(intersection));
             }
         }
-        this.resultsView.SetItems(queryResult);
+        this.resultsView.SetObjects(queryResult);
         this.querySize.Text = queryResult.Count.ToString();
     }
 
@@ -761,7 +761,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     }
 
     private void OnSelectQueryForm(object sender, EventArgs e) {
-        (this.GetOwnerForm() as MainForm).ShowCharacter(((CodePoint)this.resultsView.GetItemAt(this.resultsView.FocusedItem.Index)).GetValue(), false);
+        (this.GetOwnerForm() as MainForm).ShowCharacter(((CodePoint)this.resultsView.GetItem(this.resultsView.FocusedItem.Index)).GetValue(), false);
     }
 
     private void ClickCopy(object sender, EventArgs e) {
@@ -803,7 +803,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlagsFlags()) {
             foreach(FilterOption<bool> _ in info.GetSearchFlagsFlags())
                 items.Add(new ToolStripMenuItem(_.Description()) {
-                    Checked = this.resultsView.GetProvider().Flags().Contains(_),
+                    Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(_),
                     Tag = _
                 });
         }
@@ -817,9 +817,9 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         var item = e.ClickedItem as ToolStripMenuItem;
         var option = item.Tag as FilterOption<bool>;
         if(item.Checked)
-            this.resultsView.GetProvider().Flags().Remove(option);
+            this.resultsView.GetProvider().GetActiveFilters().Remove(option);
         else
-            this.resultsView.GetProvider().Flags().Add(option);
+            this.resultsView.GetProvider().GetActiveFilters().Add(option);
         this.resultsView.Refresh();
     }
 
@@ -831,7 +831,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     private void OnTouchCharSelect(object sender, EventArgs e) {
         // ConvertFromUtf32 yields a surrogate pair for code points above the BMP, so appended text
         // can be two chars long.
-        this.queryBox.Text += char.ConvertFromUtf32(((CodePoint)this.touchPane.GetItemAt(this.touchPane.FocusedItem.Index)).GetValue());
+        this.queryBox.Text += char.ConvertFromUtf32(((CodePoint)this.touchPane.GetItem(this.touchPane.FocusedItem.Index)).GetValue());
     }
 
     private void LoadTouchFormTab(object sender, EventArgs e) {
@@ -843,7 +843,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
             column.SetFormatter(FormatGroup);
             column.SetGroupKeyProvider(GetGroupKey);
             this.touchPane.SetComparer(new CountedEntryComparer());
-            this.touchPane.Regroup();
+            this.touchPane.RefreshView();
             return;
         }
         this.touchPane.SetGrouping(this.touchFormsFilter.SelectedIndex);

@@ -154,12 +154,12 @@ public sealed class MainForm3 : Form
         // 
         // styleList
         // 
-        styleList.GetAllColumns().Add(styleList_block);
-        styleList.GetAllColumns().Add(styleList_font);
-        styleList.GetAllColumns().Add(styleList_color);
+        styleList.GetListColumns().Add(styleList_block);
+        styleList.GetListColumns().Add(styleList_font);
+        styleList.GetListColumns().Add(styleList_color);
         styleList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         styleList.SetViewMode(ItemListView.ViewMode.Editable);
-        styleList.GetHeaderColumns().AddRange(new ColumnHeader[] { styleList_block, styleList_font, styleList_color });
+        styleList.GetColumnHeaders().AddRange(new ColumnHeader[] { styleList_block, styleList_font, styleList_color });
         styleList.Cursor = System.Windows.Forms.Cursors.Default;
         styleList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
         styleList.Location = new System.Drawing.Point(6, 61);
@@ -173,23 +173,23 @@ public sealed class MainForm3 : Form
         // 
         // styleList_block
         // 
-        styleList_block.SetHeaderImageBounds(null);
+        styleList_block.SetCellBounds(null);
         styleList_block.SetSortable(false);
         styleList_block.Text = StringResolver.ResolveString(1755078559);
-        styleList_block.SetPreferredWidth(86);
+        styleList_block.SetWidth(86);
         // 
         // styleList_font
         // 
-        styleList_font.SetHeaderImageBounds(null);
+        styleList_font.SetCellBounds(null);
         styleList_font.Text = StringResolver.ResolveString(1755076718);
-        styleList_font.SetPreferredWidth(201);
+        styleList_font.SetWidth(201);
         // 
         // styleList_color
         // 
-        styleList_color.SetHeaderImageBounds(null);
+        styleList_color.SetCellBounds(null);
         styleList_color.SetSortable(false);
         styleList_color.Text = StringResolver.ResolveString(1755084178);
-        styleList_color.SetPreferredWidth(48);
+        styleList_color.SetWidth(48);
         // 
         // options_font
         // 
@@ -232,11 +232,11 @@ public sealed class MainForm3 : Form
         // 
         // fileList
         // 
-        fileList.GetAllColumns().Add(fileList_title);
-        fileList.GetAllColumns().Add(fileList_index);
+        fileList.GetListColumns().Add(fileList_title);
+        fileList.GetListColumns().Add(fileList_index);
         fileList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         fileList.SetShowCheckBoxes(true);
-        fileList.GetHeaderColumns().AddRange(new ColumnHeader[] { fileList_title, fileList_index });
+        fileList.GetColumnHeaders().AddRange(new ColumnHeader[] { fileList_title, fileList_index });
         fileList.Cursor = System.Windows.Forms.Cursors.Default;
         fileList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
         fileList.SetAllowReorder(true);
@@ -252,20 +252,20 @@ public sealed class MainForm3 : Form
         // 
         // fileList_title
         // 
-        fileList_title.SetHeaderImageBounds(null);
+        fileList_title.SetCellBounds(null);
         fileList_title.SetFillsFreeSpace(true);
         fileList_title.SetSortable(false);
         fileList_title.Text = StringResolver.ResolveString(1755076656);
-        fileList_title.SetPreferredWidth(220);
+        fileList_title.SetWidth(220);
         // 
         // fileList_index
         // 
-        fileList_index.SetHeaderImageBounds(null);
+        fileList_index.SetCellBounds(null);
         fileList_index.SetCheckBoxes(true);
         fileList_index.SetHeaderTextAlign(System.Windows.Forms.HorizontalAlignment.Center);
         fileList_index.Text = StringResolver.ResolveString(1755076609);
         fileList_index.SetCellTextAlign(System.Windows.Forms.HorizontalAlignment.Center);
-        fileList_index.SetPreferredWidth(65);
+        fileList_index.SetWidth(65);
         // 
         // toolbarFiles
         // 
@@ -750,7 +750,7 @@ public sealed class MainForm3 : Form
         using (DetailsForm details = new DetailsForm())
         {
             // The details dialog opens for the focused row.
-            details.SetContext(fileList.GetObjectAt(fileList.FocusedItem.Index) as AppContext);
+            details.SetContext(fileList.GetItem(fileList.FocusedItem.Index) as AppContext);
             details.ShowDialog();
         }
     }
@@ -999,7 +999,7 @@ public sealed class MainForm3 : Form
         // be overridden by the item's style.
         item.UseItemStyleForSubItems = false;
         ListViewItem.ListViewSubItem subItem = item.SubItems[styleList_color.Index];
-        subItem.ForeColor = (item.GetRowObject() as TextStyle2).GetColor();
+        subItem.ForeColor = (item.GetTag() as TextStyle2).GetColor();
         // A new underlined Font is created only when needed, so re-formatting a row does not build
         // another font each time.
         if (!subItem.Font.Underline)

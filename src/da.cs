@@ -12,7 +12,7 @@ sealed class UniqueItemComboBox : ComboBox {
 		System.Collections.Generic.Dictionary<string, bool> strDups = new System.Collections.Generic.Dictionary<string, bool>();
 		// Only the first 1000 rows are scanned, which bounds the work on large dictionaries.
 		for (int i = 0; i < Math.Min(dictionary.Count, 1000); i++) {
-			string item = f.Decode(dictionary.Item(i));
+			string item = f.GetText(dictionary.GetItem(i));
 			// The dictionary drops repeated decoded texts; the box shows each only once.
 			if (!strDups.ContainsKey(item)) {
 				Items.Add(item);

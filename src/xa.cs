@@ -732,7 +732,7 @@ public sealed class CheckListItem : ValidationEventArgs {
     }
 
     public object GetEntryValue() {
-        return entry_.ipb();
+        return entry_.GetTag();
     }
 
     public ListItem GetEntry() {

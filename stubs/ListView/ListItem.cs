@@ -5,11 +5,10 @@ using System.Windows.Forms;
 
 public class ListItem : ListViewItem
 {
-	public object GetTag() { throw new NotImplementedException(); }
-	public object GetData() { throw new NotImplementedException(); }
-	public object GetRowObject() { throw new NotImplementedException(); }
-	public object ipb() { throw new NotImplementedException(); }
-	public object GetKey() { throw new NotImplementedException(); }
-	public Rectangle GetDisplayBounds() { throw new NotImplementedException(); }
-	public Rectangle GetSubItemBounds(int index) { throw new NotImplementedException(); }
+	object rowObject;
+
+	public ListItem(object rowObject) { this.rowObject = rowObject; }
+	public object GetTag() { return this.rowObject; }
+	public Rectangle GetDisplayBounds() { return this.Bounds; }
+	public Rectangle GetSubItemBounds(int index) { return this.SubItems[index].Bounds; }
 }

@@ -3,5 +3,5 @@ using System;
 
 public class ListSelectionBehavior
 {
-	public ListSelectionBehavior(bool value) { throw new NotImplementedException(); }
+	public ListSelectionBehavior(bool value) { }
 }

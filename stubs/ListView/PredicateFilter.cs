@@ -3,5 +3,7 @@ using System;
 
 public class PredicateFilter
 {
-	public PredicateFilter(Predicate<object> predicate) { throw new NotImplementedException(); }
+	internal readonly Predicate<object> Predicate;
+
+	public PredicateFilter(Predicate<object> predicate) { this.Predicate = predicate; }
 }

@@ -3,7 +3,18 @@ using System;
 
 public class SubItemClickEventArgs : EventArgs
 {
-	public ListColumn GetColumn() { throw new NotImplementedException(); }
-	public object GetRowObject() { throw new NotImplementedException(); }
-	public ListItem GetItem() { throw new NotImplementedException(); }
+	ListColumn column;
+	object rowObject;
+	ListItem item;
+
+	public SubItemClickEventArgs(ListColumn column, object rowObject, ListItem item)
+	{
+		this.column = column;
+		this.rowObject = rowObject;
+		this.item = item;
+	}
+
+	public ListColumn GetColumn() { return this.column; }
+	public object GetRowObject() { return this.rowObject; }
+	public ListItem GetItem() { return this.item; }
 }
