@@ -373,6 +373,33 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		base.OnDrawItem(e);
 	}
 
+	// On Mono a tile's item box is only its icon and label corner; a press anywhere on the tile
+	// selects it (a double click then activates it).
+	ListViewItem GetTileAt(Point point)
+	{
+		if (this.View != View.Tile || this.GetItemAt(point.X, point.Y) != null)
+			return null;
+		foreach (ListViewItem item in this.Items)
+		{
+			if (new Rectangle(item.Bounds.Location, this.TileSize).Contains(point))
+				return item;
+		}
+		return null;
+	}
+
+	protected override void OnMouseDown(MouseEventArgs e)
+	{
+		ListViewItem tile = this.GetTileAt(e.Location);
+		if (tile != null)
+		{
+			if ((Control.ModifierKeys & Keys.Control) == 0)
+				this.SelectedItems.Clear();
+			tile.Selected = true;
+			tile.Focused = true;
+		}
+		base.OnMouseDown(e);
+	}
+
 	protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
 	{
 		ListColumn column = this.Columns[e.ColumnIndex] as ListColumn;
@@ -450,7 +477,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		if (this.subItemClick != null)
 			this.subItemClick(this, new SubItemClickEventArgs(column, item.GetTag(), item));
 		if (this.mode == ViewMode.Editable && column.CanSetValue())
-			this.StartEdit(item, column, hit.SubItem.Bounds);
+			this.StartEdit(item, column, index == 0 ? item.GetBounds(ItemBoundsPortion.Label) : hit.SubItem.Bounds);
 	}
 
 	void StartEdit(ListItem item, ListColumn column, Rectangle bounds)
