@@ -17,17 +17,47 @@ internal sealed partial class ConfigurationSet
 
 	XmlSchema IXmlSerializable.GetSchema() { return null; }
 
-	void IXmlSerializable.ReadXml(XmlReader reader) { throw new NotImplementedException(); }
+	void IXmlSerializable.ReadXml(XmlReader reader)
+	{
+		XmlDocument document = new XmlDocument();
+		document.XmlResolver = null;
+		document.Load(reader);
+		XmlElement element = document.DocumentElement;
+		Enabled = XmlValueIO.ReadValue(element, "enabled", true);
+		_useAlternateEncoding = XmlValueIO.ReadValue(element, "alternateEncoding", false);
+		Settings.SetQueryForm(XmlValueIO.ReadValue(element, "queryForm", 0));
+		Settings.SetTouchForm(XmlValueIO.ReadValue(element, "touchForm", 0));
+		Settings.SetDeepExpand(XmlValueIO.ReadValue(element, "deepExpand", false));
+		ReadItem(ExtendedOptions, element[ExtendedOptions.RootElementName()]);
+		ReadItem(ListOptions, element[ListOptions.RootElementName()]);
+		ReadItem(IntValue, element[IntValue.ElementName]);
+	}
 
-	void IXmlSerializable.WriteXml(XmlWriter writer) { throw new NotImplementedException(); }
+	static void ReadItem(IXmlSerializable item, XmlElement element)
+	{
+		if (element != null)
+			item.ReadXml(new XmlNodeReader(element));
+	}
 
-	public XmlIntValue GetSortOrderSetting() { throw new NotImplementedException(); }
+	void IXmlSerializable.WriteXml(XmlWriter writer)
+	{
+		XmlValueIO.WriteValue(writer, "enabled", Enabled, true);
+		XmlValueIO.WriteValue(writer, "alternateEncoding", _useAlternateEncoding, false);
+		XmlValueIO.WriteValue(writer, "queryForm", Settings.QueryForm(), 0);
+		XmlValueIO.WriteValue(writer, "touchForm", Settings.TouchForm(), 0);
+		XmlValueIO.WriteValue(writer, "deepExpand", Settings.DeepExpand(), false);
+		((IXmlSerializable)ExtendedOptions).WriteXml(writer);
+		ListOptions.WriteXml(writer);
+		((IXmlSerializable)IntValue).WriteXml(writer);
+	}
 
-	public bool IsAutoSearchEnabled() { throw new NotImplementedException(); }
+	public XmlIntValue GetSortOrderSetting() { return IntValue; }
 
-	public bool ClickCopies() { throw new NotImplementedException(); }
+	public bool IsAutoSearchEnabled() { return ListOptions.GetFirstFlag(); }
 
-	public AppSettings SearchPrefs() { throw new NotImplementedException(); }
+	public bool ClickCopies() { return ListOptions.GetSecondFlag(); }
 
-	public bool AutoSearch() { throw new NotImplementedException(); }
+	public AppSettings SearchPrefs() { return Settings; }
+
+	public bool AutoSearch() { return IsAutoSearchEnabled(); }
 }

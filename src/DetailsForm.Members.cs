@@ -4,6 +4,6 @@ public sealed partial class DetailsForm
 {
 	private sealed partial class DetailsState
 	{
-		public string FormatName(object value) { throw new NotImplementedException(); }
+		public string FormatName(object value) { return Convert.ToString(value); }
 	}
 }

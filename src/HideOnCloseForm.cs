@@ -3,29 +3,36 @@ using System.Windows.Forms;
 
 public partial class HideOnCloseForm
 {
+	/// <summary>
+	/// Called when the form is invalidated, e.g. when the main window refreshes its open windows
+	/// after the settings changed.
+	/// </summary>
 	protected virtual void RefreshContents()
 	{
-		throw new NotImplementedException();
 	}
 
 	private void OnFormInvalidated(object sender, InvalidateEventArgs e)
 	{
-		throw new NotImplementedException();
+		RefreshContents();
 	}
+
+	public void SetLinkedForm(Form form) { this.linkedForm = form; }
+
+	public void SetWorkspace(BlockSource source) { this.blockSource = source; }
 
 	protected Form GetLinkedForm() { return this.linkedForm; }
 
-	protected Form GetMainWindow() { return this.linkedForm; }
+	protected Form GetMainWindow() { return GetLinkedForm(); }
 
-	protected Form GetOwnerWindow() { return this.linkedForm; }
+	protected Form GetOwnerWindow() { return GetLinkedForm(); }
 
-	protected Form GetOwnerForm() { return this.linkedForm; }
+	protected Form GetOwnerForm() { return GetLinkedForm(); }
 
-	protected MainForm GetAgentForm() { return this.linkedForm as MainForm; }
+	protected MainForm GetAgentForm() { return GetLinkedForm() as MainForm; }
 
 	protected BlockSource GetWorkspace() { return this.blockSource; }
 
-	protected BlockSource GetDataSource() { return this.blockSource; }
+	protected BlockSource GetDataSource() { return GetWorkspace(); }
 
-	protected BlockSource GetContext() { return this.blockSource; }
+	protected BlockSource GetContext() { return GetWorkspace(); }
 }

@@ -2,5 +2,7 @@ using System;
 
 public class SourceStatus
 {
-	public bool IsReady() { throw new NotImplementedException(); }
+	private bool ready;
+	public bool IsReady() { return this.ready; }
+	public void SetReady(bool v) { this.ready = v; }
 }

@@ -1,5 +1,6 @@
 // Writes the blank placeholder images that stand in for the program's missing art:
-// mono MakeResources.exe OUT.resources TOKEN...  (one blank 16x16 bitmap per token).
+// mono MakeResources.exe OUT.resources TOKEN...  (one blank 16x16 bitmap per token; icon:TOKEN gives a
+// blank 16x16 icon under TOKEN).
 using System.Drawing;
 using System.Resources;
 
@@ -11,7 +12,10 @@ static class MakeResources
         {
             for (int i = 1; i < args.Length; i++)
             {
-                writer.AddResource(args[i], new Bitmap(16, 16));
+                if (args[i].StartsWith("icon:"))
+                    writer.AddResource(args[i].Substring(5), Icon.FromHandle(new Bitmap(16, 16).GetHicon()));
+                else
+                    writer.AddResource(args[i], new Bitmap(16, 16));
             }
         }
     }
