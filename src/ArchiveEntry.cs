@@ -1,8 +1,29 @@
-using System;
+using Ionic.Zip;
 
 internal class ArchiveEntry
 {
-	public long GetSize() { throw new NotImplementedException(); }
-	public string GetName() { throw new NotImplementedException(); }
-	public ArchiveEntryStream OpenRead() { throw new NotImplementedException(); }
+	private ZipEntry entry;
+
+	internal ArchiveEntry(ZipEntry entry)
+	{
+		this.entry = entry;
+	}
+
+	public long GetSize()
+	{
+		return entry.UncompressedSize;
+	}
+
+	public string GetName()
+	{
+		return entry.FileName;
+	}
+
+	public ArchiveEntryStream OpenRead()
+	{
+		ArchiveEntryStream stream = new ArchiveEntryStream();
+		entry.Extract(stream);
+		stream.Position = 0;
+		return stream;
+	}
 }

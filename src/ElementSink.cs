@@ -1,17 +1,57 @@
-using System;
 using System.Collections.Generic;
 
+/// <summary>
+/// Collects one source's lines: the key in Text and the cells of the pending line, which EndLine
+/// hands to the canvas.
+/// </summary>
 internal class ElementSink
 {
-	public string SourcePath { get { throw new NotImplementedException(); } }
-	public SourceDocument Document { get { throw new NotImplementedException(); } }
-	public int LineNumber { get { throw new NotImplementedException(); } }
-	public void NextLine() { throw new NotImplementedException(); }
+	private ElementCanvas canvas;
+	private SourceDocument document;
+	private string sourcePath;
+	private ICollection<string> excluded;
+	private int lineNumber = -1;
+	private int position;
+	private List<DataEntry> cells = new List<DataEntry>();
+
+	public ElementSink(ElementCanvas canvas, SourceDocument document, string sourcePath, ICollection<string> excluded)
+	{
+		this.canvas = canvas;
+		this.document = document;
+		this.sourcePath = sourcePath;
+		this.excluded = excluded;
+		Text = string.Empty;
+	}
+
+	public string SourcePath { get { return sourcePath; } }
+	public SourceDocument Document { get { return document; } }
+	/// <summary>The zero-based number of the current line; -1 before the first NextLine.</summary>
+	public int LineNumber { get { return lineNumber; } }
+	public void NextLine() { lineNumber++; }
 	public string Text { get; set; }
-	public int Position { get { throw new NotImplementedException(); } }
-	public ICollection<DataEntry> Cells { get { throw new NotImplementedException(); } }
-	public void EndLine(object arg) { throw new NotImplementedException(); }
-	public void RemoveBreaks() { throw new NotImplementedException(); }
-	public ElementCanvas Canvas { get { throw new NotImplementedException(); } }
-	public ElementCanvas CanvasDeprecated { get { throw new NotImplementedException(); } }
+	/// <summary>The number of cells the last EndLine wrote; 0 when it wrote nothing.</summary>
+	public int Position { get { return position; } }
+	public ICollection<DataEntry> Cells { get { return cells; } }
+
+	/// <summary>Writes the pending line under its key unless the key is empty or excluded, or it has no cells.</summary>
+	public void EndLine(object state)
+	{
+		string key = (Text ?? string.Empty).Trim();
+		position = 0;
+		if (key.Length != 0 && cells.Count != 0 && !excluded.Contains(key))
+		{
+			canvas.AddEntry(key, cells);
+			position = cells.Count;
+		}
+		RemoveBreaks();
+	}
+
+	public void RemoveBreaks()
+	{
+		Text = string.Empty;
+		cells = new List<DataEntry>();
+	}
+
+	public ElementCanvas Canvas { get { return canvas; } }
+	public ElementCanvas CanvasDeprecated { get { return canvas; } }
 }

@@ -1,6 +1,4 @@
-using System;
-
 internal class FileManifestEntry : ManifestEntry
 {
-	public FileManifestEntry(string file) { throw new NotImplementedException(); }
+	public FileManifestEntry(string file) : base(file) { }
 }

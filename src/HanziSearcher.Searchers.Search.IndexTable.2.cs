@@ -6,7 +6,7 @@ using System.Text;
 using System.Xml;
 
 /// <summary>Describes an add-on package loaded from a manifest.</summary>
-internal sealed class PluginManifest
+internal sealed partial class PluginManifest
 {
 	private string metafile;
 	private string primaryIndexFile;

@@ -6,5 +6,20 @@ public static class LinkBuilder
 	public static string Combine(string a, string b) { throw new NotImplementedException(); }
 	public static string GetTitle(string keyword) { throw new NotImplementedException(); }
 	public static string GetText(string keyword) { throw new NotImplementedException(); }
-	public static byte[] ReadFile(string path) { throw new NotImplementedException(); }
+	/// <summary>Reads a file, or an archive entry named by the archive path, the separator and the entry name.</summary>
+	public static byte[] ReadFile(string path)
+	{
+		string extension = StringResolver.ResolveString(1755067399);
+		int at = path.IndexOf(extension + StringResolver.ResolveString(1755073840), StringComparison.OrdinalIgnoreCase);
+		if (at == -1)
+			return System.IO.File.ReadAllBytes(path);
+		using (ArchiveReader archive = new ArchiveReader(path.Substring(0, at + extension.Length), System.Text.Encoding.Default))
+		{
+			ArchiveEntry entry = archive.FindEntry(path.Substring(at + extension.Length + StringResolver.ResolveString(1755073840).Length));
+			if (entry == null)
+				throw new System.IO.FileNotFoundException(path);
+			using (ArchiveEntryStream stream = entry.OpenRead())
+				return stream.ToArray();
+		}
+	}
 }

@@ -11,6 +11,7 @@ public partial class MainForm
 
 	public void ExecuteCommand(string command, string argument)
 	{
+		if (command == StringResolver.ResolveString(1755081650)) { BuildFromManifest(); return; }
 		throw new NotImplementedException();
 	}
 

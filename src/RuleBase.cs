@@ -1,7 +1,13 @@
-using System;
 using System.Collections.Generic;
 
 public abstract class RuleBase
 {
-	public RuleBase(int kind, IEnumerable<Annotation> annotations) { throw new NotImplementedException(); }
+	private int kind;
+	private List<Annotation> annotations;
+
+	public RuleBase(int kind, IEnumerable<Annotation> annotations)
+	{
+		this.kind = kind;
+		this.annotations = annotations == null ? new List<Annotation>() : new List<Annotation>(annotations);
+	}
 }

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Xunit;
+
+public class ManifestBuildTests
+{
+    // Writes a manifest and the given files where the package resolves them (its directory text
+    // ends with the separator's token), builds its dictionary into a folder beside it and opens it.
+    private static DictionaryFile Build(string manifest, params string[] files)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "manifest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "manifest.xml"), manifest, Encoding.UTF8);
+        PluginManifest package = PluginManifest.Load(Path.Combine(folder, "manifest.xml"));
+        for (int i = 0; i < files.Length; i += 2)
+            File.WriteAllText(package.ResolvePath(files[i]), files[i + 1], new UTF8Encoding(false));
+        string path = package.Build(Path.Combine(folder, "out"));
+        Assert.Equal(Path.Combine(folder, "out", "pkg.S1755073027"), path);
+        return DictionaryFile.OpenRead(path);
+    }
+
+    private static string Manifest(string body)
+    {
+        return "<package S1755084548=\"pkg\" S1755112439=\"Label\" S1755112406=\"S1755086425\">"
+            + "<S1755118993 S1755084773=\"def\"/><S1755118993 S1755084773=\"note\"/>" + body + "</package>";
+    }
+
+    private static string Cells(DictionaryFile file, string key)
+    {
+        IList<DataEntry> entries = file.LookupEntry(char.ConvertToUtf32(key, 0)).GetDataEntries();
+        if (entries == null)
+            return null;
+        List<string> cells = new List<string>();
+        foreach (DataEntry entry in entries)
+            cells.Add(entry.GetFieldIndex() + ":" + entry.GetText());
+        return string.Join("|", cells);
+    }
+
+    [Fact(Skip = "needs issues 3 and 6")]
+    public void TableSourceGivesHeaderEntriesWordsAndEmbeddedFiles()
+    {
+        using (DictionaryFile file = Build(Manifest(
+                "<S1755118685 S1755054228=\"page.htm\"/><S1755118685 S1755054228=\"/etc/hosts\"/>"
+                + "<S1755118821 S1755086704=\"table.txt\" S1755063100=\"utf-8\"><S1755111657 field=\"def\"/><S1755111657 field=\"2\"/></S1755118821>"),
+            "table.txt", "# comment\n字\tcharacter\tnote one\n词语\tword\n",
+            "page.htm", "<p>page</p>"))
+        {
+            PackageInfo header = file.GetHeader();
+            Assert.Equal("pkg", header.GetName2());
+            Assert.Equal("Label", header.GetLabel());
+            Assert.Equal("S1755112878" + HashFunctions.Compute("pkg"), header.GetEntries()[0].GetEntryName());
+            Assert.Equal(new[] { "def", "note" }, new[] { header.GetGroups()[0].GetName(), header.GetGroups()[1].GetName() });
+            // The rooted path leaves the package folder, so that entry is dropped.
+            Assert.Equal(new[] { "page.htm" }, header.GetKeywords());
+            Assert.Equal("<p>page</p>", Encoding.UTF8.GetString(file.GetLink("page.htm").hzj()));
+            Assert.Equal("0:character|1:note one", Cells(file, "字"));
+            Assert.Equal(2, file.GetStringIndexCount());
+        }
+    }
+
+    [Fact(Skip = "needs issues 3 and 6")]
+    public void DelimitedSourceAppliesFiltersAndExcludes()
+    {
+        using (DictionaryFile file = Build(Manifest(
+                "<S1755118821 S1755086704=\"pairs.txt\"><S1755056101 separator=\"=\" field=\"note\"/><filter pattern=\"\\s*;.*$\" replace=\"\"/></S1755118821>"
+                + "<S1755119044 S1755086704=\"skip.txt\"/>"),
+            "pairs.txt", "甲=first ; remark\n乙 = second\n丙=third\n丁\n",
+            "skip.txt", "# excluded keys\n丙\n"))
+        {
+            Assert.Equal("1:first", Cells(file, "甲"));
+            Assert.Equal("1:second", Cells(file, "乙"));
+            Assert.Null(Cells(file, "丙"));
+            Assert.Equal(2, file.GetStringIndexCount());
+        }
+    }
+
+    [Fact(Skip = "needs issues 3 and 6")]
+    public void StructuredSourceKeepsCellMarkup()
+    {
+        using (DictionaryFile file = Build(Manifest("<S1755118821 S1755086704=\"entries.xml\"><S1755118932/></S1755118821>"),
+            "entries.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<abook>\n  <dialect title=\"水\">\n"
+                + "    <leftMargin Name=\"def\">water <b>H<sub>2</sub>O</b></leftMargin>\n    <leftMargin Name=\"2\">note</leftMargin>\n  </dialect>\n"
+                + "  <!-- comment -->\n  <dialect title=\"火山\"><leftMargin Name=\"1\">volcano</leftMargin></dialect>\n</abook>\n"))
+        {
+            Assert.Equal("0:water <b>H<sub>2</sub>O</b>|1:note", Cells(file, "水"));
+            Assert.Equal(2, file.GetStringIndexCount());
+        }
+    }
+
+    [Fact(Skip = "needs issues 3 and 6")]
+    public void CharacterListSourceBecomesFilter()
+    {
+        using (DictionaryFile file = Build(Manifest("<S1755118821 S1755086704=\"list.txt\" S1755114177=\"1\" file=\"common\" depth=\"1\"/>"),
+            "list.txt", "表头\n中文\n# 字\nA 國\n\n后\n"))
+        {
+            Assert.Equal(1, file.GetTypedBlockCount());
+            FilterOption<bool> filter = file.ReadTypedBlock<bool>(0);
+            Assert.Equal("common", filter.GetName());
+            Assert.True(filter.Matches('中') && filter.Matches('文') && filter.Matches('國'));
+            // Header line, comment line and everything after the first blank line are left out.
+            Assert.False(filter.Matches('表') || filter.Matches('字') || filter.Matches('后'));
+        }
+    }
+
+    [Fact(Skip = "needs issues 3 and 6")]
+    public void ManifestWithoutSourceOrWithPayloadOutsideItsFolderIsRefused()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "manifest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        string path = Path.Combine(folder, "manifest.xml");
+        File.WriteAllText(path, Manifest(""));
+        Assert.Equal("S1755118797", Assert.Throws<DataFormatException>(() => PluginManifest.Load(path)).Message);
+        File.WriteAllText(path, Manifest("<S1755118821 S1755086704=\"t.txt\"><S1755111657/></S1755118821>").Replace("<package ", "<package S1755077940=\"/etc/hosts\" "));
+        Assert.Equal("S1755118594", Assert.Throws<DataFormatException>(() => PluginManifest.Load(path)).Message);
+    }
+}
