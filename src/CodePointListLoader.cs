@@ -10,7 +10,8 @@ internal sealed class CodePointListLoader : LineFileLoader
 
     public CodePointListLoader(XmlElement element)
     {
-        SetListName(element.GetAttribute("file"));
+        string name = element.GetAttribute("file");
+        SetListName(name.Length > 0 ? name : null);
         // A depth of zero or less means no leading lines are skipped.
         int depth = PluginManifest.GetIntAttribute(element, "depth");
         SetThreshold(depth > 0 ? depth : 0);

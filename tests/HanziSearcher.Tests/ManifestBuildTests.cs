@@ -2,19 +2,33 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using Ionic.Zip;
 using Xunit;
 
 public class ManifestBuildTests
 {
     // Writes a manifest and the given files where the package resolves them (its directory text
-    // ends with the separator's token), builds its dictionary into a folder beside it and opens it.
-    private static DictionaryFile Build(string manifest, params string[] files)
+    // ends with the separator's token), or into an archive; builds its dictionary into a folder
+    // beside it and opens the result.
+    private static DictionaryFile Build(bool archive, string manifest, params string[] files)
     {
         string folder = Path.Combine(Path.GetTempPath(), "manifest-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
-        File.WriteAllText(Path.Combine(folder, "manifest.xml"), manifest, Encoding.UTF8);
-        PluginManifest package = PluginManifest.Load(Path.Combine(folder, "manifest.xml"));
-        for (int i = 0; i < files.Length; i += 2)
+        string manifestPath = Path.Combine(folder, archive ? "pkgS1755067399" : "manifest.xml");
+        if (archive)
+        {
+            using (ZipFile zip = new ZipFile())
+            {
+                zip.AddEntry("S1755112102", Encoding.UTF8.GetBytes(manifest));
+                for (int i = 0; i < files.Length; i += 2)
+                    zip.AddEntry(files[i], Encoding.UTF8.GetBytes(files[i + 1]));
+                zip.Save(manifestPath);
+            }
+        }
+        else
+            File.WriteAllText(manifestPath, manifest, Encoding.UTF8);
+        PluginManifest package = PluginManifest.Load(manifestPath);
+        for (int i = 0; i < files.Length && !archive; i += 2)
             File.WriteAllText(package.ResolvePath(files[i]), files[i + 1], new UTF8Encoding(false));
         string path = package.Build(Path.Combine(folder, "out"));
         Assert.Equal(Path.Combine(folder, "out", "pkg.S1755073027"), path);
@@ -41,7 +55,7 @@ public class ManifestBuildTests
     [Fact(Skip = "needs issues 3 and 6")]
     public void TableSourceGivesHeaderEntriesWordsAndEmbeddedFiles()
     {
-        using (DictionaryFile file = Build(Manifest(
+        using (DictionaryFile file = Build(false, Manifest(
                 "<S1755118685 S1755054228=\"page.htm\"/><S1755118685 S1755054228=\"/etc/hosts\"/>"
                 + "<S1755118821 S1755086704=\"table.txt\" S1755063100=\"utf-8\"><S1755111657 field=\"def\"/><S1755111657 field=\"2\"/></S1755118821>"),
             "table.txt", "# comment\n字\tcharacter\tnote one\n词语\tword\n",
@@ -63,7 +77,7 @@ public class ManifestBuildTests
     [Fact(Skip = "needs issues 3 and 6")]
     public void DelimitedSourceAppliesFiltersAndExcludes()
     {
-        using (DictionaryFile file = Build(Manifest(
+        using (DictionaryFile file = Build(false, Manifest(
                 "<S1755118821 S1755086704=\"pairs.txt\"><S1755056101 separator=\"=\" field=\"note\"/><filter pattern=\"\\s*;.*$\" replace=\"\"/></S1755118821>"
                 + "<S1755119044 S1755086704=\"skip.txt\"/>"),
             "pairs.txt", "甲=first ; remark\n乙 = second\n丙=third\n丁\n",
@@ -77,9 +91,9 @@ public class ManifestBuildTests
     }
 
     [Fact(Skip = "needs issues 3 and 6")]
-    public void StructuredSourceKeepsCellMarkup()
+    public void StructuredSourceInArchiveKeepsCellMarkup()
     {
-        using (DictionaryFile file = Build(Manifest("<S1755118821 S1755086704=\"entries.xml\"><S1755118932/></S1755118821>"),
+        using (DictionaryFile file = Build(true, Manifest("<S1755118821 S1755086704=\"entries.xml\"><S1755118932/></S1755118821>"),
             "entries.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<abook>\n  <dialect title=\"水\">\n"
                 + "    <leftMargin Name=\"def\">water <b>H<sub>2</sub>O</b></leftMargin>\n    <leftMargin Name=\"2\">note</leftMargin>\n  </dialect>\n"
                 + "  <!-- comment -->\n  <dialect title=\"火山\"><leftMargin Name=\"1\">volcano</leftMargin></dialect>\n</abook>\n"))
@@ -92,15 +106,18 @@ public class ManifestBuildTests
     [Fact(Skip = "needs issues 3 and 6")]
     public void CharacterListSourceBecomesFilter()
     {
-        using (DictionaryFile file = Build(Manifest("<S1755118821 S1755086704=\"list.txt\" S1755114177=\"1\" file=\"common\" depth=\"1\"/>"),
-            "list.txt", "表头\n中文\n# 字\nA 國\n\n后\n"))
+        using (DictionaryFile file = Build(false, Manifest("<S1755118821 S1755086704=\"list.txt\" S1755114177=\"1\" file=\"common\" depth=\"1\"/>"
+                + "<S1755118821 S1755086704=\"more.txt\" S1755114177=\"1\"/>"),
+            "list.txt", "表头\n中文\n# 字\nA 國\n\n后\n", "more.txt", "后\n"))
         {
-            Assert.Equal(1, file.GetTypedBlockCount());
+            Assert.Equal(2, file.GetTypedBlockCount());
             FilterOption<bool> filter = file.ReadTypedBlock<bool>(0);
             Assert.Equal("common", filter.GetName());
             Assert.True(filter.Matches('中') && filter.Matches('文') && filter.Matches('國'));
             // Header line, comment line and everything after the first blank line are left out.
             Assert.False(filter.Matches('表') || filter.Matches('字') || filter.Matches('后'));
+            // A list without a name is named after its file.
+            Assert.EndsWith("S1755066219more", file.ReadTypedBlock<bool>(1).GetName());
         }
     }
 
