@@ -35,5 +35,5 @@ internal static class HashFunctions
 		}
 	}
 
-	public static string Compute(string s) { throw new NotImplementedException(); }
+	public static string Compute(string s) { return FNV1Hash32(s).ToString("x8", System.Globalization.CultureInfo.InvariantCulture); }
 }
