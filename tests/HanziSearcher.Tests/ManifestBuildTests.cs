@@ -41,9 +41,18 @@ public class ManifestBuildTests
             + "<S1755118993 S1755084773=\"def\"/><S1755118993 S1755084773=\"note\"/>" + body + "</package>";
     }
 
+    // The cells of a character's entry, or of a word's.
     private static string Cells(DictionaryFile file, string key)
     {
-        IList<DataEntry> entries = file.LookupEntry(char.ConvertToUtf32(key, 0)).GetDataEntries();
+        IList<DataEntry> entries;
+        if (CodePointParser.IsSingleCodePoint(key))
+            entries = file.LookupEntry(char.ConvertToUtf32(key, 0)).GetDataEntries();
+        else
+        {
+            List<EntryItem> items = new List<EntryItem>();
+            file.CollectStringEntries(new NamedToken(key, new SearchOptions()), items);
+            entries = items.Count == 0 ? null : items[0].GetDataEntries();
+        }
         if (entries == null)
             return null;
         List<string> cells = new List<string>();
@@ -52,7 +61,7 @@ public class ManifestBuildTests
         return string.Join("|", cells);
     }
 
-    [Fact(Skip = "needs issues 3 and 6")]
+    [Fact]
     public void TableSourceGivesHeaderEntriesWordsAndEmbeddedFiles()
     {
         using (DictionaryFile file = Build(false, Manifest(
@@ -70,11 +79,12 @@ public class ManifestBuildTests
             Assert.Equal(new[] { "page.htm" }, header.GetKeywords());
             Assert.Equal("<p>page</p>", Encoding.UTF8.GetString(file.GetLink("page.htm").hzj()));
             Assert.Equal("0:character|1:note one", Cells(file, "字"));
+            Assert.Equal("0:word", Cells(file, "词语"));
             Assert.Equal(2, file.GetStringIndexCount());
         }
     }
 
-    [Fact(Skip = "needs issues 3 and 6")]
+    [Fact]
     public void DelimitedSourceAppliesFiltersAndExcludes()
     {
         using (DictionaryFile file = Build(false, Manifest(
@@ -90,7 +100,7 @@ public class ManifestBuildTests
         }
     }
 
-    [Fact(Skip = "needs issues 3 and 6")]
+    [Fact]
     public void StructuredSourceInArchiveKeepsCellMarkup()
     {
         using (DictionaryFile file = Build(true, Manifest("<S1755118821 S1755086704=\"entries.xml\"><S1755118932/></S1755118821>"),
@@ -99,11 +109,11 @@ public class ManifestBuildTests
                 + "  <!-- comment -->\n  <dialect title=\"火山\"><leftMargin Name=\"1\">volcano</leftMargin></dialect>\n</abook>\n"))
         {
             Assert.Equal("0:water <b>H<sub>2</sub>O</b>|1:note", Cells(file, "水"));
-            Assert.Equal(2, file.GetStringIndexCount());
+            Assert.Equal("0:volcano", Cells(file, "火山"));
         }
     }
 
-    [Fact(Skip = "needs issues 3 and 6")]
+    [Fact]
     public void CharacterListSourceBecomesFilter()
     {
         using (DictionaryFile file = Build(false, Manifest("<S1755118821 S1755086704=\"list.txt\" S1755114177=\"1\" file=\"common\" depth=\"1\"/>"
@@ -121,7 +131,7 @@ public class ManifestBuildTests
         }
     }
 
-    [Fact(Skip = "needs issues 3 and 6")]
+    [Fact]
     public void ManifestWithoutSourceOrWithPayloadOutsideItsFolderIsRefused()
     {
         string folder = Path.Combine(Path.GetTempPath(), "manifest-" + Guid.NewGuid().ToString("N"));
