@@ -8,7 +8,7 @@ public partial class MainForm
 	{
 		using (OpenFileDialog dialog = new OpenFileDialog())
 		{
-			if (dialog.ShowDialog(this) != DialogResult.OK)
+			if (dialog.ShowDialog() != DialogResult.OK)
 				return;
 			try
 			{
