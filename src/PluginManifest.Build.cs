@@ -14,9 +14,7 @@ internal sealed partial class PluginManifest
 	{
 		System.IO.Directory.CreateDirectory(folder);
 		string path = Path.Combine(folder, Info().GetName2() + "." + StringResolver.ResolveString(1755073027));
-		HashSet<string> excluded = ReadExcludedWords();
-		string[] defWords = new string[excluded.Count];
-		excluded.CopyTo(defWords);
+		string[] defWords = ReadExcludedWords();
 		using (DictionaryFile file = DictionaryFile.Create(path, Info()))
 		{
 			file.SetEncodingKind(Kind());
@@ -32,7 +30,7 @@ internal sealed partial class PluginManifest
 				if (source.IsCompressed())
 					stream = CompressionStreams.CreateDecompressStream(stream, CompressionAlgorithm.Zlib);
 				using (StreamReader reader = new StreamReader(stream, source.GetEncoding()))
-					source.GetOptions().Load(new ElementSink(canvas, source, sourcePath, excluded), defWords, reader, this);
+					source.GetOptions().Load(new ElementSink(canvas, source, sourcePath, defWords), defWords, reader, this);
 			}
 			foreach (FilterOption<bool> filter in canvas.GetFilters())
 				file.WriteTypedBlock(filter);
@@ -43,13 +41,16 @@ internal sealed partial class PluginManifest
 		return path;
 	}
 
-	/// <summary>The exclude files list keys, one a line, that no source may add; '#' lines are comments.</summary>
-	private HashSet<string> ReadExcludedWords()
+	/// <summary>
+	/// The exclude files list keys, one a line, that no source may add; '#' lines are comments. They
+	/// are read in the system's encoding, as a source without an encoding name is.
+	/// </summary>
+	private string[] ReadExcludedWords()
 	{
-		HashSet<string> words = new HashSet<string>();
+		List<string> words = new List<string>();
 		foreach (string exclude in Excludes())
 		{
-			using (StreamReader reader = new StreamReader(new MemoryStream(LinkBuilder.ReadFile(ResolvePath(exclude))), Encoding.UTF8, true))
+			using (StreamReader reader = new StreamReader(new MemoryStream(LinkBuilder.ReadFile(ResolvePath(exclude))), Encoding.Default, true))
 			{
 				string line;
 				while ((line = reader.ReadLine()) != null)
@@ -60,6 +61,6 @@ internal sealed partial class PluginManifest
 				}
 			}
 		}
-		return words;
+		return words.ToArray();
 	}
 }
