@@ -2,5 +2,5 @@ using System;
 
 public static class DocumentName
 {
-	public static string GetFullName(Type t) { throw new NotImplementedException(); }
+	public static string GetFullName(Type t) { return t.FullName; }
 }

@@ -1,7 +1,3 @@
 public sealed class LookupProvider
 {
 }
-
-public sealed class LookupService
-{
-}

@@ -60,7 +60,7 @@ public sealed partial class MainForm : Form
     /// </summary>
     private static Pair<string, string> defaultEntry;
     private static LookupProvider lookupProvider1;
-    private static LookupService lookupService;
+    private static TokenResolver lookupService;
     private static LookupProvider lookupProvider2;
     private static LookupProvider lookupProvider3;
     private static LookupProvider lookupProvider4;

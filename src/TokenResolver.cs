@@ -1,9 +1,46 @@
-using System;
 using System.Collections.Generic;
 
 public class TokenResolver
 {
-	public IList<EntryItem> bmo(int codePoint) { throw new NotImplementedException(); }
-	public IList<EntryItem> bmo(NamedToken token) { throw new NotImplementedException(); }
-	public AppContext GetHanziGroup(string name) { throw new NotImplementedException(); }
+	private BlockSource blockSource;
+
+	public TokenResolver(BlockSource blockSource)
+	{
+		this.blockSource = blockSource;
+	}
+
+	public IList<EntryItem> bmo(int codePoint)
+	{
+		List<EntryItem> items = new List<EntryItem>();
+		foreach (AppContext context in this.blockSource.GetContexts())
+		{
+			if (!context.IsEnabled())
+				continue;
+			EntryItem item = context.GetFile().LookupEntry(codePoint);
+			if (item.GetDataEntries() != null)
+				items.Add(item);
+		}
+		return items;
+	}
+
+	public IList<EntryItem> bmo(NamedToken token)
+	{
+		List<EntryItem> items = new List<EntryItem>();
+		foreach (AppContext context in this.blockSource.GetContexts())
+		{
+			if (context.IsEnabled())
+				context.GetFile().CollectStringEntries(token, items);
+		}
+		return items;
+	}
+
+	public AppContext GetHanziGroup(string name)
+	{
+		foreach (AppContext context in this.blockSource.GetContexts())
+		{
+			if (context.GetFile().GetHeader().GetName2() == name)
+				return context;
+		}
+		return null;
+	}
 }

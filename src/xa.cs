@@ -337,7 +337,11 @@ sealed class CodePointMapping : EntryList {
         return char.ConvertFromUtf32(GetCodePoint());
     }
 
-    public IList<EntryItem> GetItems() {
+    public override string GetKey() {
+        return GetCharacter();
+    }
+
+    public override IList<EntryItem> GetItems() {
         return items_;
     }
 
@@ -369,7 +373,7 @@ sealed class NamedMapping : EntryList {
         SetItems(resolver.bmo(token));
     }
 
-    public string GetKey() {
+    public override string GetKey() {
         return key_;
     }
 
@@ -377,7 +381,7 @@ sealed class NamedMapping : EntryList {
         key_ = value;
     }
 
-    public IList<EntryItem> GetItems() {
+    public override IList<EntryItem> GetItems() {
         return items_;
     }
 
