@@ -1,8 +1,31 @@
 using System;
+using System.Collections.Generic;
 
+/// <summary>
+/// The characters of one radical, grouped by their residual stroke count.
+/// </summary>
 public class BlockTable
 {
-	public int[] GetCharacters(int strokes) { throw new NotImplementedException(); }
-	public int GetCharacterCount() { throw new NotImplementedException(); }
-	public void fln(int key, int value) { throw new NotImplementedException(); }
+	private readonly Dictionary<int, List<int>> groups = new Dictionary<int, List<int>>();
+	private int count;
+
+	/// <summary>
+	/// Null when no character of the radical has that residual stroke count.
+	/// </summary>
+	public int[] GetCharacters(int strokes)
+	{
+		List<int> characters;
+		return groups.TryGetValue(strokes, out characters) ? characters.ToArray() : null;
+	}
+
+	public int GetCharacterCount() { return count; }
+
+	public void fln(int key, int value)
+	{
+		List<int> characters;
+		if (!groups.TryGetValue(key, out characters))
+			groups.Add(key, characters = new List<int>());
+		characters.Add(value);
+		count++;
+	}
 }

@@ -2,6 +2,16 @@ using System;
 
 public class GlyphCode
 {
-	public static GlyphCode FromValue(int value) { throw new NotImplementedException(); }
-	public int ToValue() { throw new NotImplementedException(); }
+	private int value;
+
+	public static GlyphCode FromValue(int value)
+	{
+		GlyphCode code = new GlyphCode();
+		code.value = value;
+		return code;
+	}
+
+	public int ToValue() { return value; }
+
+	public override string ToString() { return value.ToString("X4"); }
 }

@@ -2,50 +2,50 @@ using System.Drawing;
 
 public sealed class GlyphSetOne : CharacterSource
 {
-    public string Description
+    public override string GetDataName()
     {
-        get { return StringResolver.ResolveString(1755064666); }
+        return StringResolver.ResolveString(1755064666);
     }
 
-    public Bitmap Image
+    public override Bitmap GetIconSource()
     {
-        get { return ImageResources.Bitmap17(); }
+        return ImageResources.Bitmap17();
     }
 
-    public string Title
+    public override string GetTitle()
     {
-        get { return StringResolver.ResolveString(1755064617); }
+        return StringResolver.ResolveString(1755064617);
     }
 
-    public string[] Bodies
+    public override string[] GetBodies()
     {
-        get { return SyllableParser.bodies; }
+        return SyllableParser.bodies;
     }
 
-    public string[] Tails
+    public override string[] GetTails()
     {
-        get { return SyllableParser.tails; }
+        return SyllableParser.tails;
     }
 
-    public string[] Tags
+    public override string[] GetTones()
     {
-        get { return SyllableParser.heads; }
+        return SyllableParser.heads;
     }
 
     /// <summary>
     /// Accepts only the digits 1 to 5 as tone-style characters for this set.
     /// </summary>
-    public bool IsSupportedChar(char value)
+    public override bool IsToneMark(char value)
     {
         return value >= '1' && value <= '5';
     }
 
-    public SyllableBase FindByName(string name)
+    public override SyllableBase ParseSyllable(string name)
     {
         return SyllableParser.Parse(name);
     }
 
-    public SyllableBase FindById(int id)
+    public override SyllableBase GetSyllable(int id)
     {
         return SyllableBase.CreateFromValue<SyllableParser>(id);
     }
@@ -53,8 +53,8 @@ public sealed class GlyphSetOne : CharacterSource
     /// <summary>
     /// The name is ignored; the tag depends only on the index.
     /// </summary>
-    public string GetTagAt(string name, int index)
+    public override string GetToneText(string name, int index)
     {
-        return Tags[index];
+        return GetTones()[index];
     }
 }

@@ -3,55 +3,55 @@ using System.Drawing;
 
 public sealed class GlyphSetTwo : CharacterSource
 {
-    public string AltDescription
+    public override string GetDataName()
     {
-        get { return StringResolver.ResolveString(1755064678); }
+        return StringResolver.ResolveString(1755064678);
     }
 
-    public Bitmap AltImage
+    public override Bitmap GetIconSource()
     {
-        get { return ImageResources.Bitmap04(); }
+        return ImageResources.Bitmap04();
     }
 
-    public string AltTitle
+    public override string GetTitle()
     {
-        get { return StringResolver.ResolveString(1755064651); }
+        return StringResolver.ResolveString(1755064651);
     }
 
-    public string[] AltBodies
+    public override string[] GetBodies()
     {
-        get { return SymbolCatalog.bodies; }
+        return SymbolCatalog.bodies;
     }
 
-    public string[] AltValues
+    public override string[] GetTails()
     {
-        get { return SymbolCatalog.tails; }
+        return SymbolCatalog.tails;
     }
 
-    public string[] AltTags
+    public override string[] GetTones()
     {
-        get { return SymbolCatalog.heads; }
+        return SymbolCatalog.heads;
     }
 
     /// <summary>
     /// This set accepts digits 1 to 6, one more than GlyphSetOne.
     /// </summary>
-    public bool IsExtendedChar(char value)
+    public override bool IsToneMark(char value)
     {
         return value >= '1' && value <= '6';
     }
 
-    public SyllableBase FindExtendedByName(string name)
+    public override SyllableBase ParseSyllable(string name)
     {
         return SymbolCatalog.Parse(name);
     }
 
-    public SyllableBase FindExtendedById(int id)
+    public override SyllableBase GetSyllable(int id)
     {
         return SyllableBase.CreateFromValue<SymbolCatalog>(id);
     }
 
-    public string GetAltTagAt(string name, int index)
+    public override string GetToneText(string name, int index)
     {
         // Names ending in one of the listed ending characters take their tag from the alternative
         // head table.
@@ -59,6 +59,6 @@ public sealed class GlyphSetTwo : CharacterSource
         {
             return SymbolCatalog.altHeads[index];
         }
-        return AltTags[index];
+        return GetTones()[index];
     }
 }

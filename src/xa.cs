@@ -1017,7 +1017,7 @@ static class ResourceData {
     }
 
     public static bool HasRelation(int code, CharacterVariant variant) {
-        return GetLookup().hrp(code, variant);
+        return GetLookup().HasVariant(code, variant);
     }
 
     private static DictionaryFile OpenFile(string name) {
