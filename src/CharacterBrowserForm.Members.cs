@@ -4,9 +4,17 @@ public partial class CharacterBrowserForm
 {
 	private sealed partial class SearchCriteria
 	{
-		public bool IsValid() { throw new NotImplementedException(); }
+		public bool IsValid()
+		{
+			return (this.bodyIndices != null || this.tailIndices != null) && this.toneIndices.Length > 0 && this.blocks.Length > 0;
+		}
 
-		public bool Matches(SyllableBase syllable) { throw new NotImplementedException(); }
+		public bool Matches(SyllableBase syllable)
+		{
+			return (this.bodyIndices == null || Array.IndexOf(this.bodyIndices, (int)syllable.GetBodyIndex()) != -1)
+				&& (this.tailIndices == null || Array.IndexOf(this.tailIndices, (int)syllable.GetTailIndex()) != -1)
+				&& Array.IndexOf(this.toneIndices, (int)syllable.GetHeadIndex()) != -1;
+		}
 
 		public byte GetVariantMode() { return this.variantMode; }
 
@@ -25,7 +33,7 @@ public partial class CharacterBrowserForm
 
 	private sealed partial class CodePointEntry
 	{
-		public void SetCodeValue(int v) { this.codeValue = v; }
+		public void SetCodeValue(int v) { this.SetCodePoint(v); }
 
 		public SyllableBase GetSyllable() { return this.syllable; }
 
@@ -34,6 +42,17 @@ public partial class CharacterBrowserForm
 
 	private sealed partial class FilterDebounce
 	{
-		public void OnTick(object sender, EventArgs e) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Each keystroke starts its own timer; only the one whose text is still the box's text searches.
+		/// </summary>
+		public void OnTick(object sender, EventArgs e)
+		{
+			this.debounceTimer.Dispose();
+			string text = (string)this.debounceTimer.Tag;
+			if (text == this.owner.tbxStroke.Text)
+			{
+				this.owner.ApplySearchText(text);
+			}
+		}
 	}
 }

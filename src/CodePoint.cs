@@ -1,6 +1,6 @@
 public abstract class CodePoint
 {
-	private int codePoint;
+	protected int codePoint;
 
 	public int GetCode() { return this.codePoint; }
 

@@ -4,7 +4,7 @@ public sealed partial class MainForm2
 {
 	private sealed partial class ItemBatch
 	{
-		public bool HasItems() { throw new NotImplementedException(); }
+		public bool HasItems() { return this.Items != null && this.Items.Length > 0; }
 	}
 
 	private sealed partial class CountedEntry

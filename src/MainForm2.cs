@@ -889,7 +889,6 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     }
 
     private sealed partial class CountedEntry : CodePoint {
-        private int codePoint;
         private int count;
 
         public CountedEntry(int codePoint, int count) {
