@@ -18,10 +18,7 @@ public sealed partial class AnnotatedCharacterBrowser
 	{
 		public bool MatchesStrokeCount(object item) { return Convert.ToInt32(((CharacterInfo)item).GetSortKey()) == this.strokeCountValue; }
 
-		public bool MatchesText(object item)
-		{
-			return (StringResolver.ResolveString(1755084316) + ((CharacterInfo)item).GetName()).IndexOf(this.searchText, StringComparison.OrdinalIgnoreCase) != -1;
-		}
+		public bool MatchesText(object item) { return ((CharacterInfo)item).GetName().IndexOf(this.searchText, StringComparison.OrdinalIgnoreCase) != -1; }
 	}
 
 	sealed partial class FilterState

@@ -9,7 +9,7 @@ public static class UiHelper
 
 	public static Icon ToIcon(Bitmap bitmap) { return Icon.FromHandle(bitmap.GetHicon()); }
 	public static Icon CreateIcon(Bitmap bitmap) { return ToIcon(bitmap); }
-	public static void ShowError(string message) { MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); }
+	public static void ShowError(string message) { MessageBox.Show(messageOwner, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); }
 	public static void ShowInfo(string message) { throw new NotImplementedException(); }
 	public static bool Confirm(string message) { return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes; }
 	public static void CloseForm(Form form) { form.BeginInvoke(new MethodInvoker(form.Close)); }
