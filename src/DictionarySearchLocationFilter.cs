@@ -1,9 +1,9 @@
-using System;
-
 public abstract class DictionarySearchLocationFilter
 {
-	public virtual string ShortName { get { throw new NotImplementedException(); } }
-	public virtual bool RequiresStep1 { get { throw new NotImplementedException(); } }
-	public virtual string ComposeFilter(string filterValue, string literalSearchText) { throw new NotImplementedException(); }
-	public static char[] GetSearchSplitChars() { throw new NotImplementedException(); }
+	private static readonly char[] searchSplitChars = { ' ', '\t' };
+
+	public abstract string ShortName { get; }
+	public abstract bool RequiresStep1 { get; }
+	public abstract string ComposeFilter(string filterValue, string literalSearchText);
+	public static char[] GetSearchSplitChars() { return searchSplitChars; }
 }

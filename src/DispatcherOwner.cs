@@ -3,9 +3,15 @@ using System;
 internal sealed partial class DispatcherOwner
 {
 	private ListChangeDispatcher dispatcher;
+	private bool updating;
 
 	public bool IsUpdating()
 	{
-		throw new NotImplementedException();
+		return updating;
+	}
+
+	internal void SetUpdating(bool value)
+	{
+		updating = value;
 	}
 }

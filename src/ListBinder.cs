@@ -55,9 +55,9 @@ public sealed class ListBinder : ListBindingBase {
 		}
 		// For a non-group target the stored value is selected and the method returns, so
 		// FinishInit runs only on group views.
-		GroupListView target = GetTargetView() as GroupListView;
+		GroupListView target = GetDataView() as GroupListView;
 		if (target == null) {
-			GetTargetView().SelectValue(GetDataValue());
+			GetDataView().SelectValue(GetDataValue());
 			return;
 		}
 		target.FinishInit(true);

@@ -1,6 +1,7 @@
-using System;
-
 public class TextHolder
 {
-	public string GetText() { throw new NotImplementedException(); }
+	private string text;
+
+	public string GetText() { return text; }
+	public void SetText(string value) { text = value; }
 }

@@ -1,6 +1,7 @@
-using System;
-
 public class ValueHolder
 {
-	public object GetValue() { throw new NotImplementedException(); }
+	private object value;
+
+	public object GetValue() { return value; }
+	public void SetValue(object value) { this.value = value; }
 }
