@@ -60,6 +60,7 @@ public sealed class MainForm3 : Form
     MainForm mainForm;
     BlockSource source;
     bool filterOnly;
+    ListViewKeyHandler styleKeys = new ListViewKeyHandler();
 
     /// <summary>
     /// With showFilterOnly set, the dialog shows only the dictionary-file tab; see OnFormLoad.
@@ -83,6 +84,14 @@ public sealed class MainForm3 : Form
             components.Dispose();
         }
         base.Dispose(disposing);
+    }
+
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+    {
+        // While a style cell is edited, its keys end the edit or move it to another row.
+        if (styleList.Expanded && styleKeys.ProcessKey(styleList, keyData))
+            return true;
+        return base.ProcessCmdKey(ref msg, keyData);
     }
 
     #region Windows Form Designer generated code

@@ -29,6 +29,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	CellEditor itemFormatter;
 	EventHandler<ResultEventArgs> resultHandler;
 	ItemEventArgs editing;
+	CellFocusState focusState;
 
 	public ItemListView()
 	{
@@ -213,10 +214,11 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		this.EndEdit(e);
 	}
 
-	public void FocusCell(ListItem item, int column) { throw new NotImplementedException(); }
-	public CellFocusState FocusState { get { throw new NotImplementedException(); } }
-	public bool Expanded { get { throw new NotImplementedException(); } }
-	public ListSelectionArea VisualSelection { get { throw new NotImplementedException(); } }
+	public void FocusCell(ListItem item, int column) { this.StartEdit(item, this.GetColumn(column), item.SubItems[column].Bounds); }
+	// The cell edited last; it stays after the edit ends, so key moves start from it.
+	public CellFocusState FocusState { get { return this.focusState; } }
+	public bool Expanded { get { return this.editing != null; } }
+	public ListSelectionArea VisualSelection { get { return new ListSelectionArea(this.editing == null ? Rectangle.Empty : this.editing.TargetControl.Bounds); } }
 
 	public enum ViewMode
 	{
@@ -466,6 +468,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 			return;
 		Control editor = e.TargetControl;
 		this.editing = e;
+		this.focusState = new CellFocusState(item, column.Index);
 		editor.LostFocus += delegate { if (this.editing == e) this.CommitEdit(); };
 		editor.KeyDown += delegate(object s, KeyEventArgs k)
 		{
