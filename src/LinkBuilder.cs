@@ -9,8 +9,8 @@ public static class LinkBuilder
 	}
 
 	public static string Combine(string a, string b) { return System.IO.Path.Combine(a, b); }
-	public static string GetTitle(string keyword) { throw new NotImplementedException(); }
-	public static string GetText(string keyword) { throw new NotImplementedException(); }
+	public static string GetTitle(string keyword) { return System.IO.Path.GetFileNameWithoutExtension(keyword); }
+	public static string GetText(string keyword) { return GetTitle(keyword); }
 	/// <summary>Reads a file, or an archive entry named by the archive path, the separator and the entry name.</summary>
 	public static byte[] ReadFile(string path)
 	{
