@@ -101,8 +101,8 @@ namespace Mono.WebKit
         public void Go(int index, bool relative) { throw new NotSupportedException(); }
         public void Go(string url, LoadFlags flags) { throw new NotSupportedException(); }
         public void Home() { throw new NotSupportedException(); }
-        public void Reload() { throw new NotSupportedException(); }
-        public void Reload(ReloadOption option) { throw new NotSupportedException(); }
+        public void Reload() { }
+        public void Reload(ReloadOption option) { }
 
         public event AlertEventHandler Alert;
         public event ContextMenuEventHandler ContextMenuShown;
