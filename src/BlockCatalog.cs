@@ -26,8 +26,14 @@ public static class BlockCatalog
 		return (UnihanBlock)(GetBlockIndex(codePoint) + 1);
 	}
 
-	public static UnihanBlock GetBlock(string name) { throw new NotImplementedException(); }
-	public static UnihanBlock ParseBlock(string name) { throw new NotImplementedException(); }
+	private static readonly string[] names = Array.ConvertAll(ranges, block => block.Name);
+	private static readonly IndexRange privateUse = new IndexRange("Private Use Area", 0xE000, 0x1900);
+
+	public static UnihanBlock GetBlock(string name) { return (UnihanBlock)(Array.IndexOf(names, name) + 1); }
+	public static UnihanBlock ParseBlock(string name) { return GetBlock(name); }
+	public static UnihanBlock GetBlockOf(int codePoint) { return GetBlock(codePoint); }
+	public static UnihanBlock GetUnihanBlock(int codePoint) { return GetBlock(codePoint); }
+	public static UnihanBlock FindBlock(int codePoint) { return GetBlock(codePoint); }
 
 	/// <summary>
 	/// The position of the code point's block in GetRanges, or -1 outside every block.
@@ -55,9 +61,9 @@ public static class BlockCatalog
 		return -1;
 	}
 
-	public static string GetBlockName(UnihanBlock block) { throw new NotImplementedException(); }
-	public static string[] GetBlockNames() { throw new NotImplementedException(); }
-	public static string[] GetNames() { throw new NotImplementedException(); }
+	public static string GetBlockName(UnihanBlock block) { return block == UnihanBlock.NoneCjk ? "Non-CJK" : names[(int)block - 1]; }
+	public static string[] GetBlockNames() { return (string[])names.Clone(); }
+	public static string[] GetNames() { return GetBlockNames(); }
 
 	public static string GetHexText(int codePoint)
 	{
@@ -69,6 +75,6 @@ public static class BlockCatalog
 		return ranges;
 	}
 
-	public static IList<IndexRange> Entries { get { throw new NotImplementedException(); } }
-	public static IndexRange Excluded { get { throw new NotImplementedException(); } }
+	public static IList<IndexRange> Entries { get { return ranges; } }
+	public static IndexRange Excluded { get { return privateUse; } }
 }

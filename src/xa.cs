@@ -337,7 +337,11 @@ sealed class CodePointMapping : EntryList {
         return char.ConvertFromUtf32(GetCodePoint());
     }
 
-    public IList<EntryItem> GetItems() {
+    public override string GetKey() {
+        return GetCharacter();
+    }
+
+    public override IList<EntryItem> GetItems() {
         return items_;
     }
 
@@ -369,7 +373,7 @@ sealed class NamedMapping : EntryList {
         SetItems(resolver.bmo(token));
     }
 
-    public string GetKey() {
+    public override string GetKey() {
         return key_;
     }
 
@@ -377,7 +381,7 @@ sealed class NamedMapping : EntryList {
         key_ = value;
     }
 
-    public IList<EntryItem> GetItems() {
+    public override IList<EntryItem> GetItems() {
         return items_;
     }
 
@@ -732,7 +736,7 @@ public sealed class CheckListItem : ValidationEventArgs {
     }
 
     public object GetEntryValue() {
-        return entry_.ipb();
+        return entry_.GetTag();
     }
 
     public ListItem GetEntry() {
@@ -1017,7 +1021,7 @@ static class ResourceData {
     }
 
     public static bool HasRelation(int code, CharacterVariant variant) {
-        return GetLookup().hrp(code, variant);
+        return GetLookup().HasVariant(code, variant);
     }
 
     private static DictionaryFile OpenFile(string name) {
