@@ -31,9 +31,6 @@ public static class BlockCatalog
 
 	public static UnihanBlock GetBlock(string name) { return (UnihanBlock)(Array.IndexOf(names, name) + 1); }
 	public static UnihanBlock ParseBlock(string name) { return GetBlock(name); }
-	public static UnihanBlock GetBlockOf(int codePoint) { return GetBlock(codePoint); }
-	public static UnihanBlock GetUnihanBlock(int codePoint) { return GetBlock(codePoint); }
-	public static UnihanBlock FindBlock(int codePoint) { return GetBlock(codePoint); }
 
 	/// <summary>
 	/// The position of the code point's block in GetRanges, or -1 outside every block.

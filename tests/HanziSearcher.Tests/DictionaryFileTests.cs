@@ -170,7 +170,7 @@ public class DictionaryFileTests : IDisposable
         Assert.Equal(Path.GetFullPath(path), e.GetPath());
     }
 
-    [Fact(Skip = "needs issue 9 (GlyphCode)")]
+    [Fact]
     public void WritesAndReadsRecords()
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
