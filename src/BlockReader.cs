@@ -19,7 +19,7 @@ internal class BlockReader
 	}
 
 	/// <summary>
-	/// The tag is the group's 1-based slot in the block.
+	/// The tag is the group's 1-based slot in the block, kept in a byte, so slot 256 arrives as 0.
 	/// </summary>
 	public static IEnumerable<DataEntry> ReadEntries(BinaryStream stream, PackedKey key)
 	{
@@ -37,7 +37,7 @@ internal class BlockReader
 					byte field = (byte)reader.ReadInt(1);
 					entries.Add(new DataEntry(field, reader.ReadString()));
 				}
-				if (g == key.GetTag())
+				if ((byte)g == key.GetTag())
 					return entries;
 			}
 		}

@@ -106,21 +106,23 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
-    // Small blocks: each block closes past 40 bytes or at 4 groups, so the entries spread over
-    // several blocks and slots, and each key must still find its own group.
-    [Fact]
-    public void PacksBlocksAcrossTheLimit()
+    // Small blocks close past 40 bytes or at 4 groups, so the entries spread over several blocks
+    // and slots; with 8 index bits one block holds 256 groups. Each key must find its own group.
+    [Theory]
+    [InlineData(2, 40, 20)]
+    [InlineData(8, 0x8000, 256)]
+    public void PacksBlocksAcrossTheLimit(int indexBits, int limit, int count)
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
         {
-            file.SetIndexBits(2);
-            file.SetBlockSizeLimit(40);
-            for (int i = 0; i < 20; i++)
+            file.SetIndexBits(indexBits);
+            file.SetBlockSizeLimit(limit);
+            for (int i = 0; i < count; i++)
                 file.AddKeyEntries(0x4E00 + i, Entries("entry " + i, new string('x', i % 3 == 0 ? 50 : 1)));
         }
         using (DictionaryFile file = DictionaryFile.OpenRead(path))
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < count; i++)
                 Assert.Equal("entry " + i, file.LookupEntry(0x4E00 + i).GetDataEntries()[0].GetText());
         }
     }
