@@ -223,6 +223,8 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 	/// <param name="value">An integer data value.</param>
 	internal void SetValue(int c, int value)
 	{
+		if (value > this.largestValue)
+			this.largestValue = value;
 		foreach (RangeSection indexTable in this.indexTables)
 		{
 			if (indexTable.SearchLocation.Covers(c))
@@ -271,9 +273,9 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 	/// <summary>Writes all tables to the underlying stream.</summary>
 	public void Save()
 	{
-		// The offset width is taken from the current stream length so every written offset fits in
-		// that many bytes.
-		this.indexEncodedBytes = BinaryStream.GetByteWidth(this.dictionary.GetLength());
+		// The offset width is taken from the current stream length or the largest value, whichever
+		// is more, so every written offset and value fits in that many bytes.
+		this.indexEncodedBytes = BinaryStream.GetByteWidth(Math.Max(this.dictionary.GetLength(), this.largestValue));
 		List<RangeSection> list = new List<RangeSection>();
 		for (int i = 0; i < this.indexTables.Length; i++)
 		{

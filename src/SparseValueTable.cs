@@ -5,6 +5,7 @@ using System.IO;
 internal sealed partial class SparseValueTable
 {
 	private RecordWriter attributes;
+	private int largestValue;
 
 	/// <summary>
 	/// Every spelling of the code points with each one kept or replaced by a variant that this

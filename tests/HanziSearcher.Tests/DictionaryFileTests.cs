@@ -127,6 +127,22 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
+    // Equal one-letter entries compress so well that the packed keys outgrow the file length,
+    // which the index cells must still hold.
+    [Fact]
+    public void KeepsKeysLargerThanTheFile()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            for (int i = 0; i < 300; i++)
+                file.AddKeyEntries(0x4E00 + i, Entries("x"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            Assert.Equal("x", file.LookupEntry(0x4E00 + 299).GetDataEntries()[0].GetText());
+        }
+    }
+
     // A dense range, a range sparse enough to move to the sparse block, a code point outside
     // every range, and code points with two and with four keys.
     [Fact]
