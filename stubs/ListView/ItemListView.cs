@@ -29,14 +29,15 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	CellEditor itemFormatter;
 	EventHandler<ResultEventArgs> resultHandler;
 	ItemEventArgs editing;
+	ListItem pressedItem;
+	IList pressedRows;
 
 	public ItemListView()
 	{
 		this.ItemChecked += this.OnItemCheckedChanged;
-		this.MouseClick += this.OnCellClick;
-		this.ItemDrag += this.OnItemDrag;
-		this.DragOver += this.OnDragOverItems;
-		this.DragDrop += this.OnDropItems;
+		this.MouseUp += this.OnCellClick;
+		this.MouseDown += this.OnReorderPress;
+		this.MouseUp += this.OnReorderDrop;
 	}
 
 	void ISupportInitialize.BeginInit() { }
@@ -163,11 +164,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void SetHideSelection(bool value) { this.HideSelection = value; }
 	public void SetMultiSelect(bool value) { this.MultiSelect = value; }
 
-	public void SetAllowReorder(bool value)
-	{
-		this.allowReorder = value;
-		this.AllowDrop = value;
-	}
+	public void SetAllowReorder(bool value) { this.allowReorder = value; }
 
 	public void SetSortColumn(ListColumn column)
 	{
@@ -461,7 +458,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	{
 		ListViewHitTestInfo hit = this.HitTest(e.Location);
 		ListItem item = hit.Item as ListItem;
-		if (item == null || hit.SubItem == null || this.View != View.Details)
+		if (e.Button != MouseButtons.Left || item == null || item != this.pressedItem || hit.SubItem == null || this.View != View.Details)
 			return;
 		int index = item.SubItems.IndexOf(hit.SubItem);
 		ListColumn column = index >= 0 && index < this.Columns.Count ? this.Columns[index] as ListColumn : null;
@@ -489,11 +486,13 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		ItemEventArgs e = new ItemEventArgs(column, box, bounds, item, column.Index);
 		if (this.cellEditStarting != null)
 			this.cellEditStarting(this, e);
+		if (e.TargetControl != box)
+			box.Dispose();
 		if (e.Handled || e.TargetControl == null)
 			return;
 		Control editor = e.TargetControl;
 		this.editing = e;
-		editor.LostFocus += delegate { if (this.editing == e) this.CommitEdit(); };
+		editor.Leave += delegate { if (this.editing == e) this.CommitEdit(); };
 		editor.KeyDown += delegate(object s, KeyEventArgs k)
 		{
 			if (k.KeyCode == Keys.Enter)
@@ -514,34 +513,32 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		this.Focus();
 	}
 
-	void OnItemDrag(object sender, ItemDragEventArgs e)
+	// Reorder: the rows pressed (the selection when the press is on it) and released on another row
+	// move there (Mono raises no ItemDrag, and moves the selection while the button is down).
+	void OnReorderPress(object sender, MouseEventArgs e)
 	{
-		if (this.allowReorder)
-			this.DoDragDrop(this.GetSelectedObjects(), DragDropEffects.Move);
+		this.pressedItem = this.GetItemAt(e.X, e.Y) as ListItem;
+		this.pressedRows = this.pressedItem == null || !this.pressedItem.Selected ? null : this.GetSelectedObjects();
 	}
 
-	void OnDragOverItems(object sender, DragEventArgs e)
+	void OnReorderDrop(object sender, MouseEventArgs e)
 	{
-		e.Effect = this.allowReorder && e.Data.GetDataPresent(typeof(ArrayList)) ? DragDropEffects.Move : DragDropEffects.None;
-	}
-
-	void OnDropItems(object sender, DragEventArgs e)
-	{
-		ArrayList moved = e.Data.GetData(typeof(ArrayList)) as ArrayList;
-		if (!this.allowReorder || moved == null)
+		ListItem pressed = this.pressedItem;
+		this.pressedItem = null;
+		ListItem target = this.GetItemAt(e.X, e.Y) as ListItem;
+		if (!this.allowReorder || pressed == null || target == null || target == pressed)
 			return;
-		Point at = this.PointToClient(new Point(e.X, e.Y));
-		ListViewItem target = this.GetItemAt(at.X, at.Y);
-		int index = this.objects.Count;
-		if (target != null)
+		IList moved = this.pressedRows ?? new object[] { pressed.GetTag() };
+		if (moved.Contains(target.GetTag()))
+			return;
+		int index = this.objects.IndexOf(target.GetTag());
+		foreach (object o in moved)
 		{
-			index = this.objects.IndexOf(((ListItem) target).GetTag());
-			foreach (object o in moved)
-			{
-				if (this.objects.IndexOf(o) < this.objects.IndexOf(((ListItem) target).GetTag()))
-					index--;
-			}
+			if (this.objects.IndexOf(o) < this.objects.IndexOf(target.GetTag()))
+				index--;
 		}
-		this.InsertObjects(Math.Max(0, index), moved);
+		if (pressed.Index > target.Index)
+			index--;
+		this.InsertObjects(index + 1, moved);
 	}
 }
