@@ -26,7 +26,7 @@ public class CharacterListViewTests
         return char.ConvertFromUtf32(((CodePoint)((ListItem)item).GetTag()).ToInt32());
     }
 
-    [Fact(Skip = "needs issue 10 (BlockCatalog.GetBlock)")]
+    [Fact]
     public void GroupsByBlockInCodePointOrder()
     {
         using (CharacterListView list = MakeList(0x6C38, 0x20000, 0x4E00, 0x3400, 0x4E01))
@@ -41,7 +41,7 @@ public class CharacterListViewTests
         }
     }
 
-    [Fact(Skip = "needs issue 10 (BlockCatalog.GetBlock)")]
+    [Fact]
     public void CopyPutsSelectedCharactersOnClipboard()
     {
         using (Form form = new Form())
@@ -66,7 +66,7 @@ public class CharacterListViewTests
         }
     }
 
-    [Fact(Skip = "needs issue 10 (BlockCatalog.GetBlock)")]
+    [Fact]
     public void FilterHidesWhatItRejects()
     {
         using (CharacterListView list = MakeList(0x6C38, 0x5B57, 0x4E00))
