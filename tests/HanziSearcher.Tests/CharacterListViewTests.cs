@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Reflection;
@@ -17,6 +19,7 @@ public class CharacterListViewTests
     static CharacterListView MakeList(params int[] codes)
     {
         CharacterListView list = new CharacterListView();
+        list.SetSource(new BlockSource(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"), new List<DataFormatException>()));
         list.SetObjects(Array.ConvertAll(codes, c => new Point(c)));
         return list;
     }
@@ -27,10 +30,13 @@ public class CharacterListViewTests
     }
 
     [Fact]
-    public void GroupsByBlockInCodePointOrder()
+    public void TilesSizedBySortModeGroupedByBlockInCodePointOrder()
     {
         using (CharacterListView list = MakeList(0x6C38, 0x20000, 0x4E00, 0x3400, 0x4E01))
         {
+            list.GetSource().GetSettings().SetSortMode(SortMode.Larger);
+            list.RefreshTileSize();
+            Assert.Equal(new Size(128, 128), list.TileSize);
             list.SetGrouping(0);
             Assert.Equal(new[] { BlockCatalog.GetBlockName(UnihanBlock.Unified), BlockCatalog.GetBlockName(UnihanBlock.ExtensionA), BlockCatalog.GetBlockName(UnihanBlock.ExtensionB) },
                 new[] { list.Groups[0].Header, list.Groups[1].Header, list.Groups[2].Header });
@@ -63,6 +69,15 @@ public class CharacterListViewTests
             list.SelectedItems.Clear();
             Assert.True((bool)key.Invoke(list, new object[] { msg, Keys.C | Keys.Control }));
             Assert.Equal(2, Clipboard.GetText().Length);
+
+            // A click copies only when the options say so.
+            MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            list.Items[2].Selected = true;
+            click.Invoke(list, new object[] { EventArgs.Empty });
+            Assert.Equal(2, Clipboard.GetText().Length);
+            list.GetSource().GetOptions().ListOptions.SetSecondFlag(true);
+            click.Invoke(list, new object[] { EventArgs.Empty });
+            Assert.Equal(Text(list.Items[2]), Clipboard.GetText());
         }
     }
 
