@@ -120,4 +120,24 @@ public class CharacterListViewTests
             Assert.Equal(0, edge);
         }
     }
+
+    [Fact]
+    public void TileIsFramedWhenAChosenListHoldsItsCharacter()
+    {
+        GlyphSource settings = new GlyphSource();
+        settings.SetFontSize(100);
+        FilterOption<bool> chosen = new FilterOption<bool>("chosen", RangeTypes.FromBlocks<bool>(new[] { new IndexRange("u", 0x4E00, 0x5200) }));
+        chosen.Set(0x6C38, true);
+        GraphicsResources renderer = new GraphicsResources(settings);
+        renderer.GetActiveFilters().Add(chosen);
+        using (Bitmap bitmap = new Bitmap(64, 64))
+        using (Graphics g = Graphics.FromImage(bitmap))
+        {
+            g.Clear(Color.White);
+            renderer.Render(g, new Rectangle(0, 0, 64, 64), 0x4E00);
+            Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(2, 32).ToArgb());
+            renderer.Render(g, new Rectangle(0, 0, 64, 64), 0x6C38);
+            Assert.Equal(Color.CornflowerBlue.ToArgb(), bitmap.GetPixel(2, 32).ToArgb());
+        }
+    }
 }
