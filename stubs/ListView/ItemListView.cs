@@ -502,6 +502,9 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 				this.CommitEdit();
 			else if (k.KeyCode == Keys.Escape)
 				this.CancelEdit();
+			else
+				return;
+			this.Focus();
 		};
 		this.Controls.Add(editor);
 		editor.Focus();
@@ -513,7 +516,6 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		e.TargetControl.Dispose();
 		if (e.GetEntry().ListView == this)
 			this.RefreshItem(e.GetEntry());
-		this.Focus();
 	}
 
 	// Reorder: the rows pressed (the selection when the press is on it) and released on another row
