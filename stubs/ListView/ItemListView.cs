@@ -445,13 +445,8 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		ListItem item = e.Item as ListItem;
 		if (this.filling || this.checkedSetter == null || item == null)
 			return;
-		bool state = this.checkedSetter(item.GetTag(), item.Checked);
-		if (state != item.Checked)
-		{
-			this.filling = true;
-			item.Checked = state;
-			this.filling = false;
-		}
+		this.checkedSetter(item.GetTag(), item.Checked);
+		this.RefreshItem(item);
 	}
 
 	// A click on a cell toggles a checkbox column, reports the sub-item, and in editable mode starts

@@ -140,4 +140,45 @@ public class CharacterListViewTests
             Assert.Equal(Color.CornflowerBlue.ToArgb(), bitmap.GetPixel(2, 32).ToArgb());
         }
     }
+
+    [Fact(Skip = "needs issue 6 (the options dialog's load stops at the add-files filter)")]
+    public void OptionsDialogListsCheckAndEditThroughTheirBindings()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "lv-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        BlockSource source = new BlockSource(Path.Combine(folder, "settings.xml"), new List<DataFormatException>());
+        foreach (string name in new[] { "a", "b" })
+        {
+            DictionaryFile file = DictionaryFile.Create(Path.Combine(folder, name + ".hzx"), new PackageInfo(name, "", "", ""));
+            file.Save();
+            file.Dispose();
+            source.GetContexts().AddFile(Path.Combine(folder, name + ".hzx"));
+        }
+        using (MainForm3 dialog = new MainForm3(null, source, false))
+        {
+            dialog.Show();
+            FieldInfo[] fields = typeof(MainForm3).GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
+            Func<string, object> field = name => fields.First(f => f.Name == name).GetValue(dialog);
+
+            // The check box column shows and sets whether a file is enabled; the title follows.
+            ItemListView files = (ItemListView)field("fileList");
+            Assert.Equal(2, files.Items.Count);
+            Assert.True(files.Items[1].Checked);
+            files.Items[1].Checked = false;
+            Assert.False(((AppContext)files.GetItem(1)).IsEnabled());
+            Assert.EndsWith("S1755076499", files.Items[1].Text);
+
+            // Editing a style's font: the dialog's editor starts and its value is written through.
+            ItemListView styles = (ItemListView)field("styleList");
+            TextStyle2 style = (TextStyle2)styles.GetItem(1);
+            styles.FocusCell((ListItem)styles.Items[1], ((ListColumn)field("styleList_font")).Index);
+            ComboBox editor = styles.Controls.OfType<ComboBox>().Single();
+            editor.SelectedIndex = editor.Items.Count - 1;
+            Assert.True(styles.CommitEdit());
+            Assert.Equal(editor.Text, style.GetFontName());
+            Assert.Equal(editor.Text, styles.Items[1].SubItems[1].Text);
+            dialog.Close();
+        }
+        Directory.Delete(folder, true);
+    }
 }
