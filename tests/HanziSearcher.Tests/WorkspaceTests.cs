@@ -44,7 +44,7 @@ public class WorkspaceTests : IDisposable
         return source.GetContexts().Select(c => c.GetFile().GetHeader().GetName2()).ToArray();
     }
 
-    [Fact(Skip = "needs issue 3 (DictionaryFile's static folders)")]
+    [Fact]
     public void SettingsAreWrittenAndReadBackByANewWorkspace()
     {
         BlockSource source = NewWorkspace();
@@ -94,7 +94,7 @@ public class WorkspaceTests : IDisposable
         Assert.Equal(SystemColors.WindowText, display.GetBlockStyle(UnihanBlock.ExtensionB).GetColor());
     }
 
-    [Fact(Skip = "needs issue 3 (DictionaryFile.Create/OpenRead)")]
+    [Fact]
     public void DictionariesAreAddedRemovedAndKeptInOrderAcrossWorkspaces()
     {
         BlockSource source = NewWorkspace();
@@ -120,7 +120,7 @@ public class WorkspaceTests : IDisposable
         Assert.Contains(folder, reread.GetFolders().Select(f => f.TrimEnd(Path.DirectorySeparatorChar)));
     }
 
-    [Fact(Skip = "needs issue 3 (DictionaryFile.Create/OpenRead)")]
+    [Fact]
     public void ScanningAFolderLoadsDictionariesAndReportsAFileThatIsNone()
     {
         string good = WriteDictionary("good");
@@ -140,7 +140,7 @@ public class WorkspaceTests : IDisposable
         Assert.Equal(1, contexts.GetLoadedCount());
     }
 
-    [Fact(Skip = "needs issues 3, 4 and 11 (dictionary file, ItemListView, FillFontList)")]
+    [Fact]
     public void OptionsDialogWritesEachSettingThroughAndKeepsTheOrder()
     {
         BlockSource source = NewWorkspace();
@@ -176,7 +176,7 @@ public class WorkspaceTests : IDisposable
         }
     }
 
-    [Fact(Skip = "needs issues 3 and 4 (dictionary file, ItemListView)")]
+    [Fact]
     public void PropertiesDialogShowsTheDictionaryHeader()
     {
         BlockSource source = NewWorkspace();
