@@ -1,8 +1,21 @@
-using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class FieldConverter
 {
-	public bool IsHtml() { throw new NotImplementedException(); }
-	public string Convert(IList<EntryItem> items, string text) { throw new NotImplementedException(); }
+	private string linkFormat;
+	private string linkTarget;
+
+	public FieldConverter(string linkFormat, string linkTarget)
+	{
+		this.linkFormat = linkFormat;
+		this.linkTarget = linkTarget;
+	}
+
+	public bool IsHtml() { return true; }
+
+	public string Convert(IList<EntryItem> items, string text)
+	{
+		return string.Format(CultureInfo.InvariantCulture, this.linkFormat, text, this.linkTarget);
+	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class FieldDefinition : IAttributeWritable
 {
@@ -44,18 +45,23 @@ public class FieldDefinition : IAttributeWritable
 	public void SetVisible(bool v) { this.visible = v; }
 	public void SetHidden(bool v) { this.visible = !v; }
 	public string GetGroupName() { return this.group; }
-	public string GetResetIndices() { throw new NotImplementedException(); }
-	public string GetCounterFormat() { throw new NotImplementedException(); }
-	public string FormatCounter(int counter) { throw new NotImplementedException(); }
-	public bool IsMerged() { throw new NotImplementedException(); }
-	public string GetReading() { throw new NotImplementedException(); }
+	public string GetResetIndices() { return this.columnIndexes; }
+	public string GetCounterFormat() { return null; }
+	public string FormatCounter(int counter) { return counter.ToString(CultureInfo.InvariantCulture); }
+	public bool IsMerged() { return this.multiValued; }
+	public string GetReading() { return null; }
 	public string GetLabel() { return this.label; }
-	public bool ShowsLabel() { throw new NotImplementedException(); }
+	public bool ShowsLabel() { return true; }
 	public string GetStyle() { return this.style ?? string.Empty; }
-	public string FormatValue(string text) { throw new NotImplementedException(); }
-	public FieldConverter GetConverter() { throw new NotImplementedException(); }
-	public string GetPlaceholder() { throw new NotImplementedException(); }
-	public string GetSeparator() { throw new NotImplementedException(); }
+	public string FormatValue(string text)
+	{
+		if (!string.IsNullOrEmpty(this.displayFormat))
+			text = string.Format(CultureInfo.InvariantCulture, this.displayFormat, text);
+		return this.prefix + text + this.suffix;
+	}
+	public FieldConverter GetConverter() { return string.IsNullOrEmpty(this.linkFormat) ? null : new FieldConverter(this.linkFormat, this.linkTarget); }
+	public string GetPlaceholder() { return null; }
+	public string GetSeparator() { return StringResolver.ResolveString(1755063941); }
 	public void SetSearchable(bool v) { this.searchable = v; }
 	public void SetPrefix(string v) { this.prefix = v; }
 	public void SetSuffix(string v) { this.suffix = v; }
