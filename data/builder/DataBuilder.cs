@@ -250,11 +250,11 @@ static class DataBuilder
 			file.AddLink(new Link("Data/dataset_components.csv", WriteGroupMap(components)));
 			file.AddLink(new Link(StringResolver.ResolveString(1755056977), Write(writer =>
 			{
-				writer.WriteInt32(counts.Count);
+				writer.WritePackedInt(counts.Count);
 				foreach (KeyValuePair<int, int> pair in counts)
 				{
 					writer.WriteInt(pair.Key, 3);
-					writer.WriteInt32(pair.Value);
+					writer.WritePackedInt(pair.Value);
 				}
 			})));
 			file.Save();
