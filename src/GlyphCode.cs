@@ -1,5 +1,9 @@
 using System;
 
+/// <summary>
+/// A radical-stroke code: the Kangxi radical number in the high byte, the residual stroke count in
+/// the low one.
+/// </summary>
 public class GlyphCode
 {
 	private int value;
@@ -13,5 +17,5 @@ public class GlyphCode
 
 	public int ToValue() { return value; }
 
-	public override string ToString() { return value.ToString("X4"); }
+	public override string ToString() { return (value >> 8) + "." + (value & 0xFF); }
 }

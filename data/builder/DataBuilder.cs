@@ -4,13 +4,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 static class DataBuilder
 {
 	sealed class Character
 	{
 		public int Code;
-		public int Radical, Residual, Flag;
+		public int Flag;
 		public BlockFilter Record = new BlockFilter();
 		public List<int> Parts = new List<int>();
 	}
@@ -39,7 +40,6 @@ static class DataBuilder
 				continue;
 			string[] fields = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			var c = new Character { Code = char.ConvertToUtf32(fields[0], 0) };
-			c.Record.Code = GlyphCode.FromValue(65535);
 			for (int i = 1; i < fields.Length; i++)
 			{
 				string name = fields[i].Substring(0, fields[i].IndexOf('='));
@@ -48,11 +48,12 @@ static class DataBuilder
 				{
 					case "strokes": c.Record.StrokeCount = byte.Parse(value); break;
 					case "radical":
-						c.Radical = int.Parse(value.Split('.')[0]);
-						c.Residual = int.Parse(value.Split('.')[1]);
+						GlyphCode[] analyses = Array.ConvertAll(value.Split(','), RadicalStroke);
+						c.Record.Code = analyses[0];
+						if (analyses.Length > 1)
+							c.Record.Variants = analyses.Skip(1).ToArray();
 						break;
 					case "flag": c.Flag = int.Parse(value); break;
-					case "code": c.Record.Code = GlyphCode.FromValue(Convert.ToInt32(value, 16)); break;
 					case "py": c.Record.Readings = Syllables(new GlyphSetOne(), value); break;
 					case "alt": c.Record.AltReadings = Syllables(new GlyphSetTwo(), value); break;
 					case "trad":
@@ -75,30 +76,16 @@ static class DataBuilder
 			}
 			characters.Add(c);
 		}
-		// A record lists the glyph codes of its variants that have one.
-		var codes = new Dictionary<int, GlyphCode>();
-		foreach (Character c in characters)
-			codes[c.Code] = c.Record.Code;
-		foreach (Character c in characters)
-		{
-			var variants = new List<GlyphCode>();
-			foreach (Dictionary<int, List<int>> kind in relations)
-			{
-				List<int> forms;
-				if (kind.TryGetValue(c.Code, out forms))
-				{
-					foreach (int form in forms)
-					{
-						GlyphCode code;
-						if (codes.TryGetValue(form, out code) && code.ToValue() != 65535)
-							variants.Add(code);
-					}
-				}
-			}
-			if (variants.Count > 0)
-				c.Record.Variants = variants.ToArray();
-		}
 		return characters;
+	}
+
+	/// <summary>
+	/// The radical number in the high byte, the residual stroke count in the low one.
+	/// </summary>
+	static GlyphCode RadicalStroke(string analysis)
+	{
+		string[] numbers = analysis.Split('.');
+		return GlyphCode.FromValue(int.Parse(numbers[0]) << 8 | int.Parse(numbers[1]));
 	}
 
 	static void Relate(int kind, int code, int form)
@@ -146,7 +133,7 @@ static class DataBuilder
 			{
 				file.SetRecord(c.Code, c.Record);
 				flagCount = Math.Max(flagCount, BlockCatalog.gfk(c.Code) + 1);
-				Add(tables[c.Radical], c.Residual, c.Code);
+				Add(tables[c.Record.Code.ToValue() >> 8], c.Record.Code.ToValue() & 0xFF, c.Code);
 			}
 
 			var flags = new byte[flagCount];

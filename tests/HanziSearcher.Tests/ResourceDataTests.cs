@@ -16,11 +16,11 @@ public class ResourceDataTests
     {
         BlockFilter record = ResourceData.GetEntry(Cp("中"));
         Assert.Equal(4, record.StrokeCount);
-        Assert.Equal(0xA4A4, record.Code.ToValue());
+        Assert.Equal("2.3", record.Code.ToString());
         Assert.Equal(new[] { Syllable(20, 30, 0), Syllable(20, 30, 3) }, record.Readings.Select(s => s.GetRawValue()));
         Assert.Equal(new GlyphSetTwo().GetSyllable(Syllable(15, 48, 0)), record.AltReadings[0]);
         Assert.Null(record.Variants);
-        Assert.Equal(65535, ResourceData.GetEntry(Cp("吕")).Code.ToValue());
+        Assert.Equal(new[] { 75 << 8 | 5 }, ResourceData.GetEntry(Cp("相")).Variants.Select(v => v.ToValue()));
         Assert.Null(ResourceData.GetEntry(Cp("丁")));
     }
 
@@ -48,7 +48,6 @@ public class ResourceDataTests
         Assert.Null(ResourceData.GetCandidates(Cp("只"), CharacterVariant.Semantic));
         Assert.True(ResourceData.AreEquivalent(Cp("喫"), Cp("吃")));
         Assert.False(ResourceData.AreEquivalent(Cp("吃"), Cp("只")));
-        Assert.Equal(new[] { 0xC5E9 }, ResourceData.GetEntry(Cp("体")).Variants.Select(v => v.ToValue()));
     }
 
     [Fact]
