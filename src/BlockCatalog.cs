@@ -2,49 +2,79 @@ using System;
 using System.Collections.Generic;
 using Dict;
 
+/// <summary>
+/// The CJK ideograph blocks of Unicode 15, in UnihanBlock order; the indexes are built over them.
+/// </summary>
 public static class BlockCatalog
 {
-	// One range per UnihanBlock after NoneCjk, in the enum's order.
-	private static readonly IndexRange[] blocks =
+	private static readonly IndexRange[] ranges =
 	{
-		new IndexRange("CJK Unified Ideographs", 0x4E00, 0x5200),
-		new IndexRange("CJK Unified Ideographs Extension A", 0x3400, 0x19C0),
-		new IndexRange("CJK Unified Ideographs Extension B", 0x20000, 0xA6E0),
-		new IndexRange("CJK Unified Ideographs Extension C", 0x2A700, 0x1040),
-		new IndexRange("CJK Unified Ideographs Extension D", 0x2B740, 0xE0),
-		new IndexRange("CJK Unified Ideographs Extension E", 0x2B820, 0x1690),
-		new IndexRange("CJK Unified Ideographs Extension F", 0x2CEB0, 0x1D40),
-		new IndexRange("CJK Unified Ideographs Extension G", 0x30000, 0x1350),
-		new IndexRange("CJK Compatibility Ideographs", 0xF900, 0x200),
-		new IndexRange("CJK Compatibility Ideographs Supplement", 0x2F800, 0x220),
+		new IndexRange("CJK Unified Ideographs", 0x4E00, 0x9FFF - 0x4E00 + 1),
+		new IndexRange("CJK Unified Ideographs Extension A", 0x3400, 0x4DBF - 0x3400 + 1),
+		new IndexRange("CJK Unified Ideographs Extension B", 0x20000, 0x2A6DF - 0x20000 + 1),
+		new IndexRange("CJK Unified Ideographs Extension C", 0x2A700, 0x2B739 - 0x2A700 + 1),
+		new IndexRange("CJK Unified Ideographs Extension D", 0x2B740, 0x2B81D - 0x2B740 + 1),
+		new IndexRange("CJK Unified Ideographs Extension E", 0x2B820, 0x2CEA1 - 0x2B820 + 1),
+		new IndexRange("CJK Unified Ideographs Extension F", 0x2CEB0, 0x2EBE0 - 0x2CEB0 + 1),
+		new IndexRange("CJK Unified Ideographs Extension G", 0x30000, 0x3134A - 0x30000 + 1),
+		new IndexRange("CJK Compatibility Ideographs", 0xF900, 0xFAFF - 0xF900 + 1),
+		new IndexRange("CJK Compatibility Ideographs Supplement", 0x2F800, 0x2FA1F - 0x2F800 + 1),
 	};
-	private static readonly string[] names = Array.ConvertAll(blocks, block => block.Name);
-	private static readonly IndexRange privateUse = new IndexRange("Private Use Area", 0xE000, 0x1900);
 
 	public static UnihanBlock GetBlock(int codePoint)
 	{
-		for (int i = 0; i < blocks.Length; i++)
-		{
-			if (blocks[i].Covers(codePoint))
-			{
-				return (UnihanBlock)(i + 1);
-			}
-		}
-		return UnihanBlock.NoneCjk;
+		return (UnihanBlock)(GetBlockIndex(codePoint) + 1);
 	}
+
+	private static readonly string[] names = Array.ConvertAll(ranges, block => block.Name);
+	private static readonly IndexRange privateUse = new IndexRange("Private Use Area", 0xE000, 0x1900);
+
 	public static UnihanBlock GetBlock(string name) { return (UnihanBlock)(Array.IndexOf(names, name) + 1); }
 	public static UnihanBlock ParseBlock(string name) { return GetBlock(name); }
 	public static UnihanBlock GetBlockOf(int codePoint) { return GetBlock(codePoint); }
 	public static UnihanBlock GetUnihanBlock(int codePoint) { return GetBlock(codePoint); }
 	public static UnihanBlock FindBlock(int codePoint) { return GetBlock(codePoint); }
-	public static int GetBlockIndex(int codePoint) { throw new NotImplementedException(); }
-	public static int gfk(int codePoint) { throw new NotImplementedException(); }
+
+	/// <summary>
+	/// The position of the code point's block in GetRanges, or -1 outside every block.
+	/// </summary>
+	public static int GetBlockIndex(int codePoint)
+	{
+		for (int i = 0; i < ranges.Length; i++)
+			if (ranges[i].Covers(codePoint))
+				return i;
+		return -1;
+	}
+
+	/// <summary>
+	/// The code point's position when the blocks are laid end to end, or -1 outside them.
+	/// </summary>
+	public static int gfk(int codePoint)
+	{
+		int offset = 0;
+		foreach (IndexRange range in ranges)
+		{
+			if (range.Covers(codePoint))
+				return offset + codePoint - range.Start;
+			offset += range.Count;
+		}
+		return -1;
+	}
+
 	public static string GetBlockName(UnihanBlock block) { return block == UnihanBlock.NoneCjk ? "Non-CJK" : names[(int)block - 1]; }
 	public static string[] GetBlockNames() { return (string[])names.Clone(); }
 	public static string[] GetNames() { return GetBlockNames(); }
-	public static string GetHexText(int codePoint) { throw new NotImplementedException(); }
-	public static ICollection<IndexRange> GetRanges() { throw new NotImplementedException(); }
-	public static ICollection<IndexRange> GetBlocks() { throw new NotImplementedException(); }
-	public static IList<IndexRange> Entries { get { return blocks; } }
+
+	public static string GetHexText(int codePoint)
+	{
+		return codePoint.ToString("X4");
+	}
+
+	public static ICollection<IndexRange> GetRanges()
+	{
+		return ranges;
+	}
+
+	public static IList<IndexRange> Entries { get { return ranges; } }
 	public static IndexRange Excluded { get { return privateUse; } }
 }

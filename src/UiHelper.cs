@@ -10,14 +10,23 @@ public static class UiHelper
 	public static Icon ToIcon(Bitmap bitmap) { return Icon.FromHandle(bitmap.GetHicon()); }
 	public static Icon CreateIcon(Bitmap bitmap) { return ToIcon(bitmap); }
 	public static void ShowError(string message) { MessageBox.Show(messageOwner, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); }
-	public static void ShowInfo(string message) { throw new NotImplementedException(); }
+	public static void ShowInfo(string message) { MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information); }
 	public static bool Confirm(string message) { return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes; }
 	public static void CloseForm(Form form) { form.BeginInvoke(new MethodInvoker(form.Close)); }
 	public static void SetMessageOwner(Form owner) { messageOwner = owner; }
-	public static void ClearItems(ToolStripItemCollection items) { items.Clear(); }
-	public static void CloseDropDown(ToolStripItem item) { throw new NotImplementedException(); }
+	public static void ClearItems(ToolStripItemCollection items)
+	{
+		while (items.Count > 0)
+			items[0].Dispose();
+	}
+	public static void CloseDropDown(ToolStripItem item)
+	{
+		ToolStripDropDown dropDown = item.Owner as ToolStripDropDown;
+		if (dropDown != null)
+			dropDown.Close();
+	}
 	public static void SetSelectedIndex(ComboBox box, int index) { box.SelectedIndex = index >= 0 && index < box.Items.Count ? index : 0; }
-	public static void SelectIndex(ComboBox box, int index) { SetSelectedIndex(box, index); }
+	public static void SelectIndex(ComboBox box, int index) { box.SelectedIndex = index >= 0 && index < box.Items.Count ? index : -1; }
 	// An entry with the same text is selected; other text goes into the edit box.
 	public static void SetValue(ComboBox box, string value)
 	{

@@ -1,6 +1,6 @@
 // Writes the blank placeholder images that stand in for the program's missing art:
-// mono MakeResources.exe OUT.resources TOKEN...  (one blank 16x16 bitmap per token;
-// a token NAME=N gets a designer image list stream of N blank images instead).
+// mono MakeResources.exe OUT.resources TOKEN...  (one blank 16x16 bitmap per token; icon:TOKEN gives a
+// blank 16x16 icon under TOKEN; NAME=N gives a designer image list stream of N blank images under NAME).
 using System.Drawing;
 using System.Reflection;
 using System.Resources;
@@ -16,11 +16,11 @@ static class MakeResources
             {
                 string[] parts = args[i].Split('=');
                 if (parts.Length == 2)
-                {
                     writer.AddResource(parts[0], BlankImageStream(int.Parse(parts[1])));
-                    continue;
-                }
-                writer.AddResource(args[i], new Bitmap(16, 16));
+                else if (args[i].StartsWith("icon:"))
+                    writer.AddResource(args[i].Substring(5), Icon.FromHandle(new Bitmap(16, 16).GetHicon()));
+                else
+                    writer.AddResource(args[i], new Bitmap(16, 16));
             }
         }
     }
