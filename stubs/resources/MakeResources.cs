@@ -1,6 +1,6 @@
 // Writes the blank placeholder images that stand in for the program's missing art:
 // mono MakeResources.exe OUT.resources TOKEN...  (one blank 16x16 bitmap per token; icon:TOKEN gives a
-// blank 16x16 icon under TOKEN; NAME=N gives a designer image list stream of N blank images under NAME).
+// blank 16x16 icon under TOKEN; a token NAME=N gets a designer image list stream of N blank images).
 using System.Drawing;
 using System.Reflection;
 using System.Resources;
