@@ -51,8 +51,8 @@ sealed class FocusOutlinePainter : ItemDecorator
         if (parentSelection.IsEmpty)
             return;
 
-        parentSelection.Inflate(VirtualSelectionSize);
-        GraphicsPath path = GetGraphicsPath(parentSelection, VirtualCorners);
+        parentSelection.Inflate(RegionOffset);
+        GraphicsPath path = GetGraphicsPath(parentSelection, CornerSize);
 
         if (SelectingStyle != null)
         {

@@ -16,7 +16,7 @@ sealed class HoverHighlightPainter : ItemDecorator
         if (!clientRectangle.Contains(form.PointToClient(Cursor.Position)))
             return;
 
-        Rectangle selection = VirtualSelectRectangle; 
+        Rectangle selection = GetItemBounds();
         if (selection.IsEmpty)
         {
             // With no selection rectangle, only tile view shades the whole item.
@@ -30,8 +30,8 @@ sealed class HoverHighlightPainter : ItemDecorator
         // from the hover shade.
         using (Region hlRegion = new Region(clientRectangle))
         {
-            selection.Inflate(VirtualSelectionSize);
-            hlRegion.Exclude(GetGraphicsPath(selection, VirtualCorners));
+            selection.Inflate(RegionOffset);
+            hlRegion.Exclude(GetGraphicsPath(selection, CornerSize));
 
             Region oldClip = g.Clip;
             g.Clip = hlRegion;

@@ -3,5 +3,9 @@ using System;
 
 public class ComponentBindingSource
 {
-	public string GetName() { throw new NotImplementedException(); }
+	readonly string name;
+
+	public ComponentBindingSource(string name) { this.name = name; }
+
+	public string GetName() { return this.name; }
 }

@@ -5,5 +5,5 @@ using System.Windows.Forms;
 public static class ListViewNative
 {
 	public static void SetItemCount(ListView listView, int count) { throw new NotImplementedException(); }
-	public static void ClearGroups(ListView listView) { throw new NotImplementedException(); }
+	public static void ClearGroups(ListView listView) { listView.Groups.Clear(); }
 }
