@@ -184,7 +184,7 @@ public partial class IndexRange : IEnumerable<int>, IAttributeWritable
 	/// rather than the end.
 	/// </summary>
 	internal IndexRange(IList<AttributeEntry> entries)
-		: this(AttributeReader.Read<string>(entries, 1), AttributeReader.Read<int>(entries, 2), AttributeReader.Read<int>(entries, 3))
+		: this(AttributeReader.GetValue<string>(entries, 1), AttributeReader.GetValue<int>(entries, 2), AttributeReader.GetValue<int>(entries, 3))
 	{
 	}
 
@@ -361,10 +361,8 @@ internal static partial class RangeTypes
 					continue;
 				}
 
-				// The table gives the set-bit count of one byte, and the loop stops after the
-				// first non-zero byte, so only that byte's bits are added.
+				// The table gives the set-bit count of one byte.
 				SetNonZeroCount(GetNonZeroCount() + _bitCounts[value]);
-				break;
 			}
 		}
 

@@ -802,7 +802,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         UiHelper.ClearItems(items);
         foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlagsFlags()) {
             foreach(FilterOption<bool> _ in info.GetSearchFlagsFlags())
-                items.Add(new ToolStripMenuItem(_.Description()) {
+                items.Add(new ToolStripMenuItem(_.GetName()) {
                     Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(_),
                     Tag = _
                 });
@@ -889,7 +889,6 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     }
 
     private sealed partial class CountedEntry : CodePoint {
-        private int codePoint;
         private int count;
 
         public CountedEntry(int codePoint, int count) {
