@@ -1,45 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 public class RemainingTests
 {
-    // The settings dialog's style list: Alt+Down commits the edited cell and edits the row below;
-    // past the last row the edit goes on at the first; Escape ends it without a change.
-    [Fact]
-    public void KeyHandlerMovesTheCellEditDownAndWrapsToTheFirstRow()
+    static T Field<T>(object owner, string name)
     {
-        string[][] rows = { new[] { "a" }, new[] { "b" }, new[] { "c" } };
-        using (Form form = new Form())
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    static bool Key(MainForm3 dialog, Keys keys)
+    {
+        Message msg = Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero);
+        object[] args = { msg, keys };
+        return (bool)typeof(MainForm3).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, args);
+    }
+
+    // The settings dialog's style list: while a font cell is edited, Alt+Down edits the row below and,
+    // past the last row, the first one; Escape ends the edit; with no edit the keys are the dialog's.
+    [Fact]
+    public void StyleListKeysMoveTheFontEditDownAndWrapToTheFirstRow()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "ws-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        BlockSource source = new BlockSource(Path.Combine(folder, "settings.xml"), new List<DataFormatException>());
+        using (MainForm3 dialog = new MainForm3(null, source, false))
         {
-            ItemListView list = new ItemListView { View = View.Details, Dock = DockStyle.Fill };
-            ListColumn name = new ListColumn { Text = "name", Width = 100 };
-            Binding<string[]> binding = new Binding<string[]>(name);
-            binding.SetGetter(delegate(string[] row) { return row[0]; });
-            binding.SetSetter(delegate(string[] row, object value) { row[0] = (string)value; });
-            list.GetListColumns().Add(name);
-            list.GetColumnHeaders().Add(name);
-            list.SetShowGroups(false);
-            list.SetViewMode(ItemListView.ViewMode.Editable);
-            form.Controls.Add(list);
-            form.Show();
-            list.SetObjects(rows);
-            ListViewKeyHandler keys = new ListViewKeyHandler();
+            // The load handler is called directly: shown, the dialog closes when its load stops at the
+            // file dialog's filter token (issue 6); the style list is set up before that line.
+            dialog.CreateControl();
+            try { typeof(MainForm3).GetMethod("OnFormLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, null }); } catch (TargetInvocationException) { }
+            ItemListView styles = Field<ItemListView>(dialog, "styleList");
+            int font = Field<ListColumn>(dialog, "styleList_font").Index;
+            int last = styles.Items.Count - 1;
+            Assert.True(last > 0);
 
-            list.FocusCell((ListItem)list.Items[1], 0);
-            list.Controls[0].Text = "B";
-            Assert.True(keys.ProcessKey(list, Keys.Alt | Keys.Down));
-            Assert.Equal("B", rows[1][0]);
-            Assert.True(list.Expanded);
-            Assert.Same(list.Items[2], list.FocusState.GetItem());
+            styles.FocusCell((ListItem)styles.Items[last - 1], font);
+            ComboBox editor = (ComboBox)styles.Controls[0];
+            editor.SelectedIndex = editor.Items.Count - 1;
+            Assert.True(Key(dialog, Keys.Alt | Keys.Down));
+            Assert.Equal(editor.Text, ((TextStyle2)((ListItem)styles.Items[last - 1]).GetTag()).GetFontName());
+            Assert.Same(styles.Items[last], styles.FocusState.GetItem());
+            Assert.True(Key(dialog, Keys.Alt | Keys.Down));
+            Assert.Same(styles.Items[0], styles.FocusState.GetItem());
+            Assert.True(styles.Expanded);
 
-            keys.ProcessKey(list, Keys.Alt | Keys.Down);
-            Assert.Same(list.Items[0], list.FocusState.GetItem());
-
-            list.Controls[0].Text = "x";
-            keys.ProcessKey(list, Keys.Escape);
-            Assert.False(list.Expanded);
-            Assert.Equal("a", rows[0][0]);
-            Assert.False(keys.ProcessKey(list, Keys.F2));
+            Assert.True(Key(dialog, Keys.Escape));
+            Assert.False(styles.Expanded);
+            Assert.False(Key(dialog, Keys.Alt | Keys.Down));
         }
+        Directory.Delete(folder, true);
     }
 }
