@@ -42,7 +42,8 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 
 	void ISupportInitialize.BeginInit() { }
 	void ISupportInitialize.EndInit() { }
-	public object GetGroupTag() { throw new NotImplementedException(); }
+	// The tag a new group starts with (GroupingBuilder sets the group key over it).
+	public object GetGroupTag() { return null; }
 
 	protected virtual void InsertGroups(IEnumerable<GroupDescriptor> groups)
 	{
