@@ -9,16 +9,16 @@ public static class BlockCatalog
 {
 	private static readonly IndexRange[] ranges =
 	{
-		new IndexRange("CJK Unified Ideographs", 0x4E00, 0x9FFF - 0x4E00 + 1),
-		new IndexRange("CJK Unified Ideographs Extension A", 0x3400, 0x4DBF - 0x3400 + 1),
-		new IndexRange("CJK Unified Ideographs Extension B", 0x20000, 0x2A6DF - 0x20000 + 1),
-		new IndexRange("CJK Unified Ideographs Extension C", 0x2A700, 0x2B739 - 0x2A700 + 1),
-		new IndexRange("CJK Unified Ideographs Extension D", 0x2B740, 0x2B81D - 0x2B740 + 1),
-		new IndexRange("CJK Unified Ideographs Extension E", 0x2B820, 0x2CEA1 - 0x2B820 + 1),
-		new IndexRange("CJK Unified Ideographs Extension F", 0x2CEB0, 0x2EBE0 - 0x2CEB0 + 1),
-		new IndexRange("CJK Unified Ideographs Extension G", 0x30000, 0x3134A - 0x30000 + 1),
-		new IndexRange("CJK Compatibility Ideographs", 0xF900, 0xFAFF - 0xF900 + 1),
-		new IndexRange("CJK Compatibility Ideographs Supplement", 0x2F800, 0x2FA1F - 0x2F800 + 1),
+		new IndexRange(UnihanBlock.Unified.ToString(), 0x4E00, 0x9FFF - 0x4E00 + 1),
+		new IndexRange(UnihanBlock.ExtensionA.ToString(), 0x3400, 0x4DBF - 0x3400 + 1),
+		new IndexRange(UnihanBlock.ExtensionB.ToString(), 0x20000, 0x2A6DF - 0x20000 + 1),
+		new IndexRange(UnihanBlock.ExtensionC.ToString(), 0x2A700, 0x2B739 - 0x2A700 + 1),
+		new IndexRange(UnihanBlock.ExtensionD.ToString(), 0x2B740, 0x2B81D - 0x2B740 + 1),
+		new IndexRange(UnihanBlock.ExtensionE.ToString(), 0x2B820, 0x2CEA1 - 0x2B820 + 1),
+		new IndexRange(UnihanBlock.ExtensionF.ToString(), 0x2CEB0, 0x2EBE0 - 0x2CEB0 + 1),
+		new IndexRange(UnihanBlock.ExtensionG.ToString(), 0x30000, 0x3134A - 0x30000 + 1),
+		new IndexRange(UnihanBlock.Compatibility.ToString(), 0xF900, 0xFAFF - 0xF900 + 1),
+		new IndexRange(UnihanBlock.CompatibilitySupplement.ToString(), 0x2F800, 0x2FA1F - 0x2F800 + 1),
 	};
 
 	public static UnihanBlock GetBlock(int codePoint)
