@@ -1,0 +1,191 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The three finders on the built character data (data/characters.txt): each search goes through the
+// window's own handler, and the test reads the characters the result list then holds.
+public class FinderTests : IDisposable
+{
+    private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+    private readonly List<Form> forms = new List<Form>();
+
+    public void Dispose()
+    {
+        foreach (Form form in forms)
+            form.Dispose();
+    }
+
+    private T Open<T>(T form) where T : HideOnCloseForm
+    {
+        typeof(HideOnCloseForm).GetField("blockSource", Private).SetValue(form, new BlockSource(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), new List<DataFormatException>()));
+        typeof(HideOnCloseForm).GetField("linkedForm", Private).SetValue(form, new Form());
+        forms.Add(form);
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    private static T Get<T>(object form, string name)
+    {
+        return (T)form.GetType().GetField(name, Private).GetValue(form);
+    }
+
+    private static object Call(object target, string name, params object[] args)
+    {
+        return target.GetType().GetMethod(name, Private).Invoke(target, args);
+    }
+
+    // The characters of the list's items, in code point order.
+    private static string Found(ItemListView list)
+    {
+        return string.Concat(list.GetObjects().Cast<CodePoint>().Select(item => item.GetCode()).OrderBy(cp => cp).Select(char.ConvertFromUtf32));
+    }
+
+    // Focuses the list item whose model matches.
+    private static void Focus(ItemListView list, Func<object, bool> match)
+    {
+        for (int i = 0; i < list.Items.Count; i++)
+            if (match(list.GetItem(i)))
+                list.FocusedItem = list.Items[i];
+    }
+
+    private MainForm2 ComponentFinder()
+    {
+        MainForm2 form = Open(new MainForm2());
+        Get<CheckBox>(form, "autoSearchCheckBox").Checked = false;
+        Get<CheckBox>(form, "frequentShapeReplacementsCheckBox").Checked = false;
+        Get<CheckBox>(form, "alsoExpandSearchCheckBox").Checked = false;
+        Get<CheckBox>(form, "strokeCountDownCheck").Checked = false;
+        return form;
+    }
+
+    private static string SearchComponents(MainForm2 form, string query)
+    {
+        Get<SearchComboBox>(form, "queryBox").Text = query;
+        Call(form, "ClickSearch", null, EventArgs.Empty);
+        return Found(Get<CharacterListView>(form, "resultsView"));
+    }
+
+    [Fact]
+    public void ComponentSearchFindsTheCharactersHoldingEveryComponent()
+    {
+        MainForm2 form = ComponentFinder();
+        Assert.Equal("呆杏", SearchComponents(form, "木口"));
+        Assert.Equal("2", Get<TextBox>(form, "querySize").Text);
+    }
+
+    [Fact]
+    public void ComponentRulesRepeatCountsIntersectionAndUnknownComponents()
+    {
+        MainForm2 form = ComponentFinder();
+        // A digit after a component asks for at least that many; typing it twice asks for two.
+        Assert.Equal("吕品", SearchComponents(form, "口2"));
+        Assert.Equal("吕品", SearchComponents(form, "口口"));
+        Assert.Equal("品", SearchComponents(form, "口3"));
+        Assert.Equal("林森", SearchComponents(form, "木2"));
+        // The sets of the components are intersected: 木 and 目 meet in 想 and 相 only.
+        Assert.Equal("想相", SearchComponents(form, "目木"));
+        // A component nothing holds empties the result.
+        Assert.Equal("", SearchComponents(form, "木龘"));
+    }
+
+    [Fact]
+    public void ComponentPaletteAddsTheActivatedComponentToTheQuery()
+    {
+        MainForm2 form = ComponentFinder();
+        Get<TabControl>(form, "formsTabControl").SelectedIndex = 1;
+        Application.DoEvents();
+        Focus(Get<CharacterListView>(form, "touchPane"), item => ((CodePoint)item).GetCode() == '口');
+        Get<SearchComboBox>(form, "queryBox").Text = "木";
+        Call(form, "OnTouchCharSelect", null, EventArgs.Empty);
+        Assert.Equal("木口", Get<SearchComboBox>(form, "queryBox").Text);
+    }
+
+    private static void Select(ListBox list, int index)
+    {
+        list.ClearSelected();
+        list.SetSelected(index, true);
+    }
+
+    // Selects list entries (0 is "any") and clicks the search button of a pronunciation browser.
+    private static string Browse(CharacterBrowserForm form, int body, int tail)
+    {
+        Select(Get<ListBox>(form, "lbxRadicalTable"), body + 1);
+        Select(Get<ListBox>(form, "lbxOriginalTable"), tail + 1);
+        Call(form, "OnSearchClick", null, EventArgs.Empty);
+        return Found(Get<CharacterListView>(form, "shCharListView"));
+    }
+
+    [Fact]
+    public void PronunciationBrowserFindsTheCharactersOfASyllable()
+    {
+        CharacterBrowserForm form = Open(new CharacterBrowserForm(new GlyphSetOne()));
+        Assert.Equal("木沐目", Browse(form, 2, 4));
+        Assert.Equal("3", Get<TextBox>(form, "tbxResultCount").Text);
+    }
+
+    [Fact]
+    public void PronunciationRulesVariantModeTonesAndBlocks()
+    {
+        CharacterBrowserForm form = Open(new CharacterBrowserForm(new GlyphSetOne()));
+        Assert.Equal("体體", Browse(form, 5, 3));
+        // The first box alone hides characters that have a traditional form, the second alone those
+        // that have a simplified form.
+        Get<CheckBox>(form, "cbxEmbedded").Checked = false;
+        Assert.Equal("體", Browse(form, 5, 3));
+        Get<CheckBox>(form, "cbxEmbedded").Checked = true;
+        Get<CheckBox>(form, "cbxMerged").Checked = false;
+        Assert.Equal("体", Browse(form, 5, 3));
+        Get<CheckBox>(form, "cbxMerged").Checked = true;
+        // Only the checked tones and blocks are searched.
+        ListView tones = Get<ListView>(form, "lviEmbeddedBlocks");
+        tones.Items[2].Checked = false;
+        Assert.Equal("", Browse(form, 5, 3));
+        tones.Items[2].Checked = true;
+        Get<ListView>(form, "lviMergedBlocks").Items[0].Checked = false;
+        Assert.Equal("", Browse(form, 2, 4));
+    }
+
+    // Picks a radical in the grid, sets the residual strokes and clicks search.
+    private static string ByRadical(AnnotatedCharacterBrowser form, int radical, int from, int to, bool exact)
+    {
+        Focus(Get<ItemListView>(form, "searchbox"), item => ((CharacterInfo)item).GetNumber() == radical);
+        Call(form, "searchbox_SelectedIndexChanged", null, EventArgs.Empty);
+        Get<RadioButton>(form, exact ? "radioButtonStroke1" : "radioButtonStroke2").Checked = true;
+        Get<NumericUpDown>(form, "numericUpDownStroke2").Value = to;
+        Get<NumericUpDown>(form, "numericUpDownStroke1").Value = from;
+        Call(form, "buttonSearch_Click", null, EventArgs.Empty);
+        return Found(Get<CharacterListView>(form, "results"));
+    }
+
+    [Fact]
+    public void RadicalBrowserFindsCharactersByRadicalAndResidualStrokes()
+    {
+        AnnotatedCharacterBrowser form = Open(new AnnotatedCharacterBrowser());
+        Assert.Equal("木本李杏", ByRadical(form, 75, 0, 3, false));
+        Assert.Equal("4", Get<TextBox>(form, "textBoxSearchResultsCount").Text);
+    }
+
+    [Fact]
+    public void RadicalRulesResidualRangesVariantModeAndBlocks()
+    {
+        AnnotatedCharacterBrowser form = Open(new AnnotatedCharacterBrowser());
+        // Exact mode searches the first box's count only.
+        Assert.Equal("林", ByRadical(form, 75, 4, 9, true));
+        // Raising the start past the end pulls the end up with it.
+        Assert.Equal("森", ByRadical(form, 75, 8, 2, false));
+        Assert.Equal(8m, Get<NumericUpDown>(form, "numericUpDownStroke2").Value);
+        Assert.Equal("体", ByRadical(form, 9, 5, 5, false));
+        // Simplified alone hides characters that have a traditional form.
+        Get<CheckBox>(form, "checkBoxTraditional").Checked = false;
+        Assert.Equal("", ByRadical(form, 9, 5, 5, false));
+        Get<CheckBox>(form, "checkBoxTraditional").Checked = true;
+        Get<ListView>(form, "listViewAvailibleSets").Items[0].Checked = false;
+        Assert.Equal("", ByRadical(form, 75, 0, 3, false));
+    }
+}
