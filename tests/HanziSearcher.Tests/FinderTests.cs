@@ -172,6 +172,21 @@ public class FinderTests : IDisposable
     }
 
     [Fact]
+    public void RadicalGridFiltersByStrokeCountCharacterOrName()
+    {
+        AnnotatedCharacterBrowser form = Open(new AnnotatedCharacterBrowser());
+        TextBox filter = Get<TextBox>(form, "textBoxRadicalStroke");
+        Func<int[]> shown = () => Get<ItemListView>(form, "searchbox").GetVisibleItems().Cast<CharacterInfo>().Select(info => info.GetNumber()).OrderBy(n => n).ToArray();
+        filter.Text = "17";
+        Assert.Equal(new[] { 214 }, shown());
+        // A character stands for its radicals: 呆 is filed under 30 and 75.
+        filter.Text = "呆";
+        Assert.Equal(new[] { 30, 75 }, shown());
+        filter.Text = "185";
+        Assert.Equal(new[] { 185 }, shown());
+    }
+
+    [Fact]
     public void RadicalRulesResidualRangesVariantModeAndBlocks()
     {
         AnnotatedCharacterBrowser form = Open(new AnnotatedCharacterBrowser());
