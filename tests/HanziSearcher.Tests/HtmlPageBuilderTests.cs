@@ -60,6 +60,23 @@ public class HtmlPageBuilderTests
     }
 
     [Fact]
+    public void RenderContentWritesTheDisplaySettingsIntoTheBodyStyle()
+    {
+        WithDocument(document =>
+        {
+            GlyphSource style = new GlyphSource();
+            style.SetFontSize(120);
+            style.SetBackColor(System.Drawing.Color.Transparent);
+            HtmlPageBuilder.RenderContent(document, style);
+            Assert.Contains("120S1755063663", document.Body.Style);
+            Assert.DoesNotContain("S1755073840", document.Body.Style);
+            style.SetBackColor(System.Drawing.Color.FromArgb(255, 0, 16));
+            HtmlPageBuilder.RenderContent(document, style);
+            Assert.Contains("S1755073840", document.Body.Style);
+        });
+    }
+
+    [Fact]
     public void HeaderFieldsReplaceThePageAndTextIsAppended()
     {
         WithDocument(document =>
