@@ -29,10 +29,7 @@ public class RemainingTests
         BlockSource source = new BlockSource(Path.Combine(folder, "settings.xml"), new List<DataFormatException>());
         using (MainForm3 dialog = new MainForm3(null, source, false))
         {
-            // The load handler is called directly: shown, the dialog closes when its load stops at the
-            // file dialog's filter token (issue 6); the style list is set up before that line.
-            dialog.CreateControl();
-            try { typeof(MainForm3).GetMethod("OnFormLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, null }); } catch (TargetInvocationException) { }
+            dialog.Show();
             ItemListView styles = Field<ItemListView>(dialog, "styleList");
             int font = Field<ListColumn>(dialog, "styleList_font").Index;
             int last = styles.Items.Count - 1;
@@ -51,6 +48,7 @@ public class RemainingTests
             Assert.True(Key(dialog, Keys.Escape));
             Assert.False(styles.Expanded);
             Assert.False(Key(dialog, Keys.Alt | Keys.Down));
+            dialog.Close();
         }
         Directory.Delete(folder, true);
     }
