@@ -797,7 +797,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.tsddbtnFilters.Name = StringResolver.ResolveString(1755085062);
         this.tsddbtnFilters.Size = new Size(84, 22);
         this.tsddbtnFilters.Text = StringResolver.ResolveString(1755085293);
-        this.tsddbtnFilters.DropDownItemClicked += new ToolStripItemClickedEventHandler(this.OnFilterClicked);
+        this.cmsCharListFilters.ItemClicked += new ToolStripItemClickedEventHandler(this.OnFilterClicked);
         this.tsddbtnFilters.DropDownOpening += new EventHandler(this.OnFiltersOpening);
         this.cmsCharListFilters.Name = StringResolver.ResolveString(1755085308);
         this.cmsCharListFilters.OwnerItem = this.tsddbtnFilters;

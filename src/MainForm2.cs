@@ -289,7 +289,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         this.queryFormsDropDown.Name = "queryFormsDropDown";
         this.queryFormsDropDown.Size = new System.Drawing.Size(84, 22);
         this.queryFormsDropDown.Text = "Also show";
-        this.queryFormsDropDown.DropDownItemClicked += this.ToggleQueryFormGrouping;
+        this.queryFormsMenu.ItemClicked += this.ToggleQueryFormGrouping;
         this.queryFormsDropDown.DropDownOpening += this.PopulateQueryFormGroupingsMenu;
         // 
         // queryFormsMenu

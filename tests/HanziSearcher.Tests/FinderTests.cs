@@ -112,6 +112,25 @@ public class FinderTests : IDisposable
         list.SetSelected(index, true);
     }
 
+    [Fact]
+    public void MarkMenuFramesTheTilesOfTheChosenList()
+    {
+        MainForm2 form = ComponentFinder();
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        FilterOption<bool> chosen = new FilterOption<bool>("chosen", RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
+        chosen.Set('杏', true);
+        using (DictionaryFile file = DictionaryFile.Create(path, new PackageInfo("marks", null, null, null)))
+            file.WriteTypedBlock(chosen);
+        ((BlockSource)typeof(HideOnCloseForm).GetField("blockSource", Private).GetValue(form)).GetContexts().AddFile(path);
+        SearchComponents(form, "木口");
+        Call(form, "PopulateQueryFormGroupingsMenu", null, EventArgs.Empty);
+        // A click on a menu item raises the menu's ItemClicked (Mono raises no DropDownItemClicked
+        // for a drop-down the designer assigns).
+        ContextMenuStrip menu = Get<ContextMenuStrip>(form, "queryFormsMenu");
+        typeof(ToolStrip).GetMethod("OnItemClicked", Private).Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items[0]) });
+        Assert.Equal(new[] { "chosen" }, Get<CharacterListView>(form, "resultsView").GetProvider().GetActiveFilters().Select(option => option.GetName()));
+    }
+
     // Selects list entries (0 is "any") and clicks the search button of a pronunciation browser.
     private static string Browse(CharacterBrowserForm form, int body, int tail)
     {
