@@ -210,7 +210,7 @@ public class DictionaryFileTests : IDisposable
 
     // With variants on, a word spelled with the traditional form comes after the exact word,
     // behind a marker entry (254) that names it.
-    [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
+    [Fact]
     public void CollectsWordWithVariantSpans()
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
@@ -232,7 +232,7 @@ public class DictionaryFileTests : IDisposable
 
     // The exact word ranks first, then words that start with the query, shorter ones higher;
     // a word holding only one of the query's characters is no candidate.
-    [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
+    [Fact]
     public void RanksWordsFound()
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
