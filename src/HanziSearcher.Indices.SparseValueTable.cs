@@ -274,8 +274,9 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 	public void Save()
 	{
 		// The offset width is taken from the current stream length or the largest value, whichever
-		// is more, so every written offset and value fits in that many bytes.
-		this.indexEncodedBytes = BinaryStream.GetByteWidth(Math.Max(this.dictionary.GetLength(), this.largestValue));
+		// is more, so every written offset and value fits in that many bytes. Cells that point at
+		// sequences written below, past that length, take four bytes.
+		this.indexEncodedBytes = this.perCodepoint ? 4 : BinaryStream.GetByteWidth(Math.Max(this.dictionary.GetLength(), this.largestValue));
 		List<RangeSection> list = new List<RangeSection>();
 		for (int i = 0; i < this.indexTables.Length; i++)
 		{

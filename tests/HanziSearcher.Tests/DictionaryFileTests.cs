@@ -143,6 +143,28 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
+    // Code points with two keys each are stored as pointers to their sequences. The wide first
+    // range pushes the second range's sequences past 64 KB, further than the file reached when
+    // saving began.
+    [Fact]
+    public void PointsPastTheFileLengthAtSave()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            for (int cp = 0x4E00; cp < 0x9FA5; cp += 60)
+                for (int i = 0; i < 2; i++)
+                    file.AddKeyEntries(cp, Entries("k" + i));
+            file.AddKeyEntries(0x3400, Entries("a"));
+            file.AddKeyEntries(0x3400, Entries("b"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            Assert.True(new FileInfo(path).Length > 0x10000);
+            Assert.Equal(new[] { "a", "b" }, Texts(file.LookupEntry(0x3400).GetDataEntries()));
+            Assert.Equal(new[] { "k0", "k1" }, Texts(file.LookupEntry(0x4E00 + 60).GetDataEntries()));
+        }
+    }
+
     // A dense range, a range sparse enough to move to the sparse block, a code point outside
     // every range, and code points with two and with four keys.
     [Fact]
