@@ -141,7 +141,7 @@ public class CharacterListViewTests
         }
     }
 
-    [Fact(Skip = "needs issue 6 (the options dialog's load stops at the add-files filter)")]
+    [Fact]
     public void OptionsDialogListsCheckAndEditThroughTheirBindings()
     {
         string folder = Path.Combine(Path.GetTempPath(), "lv-" + Guid.NewGuid().ToString("N"));
