@@ -30,7 +30,7 @@ public class CharacterListViewTests
     }
 
     [Fact]
-    public void TilesSizedBySortModeGroupedByBlockInCodePointOrder()
+    public void TilesSizedBySortModeGroupedByBlockOrFlagInCodePointOrder()
     {
         using (CharacterListView list = MakeList(0x6C38, 0x20000, 0x4E00, 0x3400, 0x4E01))
         {
@@ -44,6 +44,12 @@ public class CharacterListViewTests
             Assert.Equal(new[] { "一", "丁", "永" }, Array.ConvertAll(new[] { 0, 1, 2 }, i => Text(list.Groups[0].Items[i])));
             Assert.Equal("㐀", Text(list.Groups[1].Items[0]));
             Assert.Equal("𠀀", Text(list.Groups[2].Items[0]));
+
+            // By flag: zero's own label first, then the number and its suffix; code point order inside.
+            list.SetGrouping(1);
+            Assert.Equal(new[] { "S1755085401", "1S1755085378" }, new[] { list.Groups[0].Header, list.Groups[1].Header });
+            Assert.Equal(new[] { "㐀", "丁", "永", "𠀀" }, Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => Text(list.Groups[0].Items[i])));
+            Assert.Equal("一", Text(list.Groups[1].Items[0]));
         }
     }
 
