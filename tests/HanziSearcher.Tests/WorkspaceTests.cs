@@ -156,6 +156,7 @@ public class WorkspaceTests : IDisposable
             Field<CheckBox>(dialog, "chkAutoQuickSearch").Checked = true;
             Field<CheckBox>(dialog, "chkHistoryUseDict").Checked = true;
             ItemListView files = Field<ItemListView>(dialog, "fileList");
+            files.Items[0].Checked = false;
             files.Items[1].Selected = true;
             Click(dialog, "btnMoveToTop");
             dialog.Close();
@@ -167,6 +168,8 @@ public class WorkspaceTests : IDisposable
         Assert.True(source.GetSearchOptions().GetQuickSearchOptions().AutoExpand());
         Assert.True(source.GetSearchOptions().HistoryUseDictionaries());
         Assert.Equal(new[] { "b", "a" }, Names(source));
+        Assert.False(source.GetContexts()[1].IsEnabled());
+        Assert.True(source.GetContexts()[0].IsEnabled());
 
         using (MainForm3 dialog = new MainForm3(null, source, true))
         {
