@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Reflection;
@@ -17,6 +19,7 @@ public class CharacterListViewTests
     static CharacterListView MakeList(params int[] codes)
     {
         CharacterListView list = new CharacterListView();
+        list.SetSource(new BlockSource(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"), new List<DataFormatException>()));
         list.SetObjects(Array.ConvertAll(codes, c => new Point(c)));
         return list;
     }
@@ -26,11 +29,14 @@ public class CharacterListViewTests
         return char.ConvertFromUtf32(((CodePoint)((ListItem)item).GetTag()).ToInt32());
     }
 
-    [Fact(Skip = "needs issue 10 (BlockCatalog.GetBlock)")]
-    public void GroupsByBlockInCodePointOrder()
+    [Fact]
+    public void TilesSizedBySortModeGroupedByBlockInCodePointOrder()
     {
         using (CharacterListView list = MakeList(0x6C38, 0x20000, 0x4E00, 0x3400, 0x4E01))
         {
+            list.GetSource().GetSettings().SetSortMode(SortMode.Larger);
+            list.RefreshTileSize();
+            Assert.Equal(new Size(128, 128), list.TileSize);
             list.SetGrouping(0);
             Assert.Equal(new[] { BlockCatalog.GetBlockName(UnihanBlock.Unified), BlockCatalog.GetBlockName(UnihanBlock.ExtensionA), BlockCatalog.GetBlockName(UnihanBlock.ExtensionB) },
                 new[] { list.Groups[0].Header, list.Groups[1].Header, list.Groups[2].Header });
@@ -41,7 +47,7 @@ public class CharacterListViewTests
         }
     }
 
-    [Fact(Skip = "needs issue 10 (BlockCatalog.GetBlock)")]
+    [Fact]
     public void CopyPutsSelectedCharactersOnClipboard()
     {
         using (Form form = new Form())
@@ -63,10 +69,19 @@ public class CharacterListViewTests
             list.SelectedItems.Clear();
             Assert.True((bool)key.Invoke(list, new object[] { msg, Keys.C | Keys.Control }));
             Assert.Equal(2, Clipboard.GetText().Length);
+
+            // A click copies only when the options say so.
+            MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            list.Items[2].Selected = true;
+            click.Invoke(list, new object[] { EventArgs.Empty });
+            Assert.Equal(2, Clipboard.GetText().Length);
+            list.GetSource().GetOptions().ListOptions.SetSecondFlag(true);
+            click.Invoke(list, new object[] { EventArgs.Empty });
+            Assert.Equal(Text(list.Items[2]), Clipboard.GetText());
         }
     }
 
-    [Fact(Skip = "needs issue 10 (BlockCatalog.GetBlock)")]
+    [Fact]
     public void FilterHidesWhatItRejects()
     {
         using (CharacterListView list = MakeList(0x6C38, 0x5B57, 0x4E00))
@@ -104,5 +119,66 @@ public class CharacterListViewTests
             Assert.True(inner > 100);
             Assert.Equal(0, edge);
         }
+    }
+
+    [Fact]
+    public void TileIsFramedWhenAChosenListHoldsItsCharacter()
+    {
+        GlyphSource settings = new GlyphSource();
+        settings.SetFontSize(100);
+        FilterOption<bool> chosen = new FilterOption<bool>("chosen", RangeTypes.FromBlocks<bool>(new[] { new IndexRange("u", 0x4E00, 0x5200) }));
+        chosen.Set(0x6C38, true);
+        GraphicsResources renderer = new GraphicsResources(settings);
+        renderer.GetActiveFilters().Add(chosen);
+        using (Bitmap bitmap = new Bitmap(64, 64))
+        using (Graphics g = Graphics.FromImage(bitmap))
+        {
+            g.Clear(Color.White);
+            renderer.Render(g, new Rectangle(0, 0, 64, 64), 0x4E00);
+            Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(2, 32).ToArgb());
+            renderer.Render(g, new Rectangle(0, 0, 64, 64), 0x6C38);
+            Assert.Equal(Color.CornflowerBlue.ToArgb(), bitmap.GetPixel(2, 32).ToArgb());
+        }
+    }
+
+    [Fact(Skip = "needs issue 6 (the options dialog's load stops at the add-files filter)")]
+    public void OptionsDialogListsCheckAndEditThroughTheirBindings()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "lv-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        BlockSource source = new BlockSource(Path.Combine(folder, "settings.xml"), new List<DataFormatException>());
+        foreach (string name in new[] { "a", "b" })
+        {
+            DictionaryFile file = DictionaryFile.Create(Path.Combine(folder, name + ".hzx"), new PackageInfo(name, "", "", ""));
+            file.Save();
+            file.Dispose();
+            source.GetContexts().AddFile(Path.Combine(folder, name + ".hzx"));
+        }
+        using (MainForm3 dialog = new MainForm3(null, source, false))
+        {
+            dialog.Show();
+            FieldInfo[] fields = typeof(MainForm3).GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
+            Func<string, object> field = name => fields.First(f => f.Name == name).GetValue(dialog);
+
+            // The check box column shows and sets whether a file is enabled; the title follows.
+            ItemListView files = (ItemListView)field("fileList");
+            Assert.Equal(2, files.Items.Count);
+            Assert.True(files.Items[1].Checked);
+            files.Items[1].Checked = false;
+            Assert.False(((AppContext)files.GetItem(1)).IsEnabled());
+            Assert.EndsWith("S1755076499", files.Items[1].Text);
+
+            // Editing a style's font: the dialog's editor starts and its value is written through.
+            ItemListView styles = (ItemListView)field("styleList");
+            TextStyle2 style = (TextStyle2)styles.GetItem(1);
+            styles.FocusCell((ListItem)styles.Items[1], ((ListColumn)field("styleList_font")).Index);
+            ComboBox editor = styles.Controls.OfType<ComboBox>().Single();
+            editor.SelectedIndex = editor.Items.Count - 1;
+            Assert.True(styles.CommitEdit());
+            Assert.Equal(editor.Text, style.GetFontName());
+            Assert.Equal(editor.Text, styles.Items[1].SubItems[1].Text);
+            dialog.Close();
+        }
+        Directory.Delete(folder, true);
     }
 }

@@ -106,22 +106,40 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
-    // Small blocks: each block closes past 40 bytes or at 4 groups, so the entries spread over
-    // several blocks and slots, and each key must still find its own group.
-    [Fact]
-    public void PacksBlocksAcrossTheLimit()
+    // Small blocks close past 40 bytes or at 4 groups, so the entries spread over several blocks
+    // and slots; with 8 index bits one block holds 256 groups. Each key must find its own group.
+    [Theory]
+    [InlineData(2, 40, 20)]
+    [InlineData(8, 0x8000, 256)]
+    public void PacksBlocksAcrossTheLimit(int indexBits, int limit, int count)
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
         {
-            file.SetIndexBits(2);
-            file.SetBlockSizeLimit(40);
-            for (int i = 0; i < 20; i++)
+            file.SetIndexBits(indexBits);
+            file.SetBlockSizeLimit(limit);
+            for (int i = 0; i < count; i++)
                 file.AddKeyEntries(0x4E00 + i, Entries("entry " + i, new string('x', i % 3 == 0 ? 50 : 1)));
         }
         using (DictionaryFile file = DictionaryFile.OpenRead(path))
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < count; i++)
                 Assert.Equal("entry " + i, file.LookupEntry(0x4E00 + i).GetDataEntries()[0].GetText());
+        }
+    }
+
+    // Equal one-letter entries compress so well that the packed keys outgrow the file length,
+    // which the index cells must still hold.
+    [Fact]
+    public void KeepsKeysLargerThanTheFile()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            for (int i = 0; i < 300; i++)
+                file.AddKeyEntries(0x4E00 + i, Entries("x"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            Assert.Equal("x", file.LookupEntry(0x4E00 + 299).GetDataEntries()[0].GetText());
         }
     }
 
@@ -170,7 +188,7 @@ public class DictionaryFileTests : IDisposable
         Assert.Equal(Path.GetFullPath(path), e.GetPath());
     }
 
-    [Fact(Skip = "needs issue 9 (GlyphCode)")]
+    [Fact]
     public void WritesAndReadsRecords()
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
@@ -187,6 +205,28 @@ public class DictionaryFileTests : IDisposable
             Assert.Equal(7, record.Variants.Single().ToValue());
             Assert.Null(file.GetRecord(0x6587).Variants);
             Assert.Null(file.GetRecord(0x4E2E));
+        }
+    }
+
+    // With variants on, a word spelled with the traditional form comes after the exact word,
+    // behind a marker entry (254) that names it.
+    [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
+    public void CollectsWordWithVariantSpans()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            file.AddStringKey("身体", Entries("body"));
+            file.AddStringKey("身體", Entries("body (traditional)"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            SearchOptions options = new SearchOptions();
+            options.SetThirdFlag(true);
+            List<EntryItem> items = new List<EntryItem>();
+            file.CollectStringEntries(new NamedToken("身体", options), items);
+            IList<DataEntry> entries = items.Single().GetDataEntries();
+            Assert.Equal(new[] { "body", "身體", "body (traditional)" }, Texts(entries));
+            Assert.Equal(254, entries[1].GetFieldIndex());
         }
     }
 
