@@ -39,8 +39,8 @@ public class FieldDefinition : IAttributeWritable
 	}
 
 	public string GetName() { return this.name; }
-	public string GetKind() { throw new NotImplementedException(); }
-	public object GetVisibility() { throw new NotImplementedException(); }
+	public string GetKind() { return this.GetGroupName(); }
+	public object GetVisibility() { return this.IsVisible(); }
 	public bool IsVisible() { return this.visible; }
 	public void SetVisible(bool v) { this.visible = v; }
 	public void SetHidden(bool v) { this.visible = !v; }

@@ -184,7 +184,9 @@ public class WorkspaceTests : IDisposable
     {
         BlockSource source = NewWorkspace();
         string path = Path.Combine(folder, "d.hzx");
-        DictionaryFile file = DictionaryFile.Create(path, new PackageInfo("name", "1.0", "category", "source"));
+        PackageInfo header = new PackageInfo("name", "1.0", "category", "source");
+        header.GetGroups().Add(new FieldDefinition("field", "entry", "label", ""));
+        DictionaryFile file = DictionaryFile.Create(path, header);
         file.Save();
         file.Dispose();
         source.GetContexts().AddFile(path);
@@ -199,6 +201,14 @@ public class WorkspaceTests : IDisposable
             Assert.Equal(Path.GetFullPath(path), Field<TextBox>(details, "titleTextBox").Text);
             Field<CheckBox>(details, "autoIndexCheckBox").Checked = true;
             Assert.True(source.GetContexts()[0].GetAutoIndex());
+
+            ItemListView fields = Field<ItemListView>(details, "hdxSearchResultsListView");
+            Assert.Contains(Field<TabPage>(details, "hdxTabPage"), Field<TabControl>(details, "tabControl").TabPages.Cast<TabPage>());
+            Assert.Equal("field", fields.Items[0].Text);
+            ContextMenuStrip menu = Field<ContextMenuStrip>(details, "hdxSearchResultsContextMenuStrip");
+            typeof(DetailsForm).GetMethod("contextMenu_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(details, new object[] { menu, new ToolStripItemClickedEventArgs(menu.Items["S1755085349"]) });
+            Assert.False(source.GetContexts()[0].GetDictionary().GetHeader().GetGroups()[0].IsVisible());
         }
     }
 }
