@@ -23,6 +23,9 @@ public class WorkspaceTests : IDisposable
     {
         string path = Path.Combine(folder, name + ".hzx");
         DictionaryFile file = DictionaryFile.Create(path, new PackageInfo(name, "", "", ""));
+        FilterOption<bool> filter = new FilterOption<bool>("filter " + name, RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
+        filter.Set(0x4E2D, true);
+        file.WriteTypedBlock(filter);
         file.Save();
         file.Dispose();
         return path;
@@ -117,6 +120,9 @@ public class WorkspaceTests : IDisposable
         Assert.False(reread.GetContexts()[0].IsEnabled());
         Assert.True(reread.GetContexts()[1].IsEnabled());
         Assert.True(reread.GetContexts()[1].GetAutoIndex());
+        // The dictionary's filters are what the finders offer in their filter menus.
+        Assert.True(reread.GetContexts()[0].HasFilters());
+        Assert.True(reread.GetContexts()[0].GetFilterOptions().Single().Matches(0x4E2D));
         Assert.Contains(folder, reread.GetFolders().Select(f => f.TrimEnd(Path.DirectorySeparatorChar)));
     }
 
