@@ -217,4 +217,25 @@ public class WorkspaceTests : IDisposable
             Assert.False(source.GetContexts()[0].GetDictionary().GetHeader().GetGroups()[0].IsVisible());
         }
     }
+
+    [Fact]
+    public void AnOpenToolWindowTakesTheNewSortModeWhenInvalidatedAndHidesOnClose()
+    {
+        BlockSource source = NewWorkspace();
+        using (MainForm main = new MainForm())
+        using (AnnotatedCharacterBrowser window = new AnnotatedCharacterBrowser())
+        {
+            window.SetWorkspace(source);
+            window.SetLinkedForm(main);
+            window.Show();
+            ListView results = Field<ListView>(window, "results");
+            Assert.Equal(new Size(80, 80), results.TileSize);
+            source.GetDisplaySettings().SetSortMode(SortMode.Larger);
+            window.Invalidate();
+            Assert.Equal(new Size(128, 128), results.TileSize);
+            window.Close();
+            Assert.False(window.Visible);
+            Assert.False(window.IsDisposed);
+        }
+    }
 }
