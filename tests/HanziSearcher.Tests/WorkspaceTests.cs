@@ -23,6 +23,9 @@ public class WorkspaceTests : IDisposable
     {
         string path = Path.Combine(folder, name + ".hzx");
         DictionaryFile file = DictionaryFile.Create(path, new PackageInfo(name, "", "", ""));
+        FilterOption<bool> filter = new FilterOption<bool>("filter " + name, RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
+        filter.Set(0x4E2D, true);
+        file.WriteTypedBlock(filter);
         file.Save();
         file.Dispose();
         return path;
@@ -117,6 +120,9 @@ public class WorkspaceTests : IDisposable
         Assert.False(reread.GetContexts()[0].IsEnabled());
         Assert.True(reread.GetContexts()[1].IsEnabled());
         Assert.True(reread.GetContexts()[1].GetAutoIndex());
+        // The dictionary's filters are what the finders offer in their filter menus.
+        Assert.True(reread.GetContexts()[0].HasFilters());
+        Assert.True(reread.GetContexts()[0].GetFilterOptions().Single().Matches(0x4E2D));
         Assert.Contains(folder, reread.GetFolders().Select(f => f.TrimEnd(Path.DirectorySeparatorChar)));
     }
 
@@ -156,6 +162,7 @@ public class WorkspaceTests : IDisposable
             Field<CheckBox>(dialog, "chkAutoQuickSearch").Checked = true;
             Field<CheckBox>(dialog, "chkHistoryUseDict").Checked = true;
             ItemListView files = Field<ItemListView>(dialog, "fileList");
+            files.Items[0].Checked = false;
             files.Items[1].Selected = true;
             Click(dialog, "btnMoveToTop");
             dialog.Close();
@@ -167,6 +174,8 @@ public class WorkspaceTests : IDisposable
         Assert.True(source.GetSearchOptions().GetQuickSearchOptions().AutoExpand());
         Assert.True(source.GetSearchOptions().HistoryUseDictionaries());
         Assert.Equal(new[] { "b", "a" }, Names(source));
+        Assert.False(source.GetContexts()[1].IsEnabled());
+        Assert.True(source.GetContexts()[0].IsEnabled());
 
         using (MainForm3 dialog = new MainForm3(null, source, true))
         {
@@ -181,7 +190,9 @@ public class WorkspaceTests : IDisposable
     {
         BlockSource source = NewWorkspace();
         string path = Path.Combine(folder, "d.hzx");
-        DictionaryFile file = DictionaryFile.Create(path, new PackageInfo("name", "1.0", "category", "source"));
+        PackageInfo header = new PackageInfo("name", "1.0", "category", "source");
+        header.GetGroups().Add(new FieldDefinition("field", "entry", "label", ""));
+        DictionaryFile file = DictionaryFile.Create(path, header);
         file.Save();
         file.Dispose();
         source.GetContexts().AddFile(path);
@@ -196,6 +207,35 @@ public class WorkspaceTests : IDisposable
             Assert.Equal(Path.GetFullPath(path), Field<TextBox>(details, "titleTextBox").Text);
             Field<CheckBox>(details, "autoIndexCheckBox").Checked = true;
             Assert.True(source.GetContexts()[0].GetAutoIndex());
+
+            ItemListView fields = Field<ItemListView>(details, "hdxSearchResultsListView");
+            Assert.Contains(Field<TabPage>(details, "hdxTabPage"), Field<TabControl>(details, "tabControl").TabPages.Cast<TabPage>());
+            Assert.Equal("field", fields.Items[0].Text);
+            ContextMenuStrip menu = Field<ContextMenuStrip>(details, "hdxSearchResultsContextMenuStrip");
+            typeof(DetailsForm).GetMethod("contextMenu_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(details, new object[] { menu, new ToolStripItemClickedEventArgs(menu.Items["S1755085349"]) });
+            Assert.False(source.GetContexts()[0].GetDictionary().GetHeader().GetGroups()[0].IsVisible());
+        }
+    }
+
+    [Fact]
+    public void AnOpenToolWindowTakesTheNewSortModeWhenInvalidatedAndHidesOnClose()
+    {
+        BlockSource source = NewWorkspace();
+        using (MainForm main = new MainForm())
+        using (AnnotatedCharacterBrowser window = new AnnotatedCharacterBrowser())
+        {
+            window.SetWorkspace(source);
+            window.SetLinkedForm(main);
+            window.Show();
+            ListView results = Field<ListView>(window, "results");
+            Assert.Equal(new Size(80, 80), results.TileSize);
+            source.GetDisplaySettings().SetSortMode(SortMode.Larger);
+            window.Invalidate();
+            Assert.Equal(new Size(128, 128), results.TileSize);
+            window.Close();
+            Assert.False(window.Visible);
+            Assert.False(window.IsDisposed);
         }
     }
 }
