@@ -3,6 +3,12 @@ using System.Windows.Forms;
 
 partial class MainForm
 {
+    private ToolStripMenuItem toolStripMenuItem2;
+    private ToolStripMenuItem toolStripMenuItem3;
+    private ToolStripMenuItem toolStripMenuItem4;
+    private ToolStripMenuItem toolStripMenuItem5;
+    private ToolStripMenuItem toolStripMenuItem6;
+
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
@@ -16,6 +22,11 @@ partial class MainForm
         this.toolStripSeparator3 = new ToolStripSeparator();
         this.toolStripSplitButton3 = new ToolStripSplitButton();
         this.toolStripMenuItem1 = new ToolStripMenuItem();
+        this.toolStripMenuItem2 = new ToolStripMenuItem();
+        this.toolStripMenuItem3 = new ToolStripMenuItem();
+        this.toolStripMenuItem4 = new ToolStripMenuItem();
+        this.toolStripMenuItem5 = new ToolStripMenuItem();
+        this.toolStripMenuItem6 = new ToolStripMenuItem();
         this.toolStripSeparator4 = new ToolStripSeparator();
         this.toolStripLabel1 = new ToolStripLabel();
         this.toolStripSeparator5 = new ToolStripSeparator();
@@ -70,26 +81,50 @@ partial class MainForm
         this.toolStripSplitButton1.Name = "toolStripSplitButton1";
         this.toolStripSplitButton1.Text = "toolStripSplitButton1";
         this.toolStripSplitButton1.DropDown = this.contextMenuStrip1;
+        this.toolStripSplitButton1.ButtonClick += new System.EventHandler(this.OnFolderButtonClick);
+        this.toolStripSplitButton1.DropDownOpening += new System.EventHandler(this.OnFolderMenuOpening);
+        this.toolStripSplitButton1.DropDownItemClicked += new ToolStripItemClickedEventHandler(this.OnFolderMenuItemClicked);
         this.toolStripSeparator1.Name = "toolStripSeparator1";
         this.toolStripSplitButton2.Name = "toolStripSplitButton2";
         this.toolStripSplitButton2.Text = "toolStripSplitButton2";
         this.toolStripSplitButton2.DropDown = this.contextMenuStrip2;
+        this.toolStripSplitButton2.ButtonClick += new System.EventHandler(this.OnOptionsClick);
         this.toolStripSeparator2.Name = "toolStripSeparator2";
         this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
         this.toolStripDropDownButton1.Text = "toolStripDropDownButton1";
+        this.toolStripDropDownButton1.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripMenuItem3, this.toolStripMenuItem4 });
         this.toolStripDropDownButton2.Name = "toolStripDropDownButton2";
         this.toolStripDropDownButton2.Text = "toolStripDropDownButton2";
+        this.toolStripDropDownButton2.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripMenuItem5, this.toolStripMenuItem6 });
         this.toolStripSeparator3.Name = "toolStripSeparator3";
         this.toolStripSplitButton3.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripMenuItem1 });
         this.toolStripSplitButton3.Name = "toolStripSplitButton3";
         this.toolStripSplitButton3.Text = "toolStripSplitButton3";
+        this.toolStripSplitButton3.ButtonClick += new System.EventHandler(this.OnToolWindowClick);
         this.toolStripMenuItem1.Name = "toolStripMenuItem1";
         this.toolStripMenuItem1.Text = "toolStripMenuItem1";
+        this.toolStripMenuItem1.Click += new System.EventHandler(this.OnAboutClick);
+        this.toolStripMenuItem2.Name = "toolStripMenuItem2";
+        this.toolStripMenuItem2.Text = "toolStripMenuItem2";
+        this.toolStripMenuItem2.Click += new System.EventHandler(this.OnOptionsClick);
+        this.toolStripMenuItem3.Name = "toolStripMenuItem3";
+        this.toolStripMenuItem3.Text = "toolStripMenuItem3";
+        this.toolStripMenuItem3.Click += new System.EventHandler(this.OnToolWindowClick);
+        this.toolStripMenuItem4.Name = "toolStripMenuItem4";
+        this.toolStripMenuItem4.Text = "toolStripMenuItem4";
+        this.toolStripMenuItem4.Click += new System.EventHandler(this.OnToolWindowClick);
+        this.toolStripMenuItem5.Name = "toolStripMenuItem5";
+        this.toolStripMenuItem5.Text = "toolStripMenuItem5";
+        this.toolStripMenuItem5.Click += new System.EventHandler(this.OnToolWindowClick);
+        this.toolStripMenuItem6.Name = "toolStripMenuItem6";
+        this.toolStripMenuItem6.Text = "toolStripMenuItem6";
+        this.toolStripMenuItem6.Click += new System.EventHandler(this.OnToolWindowClick);
         this.toolStripSeparator4.Name = "toolStripSeparator4";
         this.toolStripLabel1.Name = "toolStripLabel1";
         this.toolStripLabel1.Text = "toolStripLabel1";
         this.toolStripSeparator5.Name = "toolStripSeparator5";
         this.contextMenuStrip1.Name = "contextMenuStrip1";
+        this.contextMenuStrip2.Items.AddRange(new ToolStripItem[] { this.toolStripMenuItem2 });
         this.contextMenuStrip2.Name = "contextMenuStrip2";
         this.contextMenuStrip3.Name = "contextMenuStrip3";
         this.imageList1.ColorDepth = ColorDepth.Depth32Bit;
@@ -114,10 +149,12 @@ partial class MainForm
         this.textBox1.Location = new Point(6, 6);
         this.textBox1.Name = "textBox1";
         this.textBox1.Size = new Size(160, 20);
+        this.textBox1.TextChanged += new System.EventHandler(this.OnQueryChanged);
         this.button1.Location = new Point(172, 5);
         this.button1.Name = "button1";
         this.button1.Size = new Size(75, 23);
         this.button1.Text = "button1";
+        this.button1.Click += new System.EventHandler(this.OnLookupClick);
         this.textBox2.Location = new Point(6, 34);
         this.textBox2.Name = "textBox2";
         this.textBox2.Size = new Size(241, 20);
@@ -156,6 +193,7 @@ partial class MainForm
         this.button2.Name = "button2";
         this.button2.Size = new Size(75, 23);
         this.button2.Text = "button2";
+        this.button2.Click += new System.EventHandler(this.OnSearchClick);
         this.checkBox1.Location = new Point(6, 32);
         this.checkBox1.Name = "checkBox1";
         this.checkBox1.Size = new Size(120, 20);
@@ -204,6 +242,7 @@ partial class MainForm
         this.resultListView.Size = new Size(241, 370);
         this.resultListView.SmallImageList = this.imageList1;
         this.resultListView.View = View.Details;
+        this.resultListView.ItemActivate += new System.EventHandler(this.OnResultActivate);
         this.listColumn1.Text = "listColumn1";
         this.listColumn2.Text = "listColumn2";
         this.listColumn3.Text = "listColumn3";
@@ -214,6 +253,7 @@ partial class MainForm
         this.webBrowser1.MinimumSize = new Size(20, 20);
         this.webBrowser1.Name = "webBrowser1";
         this.webBrowser1.Size = new Size(540, 535);
+        this.webBrowser1.Navigating += new WebBrowserNavigatingEventHandler(this.OnNavigating);
         // MainForm
         this.AutoScaleDimensions = new SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
@@ -223,6 +263,8 @@ partial class MainForm
         this.Controls.Add(this.toolStrip1);
         this.Name = "MainForm";
         this.StartPosition = FormStartPosition.CenterScreen;
+        this.Load += new System.EventHandler(this.OnFormLoad);
+        this.FormClosed += new FormClosedEventHandler(this.OnFormClosed);
         this.toolStrip1.ResumeLayout(false);
         this.toolStrip1.PerformLayout();
         this.tabPage1.ResumeLayout(false);

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+public class MainFormTests : IDisposable
+{
+    readonly string folder = Path.Combine(Path.GetTempPath(), "mf-" + Guid.NewGuid().ToString("N"));
+    readonly string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+    readonly MainForm form;
+
+    // A dictionary "test" with a field group, a keyword file and entries for 字, 漢字 and 漢字學; the main
+    // window opens with its settings in the test folder and adds the dictionary through its folder command.
+    public MainFormTests()
+    {
+        Directory.CreateDirectory(Path.Combine(folder, "dict"));
+        WriteDictionary(Path.Combine(folder, "dict", "test.hzx"), "test");
+        Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+        form = new MainForm();
+        form.Show();
+        Pump();
+        form.ExecuteCommand("S1755079231", Path.Combine(folder, "dict"));
+    }
+
+    public void Dispose()
+    {
+        foreach (Form window in Field<List<Form>>("openForms"))
+            window.Dispose();
+        form.Close();
+        form.Dispose();
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+        Directory.Delete(folder, true);
+    }
+
+    internal static void WriteDictionary(string path, string name)
+    {
+        PackageInfo info = new PackageInfo(name, "label", "", "");
+        info.GetEntries().Add(new MetaEntry("main", "main"));
+        info.GetGroups().Add(new FieldDefinition("meaning", "main", "", ""));
+        info.GetKeywords().Add("note.png");
+        DictionaryFile file = DictionaryFile.Create(path, info);
+        file.AddStringKey("字", new List<DataEntry> { new DataEntry(0, "character entry") });
+        file.AddStringKey("漢字", new List<DataEntry> { new DataEntry(0, "word entry") });
+        file.AddStringKey("漢字學", new List<DataEntry> { new DataEntry(0, "study entry") });
+        file.AddLink(new Link("note.png", new byte[] { 1, 2, 3, 250 }));
+        file.FlushBlock();
+        file.Save();
+        file.Dispose();
+    }
+
+    static void Pump()
+    {
+        for (int i = 0; i < 50; i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(2);
+        }
+    }
+
+    T Field<T>(string name)
+    {
+        return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    void Call(string handler, object sender, EventArgs e)
+    {
+        typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { sender, e });
+        Pump();
+    }
+
+    HtmlElement Body { get { return Field<WebBrowser>("webBrowser1").Document.Body; } }
+
+    string LookUp(string text)
+    {
+        Field<TextBox>("textBox1").Text = text;
+        Call("OnLookupClick", form, EventArgs.Empty);
+        return Body.InnerText;
+    }
+
+    [Fact]
+    public void ACharacterShowsItsEntriesUnderTheDictionaryTitle()
+    {
+        string page = LookUp("字");
+        Assert.Contains("test", page);
+        Assert.Contains("character entry", page);
+        Assert.DoesNotContain("word entry", page);
+    }
+
+    [Fact]
+    public void AWordShowsItsEntries()
+    {
+        string page = LookUp("漢字");
+        Assert.Contains("word entry", page);
+        Assert.DoesNotContain("character entry", page);
+    }
+
+    [Fact]
+    public void AnEmptyQueryAndAWordWithoutEntriesShowTheMessage()
+    {
+        Assert.Equal("S1755085880", LookUp("  ").Trim());
+        Assert.Equal("S1755085880", LookUp("無此").Trim());
+        // Typing looks up after the timer, only when the text changed since the last lookup.
+        Field<TextBox>("textBox1").Text = "字";
+        Call("OnTimerTick", form, EventArgs.Empty);
+        Assert.Contains("character entry", Body.InnerText);
+    }
+
+    [Fact(Skip = "needs issue 9 (character data)")]
+    public void RankedSearchListsTheWordsBestFirstAndOpensOne()
+    {
+        Field<TextBox>("textBox5").Text = "漢字";
+        Call("OnSearchClick", form, EventArgs.Empty);
+        ResultListView results = Field<ResultListView>("resultListView");
+        Assert.Equal(2, results.Items.Count);
+        Assert.Equal("漢字", results.Items[0].Text);
+        Assert.Equal("漢字學", results.Items[1].Text);
+        results.Items[1].Selected = true;
+        Call("OnResultActivate", results, EventArgs.Empty);
+        Assert.Contains("study entry", Body.InnerText);
+    }
+
+    [Fact(Skip = "needs issue 9 (character data)")]
+    public void ShowCharacterShowsTheCharacterPageWithItsEntries()
+    {
+        form.ShowCharacter('字', false);
+        Pump();
+        HtmlElement glyph = Body.Children[0];
+        Assert.Equal("S1755086519", glyph.GetAttribute("className"));
+        Assert.Equal("字", glyph.InnerText);
+        Assert.Contains("23383", Body.InnerText);
+        Assert.Contains("character entry", Body.InnerText);
+    }
+
+    [Fact]
+    public void TheDictionaryLinkOpensTheDictionaryPage()
+    {
+        Call("OnNavigating", form, new WebBrowserNavigatingEventArgs(new Uri("S1755086040S1755071063test", UriKind.Relative), null));
+        Assert.Equal("test", Body.Children[0].InnerText);
+        Assert.Contains("note", Body.InnerText);
+    }
+
+    [Fact]
+    public void TheAboutItemShowsTheAboutPage()
+    {
+        Call("OnAboutClick", form, EventArgs.Empty);
+        Assert.Contains("S1755064802", Body.InnerText);
+    }
+
+    [Fact(Skip = "needs issue 9 (character data)")]
+    public void EachToolWindowOpensOnceLinkedToTheMainWindow()
+    {
+        string[] items = { "toolStripMenuItem3", "toolStripMenuItem4", "toolStripMenuItem5", "toolStripMenuItem6", "toolStripSplitButton3" };
+        Type[] types = { typeof(MainForm2), typeof(AnnotatedCharacterBrowser), typeof(CharacterBrowserForm), typeof(CharacterBrowserForm), typeof(GlyphExportForm) };
+        List<Form> open = Field<List<Form>>("openForms");
+        for (int i = 0; i < items.Length; i++)
+        {
+            ToolStripItem item = Field<ToolStripItem>(items[i]);
+            Call("OnToolWindowClick", item, EventArgs.Empty);
+            Call("OnToolWindowClick", item, EventArgs.Empty);
+            Assert.Equal(i + 1, open.Count);
+            Assert.IsType(types[i], open[i]);
+            Assert.True(open[i].Visible);
+        }
+        // A user close hides the window; the next click shows the same one.
+        open[0].Close();
+        Pump();
+        Assert.False(open[0].Visible);
+        Call("OnToolWindowClick", Field<ToolStripItem>(items[0]), EventArgs.Empty);
+        Assert.True(open[0].Visible);
+        Assert.Equal(items.Length, open.Count);
+    }
+}
