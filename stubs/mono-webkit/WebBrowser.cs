@@ -102,7 +102,7 @@ namespace Mono.WebKit
         public void Go(string url, LoadFlags flags) { throw new NotSupportedException(); }
         public void Home() { throw new NotSupportedException(); }
         public void Reload() { throw new NotSupportedException(); }
-        public void Reload(ReloadOption option) { throw new NotSupportedException(); }
+        public void Reload(ReloadOption option) { ShowPage(); }
 
         public event AlertEventHandler Alert;
         public event ContextMenuEventHandler ContextMenuShown;
