@@ -99,6 +99,39 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void FieldsShowWithAffixesMergedValuesJoinedHiddenOnesLeftOutAndLinksAsMarkup()
+    {
+        PackageInfo info = new PackageInfo("fields", "", "", "");
+        info.GetEntries().Add(new MetaEntry("main", "main"));
+        IList<FieldDefinition> fields = info.GetGroups();
+        fields.Add(new FieldDefinition("meaning", "main", "", ""));
+        fields[0].SetPrefix("(");
+        fields[0].SetSuffix(")");
+        fields.Add(new FieldDefinition("alias", "main", "", ""));
+        fields[1].SetMultiValued(true);
+        fields.Add(new FieldDefinition("secret", "main", "", ""));
+        fields[2].SetHidden(true);
+        fields.Add(new FieldDefinition("see", "main", "", ""));
+        fields[3].SetLinkFormat("<a href=\"{1}{0}\">{0}</a>");
+        fields[3].SetLinkTarget("x:");
+        Directory.CreateDirectory(Path.Combine(folder, "fields"));
+        DictionaryFile file = DictionaryFile.Create(Path.Combine(folder, "fields", "fields.hzx"), info);
+        file.AddStringKey("詞", new List<DataEntry> { new DataEntry(0, "one"), new DataEntry(1, "a"), new DataEntry(1, "b"), new DataEntry(2, "hidden"), new DataEntry(3, "字") });
+        file.Save();
+        file.Dispose();
+        form.ExecuteCommand("S1755079231", Path.Combine(folder, "fields"));
+
+        LookUp("詞");
+        List<string> values = new List<string>();
+        foreach (HtmlElement cell in Body.GetElementsByTagName("S1755063880"))
+        {
+            if (cell.GetAttribute("className") == "S1755063888")
+                values.Add(cell.InnerHtml);
+        }
+        Assert.Equal(new[] { "(one)", "aS1755063941b", "<a href=\"x:字\">字</a>" }, values);
+    }
+
+    [Fact]
     public void AnEmptyQueryAndAWordWithoutEntriesShowTheMessage()
     {
         Assert.Equal("S1755085880", LookUp("  ").Trim());
