@@ -106,22 +106,62 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
-    // Small blocks: each block closes past 40 bytes or at 4 groups, so the entries spread over
-    // several blocks and slots, and each key must still find its own group.
-    [Fact]
-    public void PacksBlocksAcrossTheLimit()
+    // Small blocks close past 40 bytes or at 4 groups, so the entries spread over several blocks
+    // and slots; with 8 index bits one block holds 256 groups. Each key must find its own group.
+    [Theory]
+    [InlineData(2, 40, 20)]
+    [InlineData(8, 0x8000, 256)]
+    public void PacksBlocksAcrossTheLimit(int indexBits, int limit, int count)
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
         {
-            file.SetIndexBits(2);
-            file.SetBlockSizeLimit(40);
-            for (int i = 0; i < 20; i++)
+            file.SetIndexBits(indexBits);
+            file.SetBlockSizeLimit(limit);
+            for (int i = 0; i < count; i++)
                 file.AddKeyEntries(0x4E00 + i, Entries("entry " + i, new string('x', i % 3 == 0 ? 50 : 1)));
         }
         using (DictionaryFile file = DictionaryFile.OpenRead(path))
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < count; i++)
                 Assert.Equal("entry " + i, file.LookupEntry(0x4E00 + i).GetDataEntries()[0].GetText());
+        }
+    }
+
+    // Equal one-letter entries compress so well that the packed keys outgrow the file length,
+    // which the index cells must still hold.
+    [Fact]
+    public void KeepsKeysLargerThanTheFile()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            for (int i = 0; i < 300; i++)
+                file.AddKeyEntries(0x4E00 + i, Entries("x"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            Assert.Equal("x", file.LookupEntry(0x4E00 + 299).GetDataEntries()[0].GetText());
+        }
+    }
+
+    // Code points with two keys each are stored as pointers to their sequences. The wide first
+    // range pushes the second range's sequences past 64 KB, further than the file reached when
+    // saving began.
+    [Fact]
+    public void PointsPastTheFileLengthAtSave()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            for (int cp = 0x4E00; cp < 0x9FA5; cp += 60)
+                for (int i = 0; i < 2; i++)
+                    file.AddKeyEntries(cp, Entries("k" + i));
+            file.AddKeyEntries(0x3400, Entries("a"));
+            file.AddKeyEntries(0x3400, Entries("b"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            Assert.True(new FileInfo(path).Length > 0x10000);
+            Assert.Equal(new[] { "a", "b" }, Texts(file.LookupEntry(0x3400).GetDataEntries()));
+            Assert.Equal(new[] { "k0", "k1" }, Texts(file.LookupEntry(0x4E00 + 60).GetDataEntries()));
         }
     }
 
@@ -170,7 +210,7 @@ public class DictionaryFileTests : IDisposable
         Assert.Equal(Path.GetFullPath(path), e.GetPath());
     }
 
-    [Fact(Skip = "needs issue 9 (GlyphCode)")]
+    [Fact]
     public void WritesAndReadsRecords()
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
@@ -190,9 +230,31 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
+    // With variants on, a word spelled with the traditional form comes after the exact word,
+    // behind a marker entry (254) that names it.
+    [Fact]
+    public void CollectsWordWithVariantSpans()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            file.AddStringKey("身体", Entries("body"));
+            file.AddStringKey("身體", Entries("body (traditional)"));
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            SearchOptions options = new SearchOptions();
+            options.SetThirdFlag(true);
+            List<EntryItem> items = new List<EntryItem>();
+            file.CollectStringEntries(new NamedToken("身体", options), items);
+            IList<DataEntry> entries = items.Single().GetDataEntries();
+            Assert.Equal(new[] { "body", "身體", "body (traditional)" }, Texts(entries));
+            Assert.Equal(254, entries[1].GetFieldIndex());
+        }
+    }
+
     // The exact word ranks first, then words that start with the query, shorter ones higher;
     // a word holding only one of the query's characters is no candidate.
-    [Fact(Skip = "needs issue 9 (ResourceData's variant metrics)")]
+    [Fact]
     public void RanksWordsFound()
     {
         using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
