@@ -22,8 +22,8 @@ public partial class MainForm
 		this.checkBox4.Checked = options.GetFourthFlag();
 		this.numericUpDown1.Value = options.GetFirstMode();
 		this.numericUpDown2.Value = options.GetSecondMode();
-		this.listColumn1.SetFormatter(FormatWord);
-		this.listColumn2.SetFormatter(FormatScore);
+		new Binding<KeyValuePair<string, Score>>(this.listColumn1).SetGetter(GetWord);
+		new Binding<KeyValuePair<string, Score>>(this.listColumn2).SetGetter(GetScore);
 		this.timer.Interval = 500;
 		this.timer.Tick += new EventHandler(this.OnTimerTick);
 		this.webBrowser1.Navigate("about:blank");
@@ -101,14 +101,14 @@ public partial class MainForm
 		this.resultListView.SetObjects(ranked);
 	}
 
-	private static string FormatWord(object row)
+	private static object GetWord(KeyValuePair<string, Score> row)
 	{
-		return ((KeyValuePair<string, Score>)row).Key;
+		return row.Key;
 	}
 
-	private static string FormatScore(object row)
+	private static object GetScore(KeyValuePair<string, Score> row)
 	{
-		return ((KeyValuePair<string, Score>)row).Value.GetValue().ToString();
+		return row.Value.GetValue();
 	}
 
 	private void OnResultActivate(object sender, EventArgs e)

@@ -142,9 +142,10 @@ public class MainFormTests : IDisposable
         Assert.Contains("character entry", Body.InnerText);
     }
 
-    [Fact(Skip = "needs issue 9 (character data)")]
+    [Fact]
     public void RankedSearchListsTheWordsBestFirstAndOpensOne()
     {
+        Field<TabControl>("tabControl1").SelectedIndex = 1;
         Field<TextBox>("textBox5").Text = "漢字";
         Call("OnSearchClick", form, EventArgs.Empty);
         ResultListView results = Field<ResultListView>("resultListView");
@@ -156,7 +157,7 @@ public class MainFormTests : IDisposable
         Assert.Contains("study entry", Body.InnerText);
     }
 
-    [Fact(Skip = "needs issue 9 (character data)")]
+    [Fact]
     public void ShowCharacterShowsTheCharacterPageWithItsEntries()
     {
         form.ShowCharacter('字', false);
@@ -183,7 +184,7 @@ public class MainFormTests : IDisposable
         Assert.Contains("S1755064802", Body.InnerText);
     }
 
-    [Fact(Skip = "needs issue 9 (character data)")]
+    [Fact]
     public void EachToolWindowOpensOnceLinkedToTheMainWindow()
     {
         string[] items = { "toolStripMenuItem3", "toolStripMenuItem4", "toolStripMenuItem5", "toolStripMenuItem6", "toolStripSplitButton3" };
