@@ -149,7 +149,7 @@ public partial class MainForm
 			return;
 		}
 		int index = url.LastIndexOf(':');
-		if (url == "about:blank" || url.IndexOf('#') >= 0 || index < 0)
+		if (url == "about:blank" || url.IndexOf('#') >= 0 || index < 0 || url.IndexOf('/', index) >= 0)
 			return;
 		e.Cancel = true;
 		string text = url.Substring(index + 1);

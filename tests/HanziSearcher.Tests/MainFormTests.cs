@@ -167,6 +167,15 @@ public class MainFormTests : IDisposable
         Assert.Equal("字", glyph.InnerText);
         Assert.Contains("23383", Body.InnerText);
         Assert.Contains("character entry", Body.InnerText);
+        // A character link opens the same page, a reading link looks the reading up, a web link is left to the browser.
+        LookUp("漢字");
+        Call("OnNavigating", form, new WebBrowserNavigatingEventArgs(new Uri("char:字"), null));
+        Assert.Equal("字", Body.Children[0].InnerText);
+        Call("OnNavigating", form, new WebBrowserNavigatingEventArgs(new Uri("char:漢字"), null));
+        Assert.Contains("word entry", Body.InnerText);
+        WebBrowserNavigatingEventArgs web = new WebBrowserNavigatingEventArgs(new Uri("http://example.org/"), null);
+        Call("OnNavigating", form, web);
+        Assert.False(web.Cancel);
     }
 
     [Fact]
