@@ -138,6 +138,13 @@ public sealed class SymbolCatalog : SyllableBase
 	}
 
 	public override SyllableBase CreateSyllable(int value) { return CreateFromValue<SymbolCatalog>(value); }
+
+	public override string ToString()
+	{
+		return (GetBody() != StringResolver.ResolveString(1755086401) ? GetBody() : string.Empty)
+			+ (GetTail() != StringResolver.ResolveString(1755086401) ? GetTail() : string.Empty)
+			+ (GetHeadIndex() + 1);
+	}
 	protected override string[] HeadTable { get { return heads; } }
 	protected override string[] BodyTable { get { return bodies; } }
 	protected override string[] TailTable { get { return tails; } }

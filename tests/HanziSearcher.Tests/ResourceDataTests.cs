@@ -79,7 +79,9 @@ public class ResourceDataTests
     public void SecondSetParsesInitialFinalAndTone()
     {
         CharacterSource second = new GlyphSetTwo();
-        Assert.Equal(Syllable(15, 48, 0), second.ParseSyllable(second.GetBodies()[15] + second.GetTails()[48] + "1").GetRawValue() & 0xFFFF);
+        string text = second.GetBodies()[15] + second.GetTails()[48] + "1";
+        Assert.Equal(Syllable(15, 48, 0), second.ParseSyllable(text).GetRawValue() & 0xFFFF);
+        Assert.Equal(text, second.ParseSyllable(text).ToString());
         SyllableBase syllabic = second.ParseSyllable(second.GetBodies()[2] + "4");
         Assert.Equal(second.GetBodies().Length - 1, syllabic.GetBodyIndex());
         Assert.Equal(second.GetBodies()[2], syllabic.GetTail());
