@@ -52,7 +52,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 			group.InsertInto(this);
 	}
 
-	public virtual void ValidateItemSource(ListItemSource source) { throw new NotImplementedException(); }
+	public virtual void ValidateItemSource(ListItemSource source) { }
 	public List<ListColumn> GetListColumns() { return this.allColumns; }
 	public ListView.ColumnHeaderCollection GetColumnHeaders() { return this.Columns; }
 	public ListColumn GetColumn(int index) { return (ListColumn) this.Columns[index]; }
