@@ -102,7 +102,12 @@ namespace Mono.WebKit
         public void Go(string url, LoadFlags flags) { throw new NotSupportedException(); }
         public void Home() { throw new NotSupportedException(); }
         public void Reload() { }
-        public void Reload(ReloadOption option) { }
+        public void Reload(ReloadOption option)
+        {
+            if (LoadFinished != null)
+                LoadFinished(this, new LoadFinishedEventArgs(document.Url));
+            ShowPage();
+        }
 
         public event AlertEventHandler Alert;
         public event ContextMenuEventHandler ContextMenuShown;

@@ -99,6 +99,15 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void ALookupAfterTheBrowserIsRefreshedShowsItsEntries()
+    {
+        // Mono refreshes the browser when a modal dialog (the options dialog) disables its window.
+        Field<WebBrowser>("webBrowser1").Refresh();
+        Pump();
+        Assert.Contains("character entry", LookUp("字"));
+    }
+
+    [Fact]
     public void FieldsShowWithAffixesMergedValuesJoinedHiddenOnesLeftOutAndLinksAsMarkup()
     {
         PackageInfo info = new PackageInfo("fields", "", "", "");
