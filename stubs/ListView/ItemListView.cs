@@ -454,6 +454,9 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	// editing a column that has a setter.
 	void OnCellClick(object sender, MouseEventArgs e)
 	{
+		// A press may be released outside the list, where Mono's HitTest throws for a negative point.
+		if (!this.ClientRectangle.Contains(e.Location))
+			return;
 		ListViewHitTestInfo hit = this.HitTest(e.Location);
 		ListItem item = hit.Item as ListItem;
 		if (e.Button != MouseButtons.Left || item == null || item != this.pressedItem || hit.SubItem == null || this.View != View.Details)
