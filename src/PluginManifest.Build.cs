@@ -13,7 +13,7 @@ internal sealed partial class PluginManifest
 	public string Build(string folder)
 	{
 		System.IO.Directory.CreateDirectory(folder);
-		string path = Path.Combine(folder, Info().GetName2() + "." + StringResolver.ResolveString(1755073027));
+		string path = Path.Combine(folder, Info().GetName2() + Path.GetExtension(DictionaryFile.DefaultFilePath));
 		string[] defWords = ReadExcludedWords();
 		using (DictionaryFile file = DictionaryFile.Create(path, Info()))
 		{

@@ -31,7 +31,8 @@ public class ManifestBuildTests
         for (int i = 0; i < files.Length && !archive; i += 2)
             File.WriteAllText(package.ResolvePath(files[i]), files[i + 1], new UTF8Encoding(false));
         string path = package.Build(Path.Combine(folder, "out"));
-        Assert.Equal(Path.Combine(folder, "out", "pkg.S1755073027"), path);
+        // Named with the extension the dictionary folder's scan looks for.
+        Assert.Equal(Path.Combine(folder, "out", "pkg" + Path.GetExtension(DictionaryFile.DefaultFilePath)), path);
         return DictionaryFile.OpenRead(path);
     }
 
