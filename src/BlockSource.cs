@@ -55,7 +55,7 @@ public sealed class BlockSource
 			folders.Add(DictionaryFile.DefaultFolder);
 		foreach (AppContext context in this.contexts)
 		{
-			string folder = Path.GetDirectoryName(context.GetFile().GetFilePath());
+			string folder = LinkBuilder.NormalizeDirectory(Path.GetDirectoryName(context.GetFile().GetFilePath()));
 			if (!folders.Contains(folder))
 				folders.Add(folder);
 		}

@@ -127,6 +127,25 @@ public class WorkspaceTests : IDisposable
     }
 
     [Fact]
+    public void TheDictionaryFolderIsListedOnceWhenADictionaryInItIsLoaded()
+    {
+        BlockSource source = NewWorkspace();
+        string path = Path.Combine(DictionaryFile.DefaultFolder, Path.GetFileName(folder) + ".hzx");
+        Directory.CreateDirectory(DictionaryFile.DefaultFolder);
+        File.Copy(WriteDictionary("d"), path);
+        try
+        {
+            source.GetContexts().AddFile(path);
+            Assert.Equal(new[] { DictionaryFile.DefaultFolder }, source.GetFolders());
+            source.GetContexts().RemoveContext(source.GetContexts().Last());
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
     public void ScanningAFolderLoadsDictionariesAndReportsAFileThatIsNone()
     {
         string good = WriteDictionary("good");
