@@ -77,7 +77,7 @@ partial class MainForm
             this.toolStripSeparator4, this.toolStripLabel1, this.toolStripSeparator5 });
         this.toolStrip1.Location = new Point(0, 0);
         this.toolStrip1.Name = "toolStrip1";
-        this.toolStrip1.Size = new Size(800, 25);
+        this.toolStrip1.Size = new Size(1040, 25);
         this.toolStripSplitButton1.Name = "toolStripSplitButton1";
         this.toolStripSplitButton1.Text = "toolStripSplitButton1";
         this.toolStripSplitButton1.DropDown = this.contextMenuStrip1;
@@ -257,7 +257,7 @@ partial class MainForm
         // MainForm
         this.AutoScaleDimensions = new SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
-        this.ClientSize = new Size(800, 560);
+        this.ClientSize = new Size(1040, 560);
         this.Controls.Add(this.webBrowser1);
         this.Controls.Add(this.tabControl1);
         this.Controls.Add(this.toolStrip1);
