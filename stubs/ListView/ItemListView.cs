@@ -406,7 +406,10 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		ListItem item = e.Item as ListItem;
 		if (column != null && item != null && column.HasCheckBoxes())
 		{
-			e.DrawBackground();
+			if (item.Selected && (this.FullRowSelect || e.ColumnIndex == 0))
+				e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
+			else
+				e.DrawBackground();
 			bool on = column.MapKey(item.GetTag()) is bool && (bool) column.MapKey(item.GetTag());
 			Size box = CheckBoxRenderer.GetGlyphSize(e.Graphics, CheckBoxState.UncheckedNormal);
 			Point at = new Point(e.Bounds.X + (e.Bounds.Width - box.Width) / 2, e.Bounds.Y + (e.Bounds.Height - box.Height) / 2);
