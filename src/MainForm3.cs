@@ -724,7 +724,7 @@ public sealed class MainForm3 : Form
 
         addFinalList.DefaultExt = StringResolver.ResolveString(1755073027);
         addFinalList.InitialDirectory = DictionaryFile.DefaultFolder;
-        // A filter needs "text|pattern"; the token stands for the text, the pattern is the dictionary extension.
+        // A filter without '|' throws, and the token as it stands has none; the added pattern is the dictionary extension.
         addFinalList.Filter = StringResolver.ResolveString(1755076335) + "|*" + System.IO.Path.GetExtension(DictionaryFile.DefaultFilePath);
         btnFolderMenu.DropDownItemClicked += new ToolStripItemClickedEventHandler(this.OnFolderMenuItemClicked);
 
