@@ -24,8 +24,11 @@ public class StartTests
             shown.Close();
         };
         Application.Idle += idle;
+        string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")));
         MethodInfo main = typeof(MainForm).Assembly.EntryPoint;
         main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { new string[0] });
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
         Assert.NotNull(shown);
         Assert.Equal("S1755085891", shown.Text);
         Assert.True(hasBrowser);
