@@ -26,7 +26,7 @@ public static class UiHelper
 			dropDown.Close();
 	}
 	public static void SetSelectedIndex(ComboBox box, int index) { box.SelectedIndex = index >= 0 && index < box.Items.Count ? index : 0; }
-	public static void SelectIndex(ComboBox box, int index) { box.SelectedIndex = index >= 0 && index < box.Items.Count ? index : -1; }
+	public static void SelectIndex(ComboBox box, int index) { SetSelectedIndex(box, index); }
 	// An entry with the same text is selected; other text goes into the edit box.
 	public static void SetValue(ComboBox box, string value)
 	{
