@@ -83,7 +83,7 @@ partial class MainForm
         this.toolStripSplitButton1.DropDown = this.contextMenuStrip1;
         this.toolStripSplitButton1.ButtonClick += new System.EventHandler(this.OnFolderButtonClick);
         this.toolStripSplitButton1.DropDownOpening += new System.EventHandler(this.OnFolderMenuOpening);
-        this.toolStripSplitButton1.DropDownItemClicked += new ToolStripItemClickedEventHandler(this.OnFolderMenuItemClicked);
+        this.contextMenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(this.OnFolderMenuItemClicked);
         this.toolStripSeparator1.Name = "toolStripSeparator1";
         this.toolStripSplitButton2.Name = "toolStripSplitButton2";
         this.toolStripSplitButton2.Text = "toolStripSplitButton2";

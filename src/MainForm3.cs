@@ -285,6 +285,10 @@ public sealed class MainForm3 : Form
         toolbarFiles.TabIndex = 0;
         toolbarFiles.Text = StringResolver.ResolveString(1755079841);
         toolbarFiles.ItemClicked += new ToolStripItemClickedEventHandler(this.OnToolbarItemClicked);
+        // Mono reports a click in the toolbar's overflow menu to that menu only, and keeps the menu
+        // open behind a dialog that the click opens.
+        toolbarFiles.OverflowButton.DropDown.ItemClicked += delegate { toolbarFiles.OverflowButton.DropDown.Close(); };
+        toolbarFiles.OverflowButton.DropDown.ItemClicked += new ToolStripItemClickedEventHandler(this.OnToolbarItemClicked);
         // 
         // btnScanFolder
         // 

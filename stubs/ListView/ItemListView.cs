@@ -400,6 +400,13 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 		base.OnMouseDown(e);
 	}
 
+	// Mono raises ItemActivate for a double-click anywhere in the list, even where no item is.
+	protected override void OnItemActivate(EventArgs e)
+	{
+		if (this.FocusedItem != null)
+			base.OnItemActivate(e);
+	}
+
 	protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
 	{
 		ListColumn column = this.Columns[e.ColumnIndex] as ListColumn;

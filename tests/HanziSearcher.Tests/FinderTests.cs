@@ -106,6 +106,13 @@ public class FinderTests : IDisposable
         Assert.Equal("木口", Get<SearchComboBox>(form, "queryBox").Text);
     }
 
+    [Fact]
+    public void ADoubleClickOnTheEmptyResultListDoesNothing()
+    {
+        // Mono raises ItemActivate for a double-click anywhere in the list, item or not.
+        Call(Get<CharacterListView>(ComponentFinder(), "resultsView"), "OnItemActivate", EventArgs.Empty);
+    }
+
     private static void Select(ListBox list, int index)
     {
         list.ClearSelected();

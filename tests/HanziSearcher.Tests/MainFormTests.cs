@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -200,6 +201,17 @@ public class MainFormTests : IDisposable
     {
         Call("OnAboutClick", form, EventArgs.Empty);
         Assert.Contains("S1755064802", Body.InnerText);
+    }
+
+    [Fact]
+    public void AFolderChosenInTheFolderMenuAddsItsNewDictionaries()
+    {
+        WriteDictionary(Path.Combine(folder, "dict", "more.hzx"), "more");
+        Call("OnFolderMenuOpening", form, EventArgs.Empty);
+        ContextMenuStrip menu = Field<ContextMenuStrip>("contextMenuStrip1");
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items.Cast<ToolStripItem>().Single(item => item.ToolTipText.StartsWith(Path.Combine(folder, "dict")))) });
+        Assert.Equal(2, Field<BlockSource>("blockSource").GetContexts().GetLoadedCount());
     }
 
     [Fact]

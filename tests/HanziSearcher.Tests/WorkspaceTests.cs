@@ -36,10 +36,13 @@ public class WorkspaceTests : IDisposable
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
+    // The click is reported by the strip the button stands in: the toolbar, or its overflow menu when
+    // the dialog is too narrow for the toolbar.
     static void Click(MainForm3 dialog, string button)
     {
-        typeof(MainForm3).GetMethod("OnToolbarItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(dialog, new object[] { dialog, new ToolStripItemClickedEventArgs(Field<ToolStripItem>(dialog, button)) });
+        ToolStripItem item = Field<ToolStripItem>(dialog, button);
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(item.GetCurrentParent(), new object[] { new ToolStripItemClickedEventArgs(item) });
     }
 
     static string[] Names(BlockSource source)
@@ -183,6 +186,9 @@ public class WorkspaceTests : IDisposable
             ItemListView files = Field<ItemListView>(dialog, "fileList");
             files.Items[0].Checked = false;
             files.Items[1].Selected = true;
+            // Narrow enough that move-to-top stands in the toolbar's overflow menu.
+            dialog.Width = 420;
+            Application.DoEvents();
             Click(dialog, "btnMoveToTop");
             dialog.Close();
         }
