@@ -15,28 +15,40 @@ internal sealed partial class PluginManifest
 		System.IO.Directory.CreateDirectory(folder);
 		string path = Path.Combine(folder, Info().GetName2() + Path.GetExtension(DictionaryFile.DefaultFilePath));
 		string[] defWords = ReadExcludedWords();
-		using (DictionaryFile file = DictionaryFile.Create(path, Info()))
+		// Written beside the target and moved over it once complete, so a failed build leaves
+		// neither a partial file nor a lost earlier one.
+		string building = path + ".tmp";
+		try
 		{
-			file.SetEncodingKind(Kind());
-			// Precision 0-8 is the number of slot bits of a block key, so a block holds up to 2^precision
-			// entries; the default density 4 gives the file's default block size of 32 KB.
-			file.SetIndexBits(Precision());
-			file.SetBlockSizeLimit(0x800 << Density());
-			ElementCanvas canvas = new ElementCanvas(file);
-			foreach (SourceDocument source in Sources())
+			using (DictionaryFile file = DictionaryFile.Create(building, Info()))
 			{
-				string sourcePath = ResolvePath(source.GetName());
-				Stream stream = new MemoryStream(LinkBuilder.ReadFile(sourcePath));
-				if (source.IsCompressed())
-					stream = CompressionStreams.CreateDecompressStream(stream, CompressionAlgorithm.Zlib);
-				using (StreamReader reader = new StreamReader(stream, source.GetEncoding()))
-					source.GetOptions().Load(new ElementSink(canvas, source, sourcePath, defWords), defWords, reader, this);
+				file.SetEncodingKind(Kind());
+				// Precision 0-8 is the number of slot bits of a block key, so a block holds up to 2^precision
+				// entries; the default density 4 gives the file's default block size of 32 KB.
+				file.SetIndexBits(Precision());
+				file.SetBlockSizeLimit(0x800 << Density());
+				ElementCanvas canvas = new ElementCanvas(file);
+				foreach (SourceDocument source in Sources())
+				{
+					string sourcePath = ResolvePath(source.GetName());
+					Stream stream = new MemoryStream(LinkBuilder.ReadFile(sourcePath));
+					if (source.IsCompressed())
+						stream = CompressionStreams.CreateDecompressStream(stream, CompressionAlgorithm.Zlib);
+					using (StreamReader reader = new StreamReader(stream, source.GetEncoding()))
+						source.GetOptions().Load(new ElementSink(canvas, source, sourcePath, defWords), defWords, reader, this);
+				}
+				foreach (FilterOption<bool> filter in canvas.GetFilters())
+					file.WriteTypedBlock(filter);
+				foreach (ManifestEntry entry in Entries())
+					file.AddLink(new Link(entry.GetFile(), entry.ReadData(this)));
+				file.Save();
 			}
-			foreach (FilterOption<bool> filter in canvas.GetFilters())
-				file.WriteTypedBlock(filter);
-			foreach (ManifestEntry entry in Entries())
-				file.AddLink(new Link(entry.GetFile(), entry.ReadData(this)));
-			file.Save();
+			File.Delete(path);
+			File.Move(building, path);
+		}
+		finally
+		{
+			File.Delete(building);
 		}
 		return path;
 	}

@@ -1,6 +1,7 @@
 // Writes the two character databases that ResourceData reads, from the text source
 // data/characters.txt, with the program's own DictionaryFile writer, into the data folder
-// (DictionaryFile.fik) of a program folder: DataBuilder <source text> <program folder>
+// (DictionaryFile.fik) of a program folder: DataBuilder <source text> <program folder>. The list of
+// related forms beside the source text (clusters.txt) is copied there as the finder's cluster file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +29,7 @@ static class DataBuilder
 		Directory.CreateDirectory(folder);
 		WriteCharacters(Path.Combine(folder, StringResolver.ResolveString(1755056776) + StringResolver.ResolveString(1755056951)), characters);
 		WriteComponents(Path.Combine(folder, StringResolver.ResolveString(1755056962) + StringResolver.ResolveString(1755056951)), characters);
+		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171)), true);
 		return 0;
 	}
 

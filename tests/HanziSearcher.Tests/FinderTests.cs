@@ -107,6 +107,19 @@ public class FinderTests : IDisposable
     }
 
     [Fact]
+    public void ExpansionsAddTheRelatedFormsAndTheVariantsOfAComponent()
+    {
+        MainForm2 form = ComponentFinder();
+        Get<CheckBox>(form, "alsoExpandSearchCheckBox").Checked = true;
+        Assert.Equal("氵", SearchComponents(form, "水"));
+        // The related forms come from the cluster file in the data folder.
+        Get<CheckBox>(form, "expandSimplifications").Checked = true;
+        Assert.Equal("氵汉沐河漢", SearchComponents(form, "水"));
+        Get<CheckBox>(form, "strokeCountDownCheck").Checked = true;
+        Assert.Equal("亻他休体", SearchComponents(form, "人"));
+    }
+
+    [Fact]
     public void ADoubleClickOnTheEmptyResultListDoesNothing()
     {
         // Mono raises ItemActivate for a double-click anywhere in the list, item or not.

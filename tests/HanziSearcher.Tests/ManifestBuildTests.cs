@@ -133,6 +133,25 @@ public class ManifestBuildTests
     }
 
     [Fact]
+    public void AFailedBuildLeavesNoFileAndKeepsTheEarlierBuild()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "manifest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        string manifest = Path.Combine(folder, "manifest.xml");
+        File.WriteAllText(manifest, Manifest("<S1755118821 S1755086704=\"table.txt\"><S1755111657/></S1755118821>"));
+        string output = Path.Combine(folder, "out");
+        Assert.Throws<FileNotFoundException>(() => PluginManifest.Load(manifest).Build(output));
+        Assert.Empty(Directory.GetFiles(output));
+
+        string table = PluginManifest.Load(manifest).ResolvePath("table.txt");
+        File.WriteAllText(table, "字\tcharacter\n");
+        byte[] built = File.ReadAllBytes(PluginManifest.Load(manifest).Build(output));
+        File.Delete(table);
+        Assert.Throws<FileNotFoundException>(() => PluginManifest.Load(manifest).Build(output));
+        Assert.Equal(built, File.ReadAllBytes(Assert.Single(Directory.GetFiles(output))));
+    }
+
+    [Fact]
     public void ManifestWithoutSourceOrWithPayloadOutsideItsFolderIsRefused()
     {
         string folder = Path.Combine(Path.GetTempPath(), "manifest-" + Guid.NewGuid().ToString("N"));

@@ -112,7 +112,7 @@ public class ResourceDataTests
     [Fact]
     public void ClusterFileOfRelatedCharacters()
     {
-        Assert.Null(ResourceData.LoadClusterFile(ResourceData.GetPrimaryPath()));
+        Assert.Null(ResourceData.LoadClusterFile(ResourceData.GetPrimaryPath() + ".missing"));
         string path = Path.GetTempFileName();
         try
         {
