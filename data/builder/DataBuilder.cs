@@ -29,7 +29,7 @@ static class DataBuilder
 		Directory.CreateDirectory(folder);
 		WriteCharacters(Path.Combine(folder, StringResolver.ResolveString(1755056776) + StringResolver.ResolveString(1755056951)), characters);
 		WriteComponents(Path.Combine(folder, StringResolver.ResolveString(1755056962) + StringResolver.ResolveString(1755056951)), characters);
-		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171)), true);
+		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, ResourceData.GetPrimaryPath().Substring(DictionaryFile.fik.Length)), true);
 		return 0;
 	}
 
