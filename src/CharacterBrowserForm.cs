@@ -7,7 +7,7 @@ using System.Windows.Forms;
 public partial class CharacterBrowserForm : HideOnCloseForm
 {
     private bool suppressSearch;
-    private Dictionary<int, int[]> radicalCode;
+    private Dictionary<int, int[]> radicalCode = new Dictionary<int, int[]>();
     private CharacterSource dicSource;
     private List<FilterOption<bool>> displayFilters = new List<FilterOption<bool>>();
     private IContainer components;
@@ -128,7 +128,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         try
         {
             // If loading fails, the error is shown and the form still opens. The field stays
-            // unassigned.
+            // empty, so searches find nothing.
             this.radicalCode = ResourceData.LoadSortedGroups(this.dicSource.GetDataName());
         }
         catch (Exception ex)

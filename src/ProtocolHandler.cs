@@ -82,6 +82,7 @@ public abstract class ProtocolHandler : XmlProtocolHandler, EmbededProtocol.Prot
             buffer = new byte[m.Length];
             m.Read(buffer, 0, buffer.Length);
             OutputStream.Write(buffer, 0, buffer.Length);
+            m.Dispose();
         }
         else {
             StreamWriter sw = new StreamWriter(OutputStream, System.Text.Encoding.UTF8);

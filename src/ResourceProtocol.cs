@@ -24,9 +24,10 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
     }
 
     public override Stream OpenStream(string url, out string mimeType) {
-        // Everything after the first colon is kept, so the path begins with the group name. An
-        // index of 0 or less means there is no group segment to look up.
-        string path = url.Substring(url.IndexOf(':') + 1);
+        // Everything after the first colon is kept, less the slashes of the "scheme://" form the
+        // handler builds, so the path begins with the group name. An index of 0 or less means
+        // there is no group segment to look up.
+        string path = url.Substring(url.IndexOf(':') + 1).TrimStart('/');
 
         int index = path.IndexOf('/');
 

@@ -34,5 +34,6 @@ public partial class HideOnCloseForm : Form
             // close this window.
             GetLinkedForm().Refresh();
         }
+        base.OnFormClosing(e);
     }
 }

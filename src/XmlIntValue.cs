@@ -39,8 +39,8 @@ internal sealed class XmlIntValue : XmlItemBase, IXmlSerializable
 	// ReadXml: Reads this element and its integer subelement
 	void IXmlSerializable.ReadXml( XmlReader r )
 	{
-		// Loading the whole subtree into a document lets the element be found by name wherever the
-		// reader is positioned; external entities are not resolved.
+		// The reader holds this element alone (ConfigurationSet.ReadItem), so it is the document's
+		// root; external entities are not resolved.
 		XmlDocument doc = new XmlDocument();
 		doc.XmlResolver = null;
 

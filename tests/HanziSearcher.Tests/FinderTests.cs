@@ -168,6 +168,35 @@ public class FinderTests : IDisposable
         Assert.Equal("3", Get<TextBox>(form, "tbxResultCount").Text);
     }
 
+    // A pronunciation system whose syllable groups the data lacks.
+    private sealed class NoData : CharacterSource
+    {
+        readonly GlyphSetOne s = new GlyphSetOne();
+        public override string GetDataName() => "none";
+        public override string GetTitle() => s.GetTitle();
+        public override System.Drawing.Bitmap GetIconSource() => s.GetIconSource();
+        public override string[] GetBodies() => s.GetBodies();
+        public override string[] GetTails() => s.GetTails();
+        public override string[] GetTones() => s.GetTones();
+        public override SyllableBase GetSyllable(int key) => s.GetSyllable(key);
+        public override string GetToneText(string tail, int index) => s.GetToneText(tail, index);
+        public override bool IsToneMark(char c) => s.IsToneMark(c);
+        public override SyllableBase ParseSyllable(string text) => s.ParseSyllable(text);
+    }
+
+    [Fact]
+    public void PronunciationBrowserWhoseDataFailsToLoadFindsNothing()
+    {
+        // Closes the error message the load shows.
+        Timer close = new Timer { Interval = 200 };
+        close.Tick += delegate { foreach (Form f in Application.OpenForms) if (f.Modal) { f.Close(); break; } };
+        close.Start();
+        CharacterBrowserForm form = Open(new CharacterBrowserForm(new NoData()));
+        close.Dispose();
+        Assert.Equal("", Browse(form, 2, 4));
+        Assert.Equal("0", Get<TextBox>(form, "tbxResultCount").Text);
+    }
+
     [Fact]
     public void PronunciationRulesVariantModeTonesAndBlocks()
     {

@@ -229,10 +229,13 @@ public class MainFormTests : IDisposable
             Assert.IsType(types[i], open[i]);
             Assert.True(open[i].Visible);
         }
-        // A user close hides the window; the next click shows the same one.
+        // A user close hides the window, and raises its closing event; the next click shows the same one.
+        bool closing = false;
+        open[0].FormClosing += delegate { closing = true; };
         open[0].Close();
         Pump();
         Assert.False(open[0].Visible);
+        Assert.True(closing);
         Call("OnToolWindowClick", Field<ToolStripItem>(items[0]), EventArgs.Empty);
         Assert.True(open[0].Visible);
         Assert.Equal(items.Length, open.Count);

@@ -84,6 +84,8 @@ public class ProtocolTests : IDisposable
         XmlElement keyword = (XmlElement)summary.SelectSingleNode("/group/body/string_array/string/data");
         Assert.Equal("“://test/note.png", keyword.GetAttribute("name"));
         Assert.Equal("note", keyword.InnerText);
+        // The summary's own link serves the file.
+        Assert.Equal(new byte[] { 1, 2, 3, 250 }, Serve(keyword.GetAttribute("name"), out headers));
     }
 
     [Fact]
