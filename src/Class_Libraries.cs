@@ -424,15 +424,15 @@ internal static partial class RangeTypes
 		}
 
 		public ShortFlagRange(string name, int start, byte[] data)
-			: base(name, start, data.Length)
+			: base(name, start, data.Length >> 1)
 		{
 			_values = new byte[Count << 1];
-			// Copies Count bytes from data into a buffer of twice that length, leaving the upper
-			// half zero.
+			// Two bytes back each ID; an ID counts toward the non-zero total when either is set.
 			for (int i = Count - 1; i >= 0; i--)
 			{
-				_values[i] = data[i];
-				if (data[i] > 0)
+				_values[i << 1] = data[i << 1];
+				_values[(i << 1) + 1] = data[(i << 1) + 1];
+				if (data[i << 1] > 0 || data[(i << 1) + 1] > 0)
 				{
 					SetNonZeroCount(GetNonZeroCount() + 1);
 				}

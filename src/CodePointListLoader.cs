@@ -46,10 +46,9 @@ internal sealed class CodePointListLoader : LineFileLoader
 
         while (sr.Peek() != -1)
         {
-            // Trim runs before the null check, so the null test can never be true. The first blank
-            // line stops reading the rest of the file.
+            // A blank line is counted and passed over like a comment below.
             string line = sr.ReadLine().Trim();
-            if (line == null || line.Length == 0)
+            if (line == null)
             {
                 break;
             }

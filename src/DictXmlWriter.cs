@@ -451,8 +451,10 @@ sealed partial class DictXmlWriter : XmlWriter
             case WriterState.AttributesGetNameValue:
                 if (this.beforeDialect())
                 {
-                    // A cell element opened while the name is still being collected enters cell
-                    // mode by way of the shared Cell branch, which increments the depth.
+                    // An element opened while the name is still being collected ends the name and
+                    // enters cell mode; the shared Cell branch counts it as nested in the cell.
+                    aname = null;
+                    stage = WriterState.Cell;
                     goto case WriterState.Cell;
                 }
                 else

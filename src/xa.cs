@@ -1028,7 +1028,7 @@ static class ResourceData {
         string path = DictionaryFile.fik + name + StringResolver.ResolveString(1755056951);
         if (File.Exists(path))
             return DictionaryFile.OpenRead(path);
-        return DictionaryFile.OpenRead(DictionaryFile.fik + name + StringResolver.ResolveString(1755056951));
+        return DictionaryFile.OpenRead(DictionaryFile.BaseDirectory + name + StringResolver.ResolveString(1755056951));
     }
 }
 

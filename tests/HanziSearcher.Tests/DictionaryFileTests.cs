@@ -92,6 +92,26 @@ public class DictionaryFileTests : IDisposable
         }
     }
 
+    // A short block keeps two bytes for each code point; 300 sets both of its bytes.
+    [Fact]
+    public void ReadsShortTypedBlock()
+    {
+        using (DictionaryFile file = DictionaryFile.Create(path, NewHeader()))
+        {
+            FilterOption<short> counts = new FilterOption<short>("counts", RangeTypes.FromBlocks<short>(new[] { new IndexRange("u", 0x4E00, 0x100) }));
+            counts.Set(0x4E01, 300);
+            counts.Set(0x4EFF, 7);
+            file.WriteTypedBlock(counts);
+        }
+        using (DictionaryFile file = DictionaryFile.OpenRead(path))
+        {
+            FilterOption<short> counts = file.ReadTypedBlock<short>(0);
+            Assert.Equal(2, counts.Count);
+            Assert.Equal(new short[] { 300, 7 }, new[] { counts.GetItems()[0].Get(0x4E01), counts.GetItems()[0].Get(0x4EFF) });
+            Assert.False(counts.Matches(0x4F00) || counts.GetItems()[0].Covers(0x4F00));
+        }
+    }
+
     [Fact]
     public void CollectsExactWord()
     {

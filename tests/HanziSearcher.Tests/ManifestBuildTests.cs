@@ -124,9 +124,9 @@ public class ManifestBuildTests
             Assert.Equal(2, file.GetTypedBlockCount());
             FilterOption<bool> filter = file.ReadTypedBlock<bool>(0);
             Assert.Equal("common", filter.GetName());
-            Assert.True(filter.Matches('中') && filter.Matches('文') && filter.Matches('國'));
-            // Header line, comment line and everything after the first blank line are left out.
-            Assert.False(filter.Matches('表') || filter.Matches('字') || filter.Matches('后'));
+            // A blank line is passed over like the comment line, and the header line is left out.
+            Assert.True(filter.Matches('中') && filter.Matches('文') && filter.Matches('國') && filter.Matches('后'));
+            Assert.False(filter.Matches('表') || filter.Matches('字'));
             // A list without a name is named after its file.
             Assert.EndsWith("S1755066219more", file.ReadTypedBlock<bool>(1).GetName());
         }
