@@ -157,7 +157,15 @@ public sealed class DictionaryFile : IDisposable
         DictionaryFile file = new DictionaryFile(fileStream, 4);
         file.ownsStream = true;
         file.SetFilePath(Path.GetFullPath(path));
-        file.Load(fileStream);
+        try
+        {
+            file.Load(fileStream);
+        }
+        catch
+        {
+            file.Dispose();
+            throw;
+        }
         return file;
     }
     public static DictionaryFile Create(string path, PackageInfo info)
@@ -284,8 +292,8 @@ public sealed class DictionaryFile : IDisposable
         // The offset is recorded before the block is written, so it points at the block's start.
         // Its position in the list is the block number that the packed keys refer to.
         this.blockOffsets.Add(this.stream.GetPosition());
-        this.blockBytes += this.currentBlock.GetCount();
         this.currentBlock.WriteTo(this.stream);
+        this.blockBytes += this.stream.GetPosition() - this.blockOffsets[this.blockOffsets.Count - 1];
         this.blockCount++;
     }
     /// <summary>
@@ -740,8 +748,8 @@ public sealed class DictionaryFile : IDisposable
         this.Dispose2(false);
     }
     /// <summary>
-    /// Unsaved writable files are saved when disposed. Any error from Save is swallowed, and the
-    /// stream is still closed.
+    /// Unsaved writable files are saved when disposed. Any error from Save reaches the caller, and
+    /// the stream is still closed.
     /// </summary>
     protected void Dispose2(bool disposing)
     {
@@ -753,9 +761,6 @@ public sealed class DictionaryFile : IDisposable
                 {
                     this.Save();
                 }
-            }
-            catch (Exception)
-            {
             }
             finally
             {

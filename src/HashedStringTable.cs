@@ -145,8 +145,8 @@ sealed partial class HashedStringTable : IAttributeWritable {
 			if (gts[strHashCode] == null) {
 				gts[strHashCode] = new HashBucket(str);
 			} else {
-				// Each collision counts once, so gts.Length minus cntDuplication is later written
-				// as the group count.
+				// Each collision counts once, so strings.Count minus cntDuplication is later
+				// written as the group count, the number of filled buckets.
 				cntDuplication++;
 				gts[strHashCode].AddDuplication(str);
 			}
@@ -213,7 +213,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		// Group offsets are relative to this position, which matches the base that FindEntry gives
 		// to Seek.
 		long xx = _in.GetPosition();
-		_in.WriteInt(gts.Length - cntDuplication, 4);
+		_in.WriteInt(strings.Count - cntDuplication, 4);
 		int[] strOffsets = new int[gts.Length];
 
 		// Write element

@@ -208,6 +208,51 @@ public class DictionaryFileTests : IDisposable
         }
         DataFormatException e = Assert.Throws<DataFormatException>(() => DictionaryFile.OpenRead(path));
         Assert.Equal(Path.GetFullPath(path), e.GetPath());
+        // The refused file is closed again.
+        new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+    }
+
+    // A Save that fails while disposing (here for want of a header) reaches the caller.
+    [Fact]
+    public void DisposeReportsAFailedSave()
+    {
+        Assert.ThrowsAny<Exception>(() =>
+        {
+            using (DictionaryFile file = DictionaryFile.Create(path, null))
+                file.AddKeyEntries(0x4E2D, Entries("x"));
+        });
+    }
+
+    // Only blocks lie between the header and the trailer, whose length is at offset 4.
+    [Fact]
+    public void CountsTheBytesWrittenInBlocks()
+    {
+        DictionaryFile file = DictionaryFile.Create(path, NewHeader());
+        file.WriteBlock(Entries("zhong1", "middle"));
+        file.FlushBlock();
+        file.WriteBlock(Entries("wen2"));
+        file.Save();
+        byte[] bytes = File.ReadAllBytes(path);
+        Assert.Equal(bytes.Length - 16 - BitConverter.ToInt32(bytes, 4), file.GetBlockBytes());
+    }
+
+    // A word table read back from its stream lists each word once, though most buckets are empty.
+    // As in a file, it starts past offset 0, which would mean no code table.
+    [Fact]
+    public void ListsTheWordsOfALoadedWordTable()
+    {
+        BinaryStream stream = new BinaryStream(new MemoryStream());
+        stream.Seek(16L);
+        HashedStringTable table = new HashedStringTable(stream);
+        table.SetCompressionEnabled(true);
+        foreach (string word in new[] { "中文", "文字", "字" })
+            table.AddOrUpdateEntry(word, 40);
+        table.Save();
+        List<AttributeEntry> attributes = new List<AttributeEntry>();
+        ((IAttributeWritable)table).WriteAttributes(attributes);
+        HashedStringTable loaded = new HashedStringTable(stream);
+        loaded.LoadAttributes(attributes);
+        Assert.Equal(new[] { "中文", "字", "文字" }, loaded.GetEntries().Select(p => p.Key).OrderBy(k => k, StringComparer.Ordinal));
     }
 
     [Fact]
