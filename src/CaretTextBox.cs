@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 // Custom text box drawing its own caret, with IME input
 public sealed class CaretTextBox : UserControl {
 	IntPtr _context;
+	System.Drawing.Point caretPos = new System.Drawing.Point(2, 2);
 	private System.ComponentModel.IContainer components;
 	int Cells;
 	HorizontalAlignment direction;
@@ -58,6 +59,10 @@ public sealed class CaretTextBox : UserControl {
 		NativeMethods.CreateCaret(Handle, 0, 2, Height - Padding.Top - Padding.Bottom);
 		_context = NativeMethods.ImmGetContext(Handle); // IME context
 	}
+	protected override void OnHandleDestroyed(EventArgs e) {
+		NativeMethods.ImmReleaseContext(Handle, _context);
+		base.OnHandleDestroyed(e);
+	}
 	protected override void OnGotFocus(EventArgs e) {
 		base.OnGotFocus(e);                  // show caret
 		NativeMethods.ShowCaret(Handle);
@@ -68,6 +73,7 @@ public sealed class CaretTextBox : UserControl {
 	}
 	protected override void OnMouseDown(MouseEventArgs e) {
 		base.OnMouseDown(e);
+		caretPos = e.Location;
 		NativeMethods.SetCaretPos(e.X, e.Y);
 	}
 	protected override void WndProc(ref Message m) { // override window procedure
@@ -94,7 +100,8 @@ public sealed class CaretTextBox : UserControl {
 				}
 				break;
 			default:                // normal character
-				Text += m;
+				if (Cells <= 0 || Text.Length < Cells)
+					Text += m;
 				break;
 		}
 		Invalidate();
@@ -103,11 +110,11 @@ public sealed class CaretTextBox : UserControl {
 	protected override void OnPaint(PaintEventArgs e) { // window rendering
 		base.OnPaint(e);
 		e.Graphics.DrawString(Text, Font, System.Drawing.Brushes.Black, System.Drawing.PointF.Empty);
-		// Painting creates the caret again and sets it to 2,2 every time, which overrides the
-		// position set in OnMouseDown.
+		// Only the focused control takes the caret, at the spot last set by the mouse (2,2 at first).
+		if (!Focused) return;
 		NativeMethods.CreateCaret(Handle, // recreate caret
 			0, 2, Height - Padding.Top - Padding.Bottom + 1);
-		NativeMethods.SetCaretPos(2, 2);
+		NativeMethods.SetCaretPos(caretPos.X, caretPos.Y);
 		NativeMethods.ShowCaret(Handle); // caret on
 	}
 	protected override void Dispose(bool disposing) {
@@ -133,5 +140,7 @@ public sealed class CaretTextBox : UserControl {
 		public static extern IntPtr ImmGetContext(IntPtr hWnd);
 		[DllImport("Imm32.dll")]
 		public static extern IntPtr ImmAssociateContext(IntPtr hWnd, IntPtr context);
+		[DllImport("Imm32.dll")]
+		public static extern bool ImmReleaseContext(IntPtr hWnd, IntPtr context);
 	}
 }

@@ -71,6 +71,7 @@ sealed class FocusOutlinePainter : ItemDecorator
                     g.FillRectangle(SelectingStyle, clientRectangle);
 
                     g.Clip = oldClip;
+                    oldClip.Dispose();
                 }
             }
             else
@@ -83,5 +84,6 @@ sealed class FocusOutlinePainter : ItemDecorator
         {
             g.DrawPath(VirtualSelectionStyle, path);
         }
+        path.Dispose();
     }
 }

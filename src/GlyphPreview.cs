@@ -86,6 +86,10 @@ public sealed class GlyphPreview : System.Windows.Forms.UserControl
 			{
 				components.Dispose();
 			}
+			if ( renderer != null )
+			{
+				renderer.Dispose();
+			}
 		}
 		base.Dispose(disposing);
 	}

@@ -31,7 +31,8 @@ sealed class HoverHighlightPainter : ItemDecorator
         using (Region hlRegion = new Region(clientRectangle))
         {
             selection.Inflate(RegionOffset);
-            hlRegion.Exclude(GetGraphicsPath(selection, CornerSize));
+            using (System.Drawing.Drawing2D.GraphicsPath path = GetGraphicsPath(selection, CornerSize))
+                hlRegion.Exclude(path);
 
             Region oldClip = g.Clip;
             g.Clip = hlRegion;
@@ -39,6 +40,7 @@ sealed class HoverHighlightPainter : ItemDecorator
             g.FillRectangle(SelectingStyle, clientRectangle);
 
             g.Clip = oldClip;
+            oldClip.Dispose();
         }
 
     }

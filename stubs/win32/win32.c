@@ -375,3 +375,8 @@ void *ImmAssociateContext(void *hwnd, void *context)
 	pthread_mutex_unlock(&lock);
 	return prev;
 }
+
+int ImmReleaseContext(void *hwnd, void *context)
+{
+	return hwnd && context;
+}

@@ -124,6 +124,12 @@ public class CharacterListViewTests
                     }
             Assert.True(inner > 100);
             Assert.Equal(0, edge);
+
+            bool released = false;
+            ((System.ComponentModel.Component)typeof(GlyphPreview).GetField("renderer", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(preview)).Disposed += delegate { released = true; };
+            preview.Dispose();
+            Assert.True(released);
         }
     }
 

@@ -52,4 +52,22 @@ public class RemainingTests
         }
         Directory.Delete(folder, true);
     }
+
+    // Characters typed into the caret text box stop at its maximum length; Backspace still removes one.
+    [Fact]
+    public void CaretTextBoxKeepsToItsMaximumLength()
+    {
+        using (Form form = new Form())
+        {
+            CaretTextBox box = new CaretTextBox();
+            form.Controls.Add(box);
+            form.Show();
+            box.Focus();
+            box.SetMaxLength(3);
+            MethodInfo mnemonic = typeof(CaretTextBox).GetMethod("ProcessMnemonic", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char c in "汉字ab\bc")
+                Assert.True((bool)mnemonic.Invoke(box, new object[] { c }));
+            Assert.Equal("汉字c", box.Text);
+        }
+    }
 }
