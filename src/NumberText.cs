@@ -55,9 +55,10 @@ internal static class NumberText
                 {
                     case '+':
                     case '-':
-                        // -1 marks failure, and any negative result is treated as not parsed.
+                        // -1 marks failure, and any negative result is treated as not parsed, as is a
+                        // surrogate or a value above the Unicode range.
                         int num = ParseHex(A_0.Substring(2), -1);
-                        if (num > -1)
+                        if (num > -1 && num <= 0x10FFFF && (num < 0xD800 || num > 0xDFFF))
                             return char.ConvertFromUtf32(num);
                         break;
                 }
@@ -81,14 +82,14 @@ internal static class NumberText
             // The substring drops the leading "&#x" and the final ';'. Only a lowercase 'x' is
             // taken as hex, so "&#X...;" goes to the decimal branch.
             int num1 = ParseHex(A_0.Substring(3, A_0.Length - 4), -1);
-            if (num1 > -1)
+            if (num1 > -1 && num1 <= 0x10FFFF && (num1 < 0xD800 || num1 > 0xDFFF))
                 return char.ConvertFromUtf32(num1);
         }
         else
         {
             // decimal entity
             int num2 = ParseInt(A_0.Substring(2, A_0.Length - 3), -1);
-            if (num2 > -1)
+            if (num2 > -1 && num2 <= 0x10FFFF && (num2 < 0xD800 || num2 > 0xDFFF))
                 return char.ConvertFromUtf32(num2);
         }
         return null;
@@ -169,12 +170,12 @@ internal static class NumberText
         char zero_show = (options & NumberFormatOptions.ShowWithFullwidthZero) == NumberFormatOptions.ShowWithFullwidthZero ? '○' : '零';
 
         // Digits list.
-        string num_chars = formal ? trad ? "零壹貳參肆伍陸柒捌玖" : "零壹贰叁肆伍陸柒捌玖" :
+        string num_chars = formal ? trad ? "零壹貳參肆伍陸柒捌玖" : "零壹贰叁肆伍陆柒捌玖" :
                                              "零一二三四五六七八九";
 
         // Numerals/unit list, only order of power 0-4 are used here.
         string unit_chars = formal ? trad ? "拾佰仟萬億" : "拾佰仟万亿" :
-                                              "十百千万亿";
+                                              trad ? "十百千萬億" : "十百千万亿";
 
         var sb = new System.Text.StringBuilder();
 

@@ -694,11 +694,11 @@ public abstract class SyllableBase : System.IComparable<SyllableBase>, System.IE
     }
 
     public static bool operator ==(SyllableBase a, SyllableBase b) {
-        return a.GetRawValue() == b.GetRawValue();
+        return ReferenceEquals(a, null) || ReferenceEquals(b, null) ? ReferenceEquals(a, b) : a.GetRawValue() == b.GetRawValue();
     }
 
     public static bool operator !=(SyllableBase a, SyllableBase b) {
-        return a.GetRawValue() != b.GetRawValue();
+        return !(a == b);
     }
 
     /// <summary>
@@ -1230,14 +1230,14 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
             // Example: a value ending in '3' gets head 2.
             byte bisl = (byte)(c - '1');
             if (bisl < 0 || bisl > 4) {
-                // A trailing combining grave or macron also sets the tone, and the last tail
-                // character is dropped.
+                // A trailing combining grave or macron also sets the tone, and the mark is cut off
+                // the tail.
                 if (c == '\u0300') {
                     syllable.SetHeadIndex(3);
-                    if (syllable.GetTail().Length > 0) syllable.SetTail(syllable.GetTail().Substring(0, syllable.GetTail().Length - 1));
+                    syllable.SetTail(value.Substring(seek, value.Length - seek - 1));
                 } else if (c == '\u0304') {
-                    syllable.SetHeadIndex(1);
-                    if (syllable.GetTail().Length > 0) syllable.SetTail(syllable.GetTail().Substring(0, syllable.GetTail().Length - 1));
+                    syllable.SetHeadIndex(0);
+                    syllable.SetTail(value.Substring(seek, value.Length - seek - 1));
                 } else {
                     // With no digit and no mark, head 4 is used, which ToString and Normalize
                     // treat as the toneless form.

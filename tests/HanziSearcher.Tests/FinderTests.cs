@@ -190,6 +190,21 @@ public class FinderTests : IDisposable
         Assert.Equal("", Browse(form, 2, 4));
     }
 
+    // A combining grave at the end of typed pronunciation text reads as the tone digit 4, a macron as
+    // tone one, and the mark is cut off the final (the stand-in tables leave only the empty final
+    // known); no syllable equals null.
+    [Fact]
+    public void PronunciationTextTakesACombiningToneMark()
+    {
+        CharacterSource pinyin = new GlyphSetOne();
+        Assert.Equal(pinyin.ParseSyllable("4"), pinyin.ParseSyllable("\u0300"));
+        SyllableBase first = pinyin.ParseSyllable("\u0304");
+        Assert.True(first.IsComplete());
+        Assert.Equal(0, first.GetHeadIndex());
+        Assert.False(first == null);
+        Assert.True(first != null);
+    }
+
     // Picks a radical in the grid, sets the residual strokes and clicks search.
     private static string ByRadical(AnnotatedCharacterBrowser form, int radical, int from, int to, bool exact)
     {

@@ -52,4 +52,18 @@ public class RemainingTests
         }
         Directory.Delete(folder, true);
     }
+
+    // A U+ escape or numeric entity naming a surrogate or a value past U+10FFFF gives null; numerals
+    // take the formal digits and the units of the script asked for.
+    [Fact]
+    public void CodeEscapesAndChineseNumerals()
+    {
+        Assert.Equal("\U00020000", NumberText.ParseUnicodeEscape("U+20000"));
+        Assert.Null(NumberText.ParseUnicodeEscape("U+D800"));
+        Assert.Null(NumberText.ParseUnicodeEscape("U+110000"));
+        Assert.Null(NumberText.DecodeNumericEntity("&#xDFFF;"));
+        Assert.Null(NumberText.DecodeNumericEntity("&#1114112;"));
+        Assert.Equal("陆", NumberText.ToNumeralText(6, NumberFormatOptions.IsFormal));
+        Assert.Equal("二億", NumberText.ToNumeralText(200000000, NumberFormatOptions.IsTraditional));
+    }
 }
