@@ -73,15 +73,12 @@ internal sealed class FontHandle : IDisposable
 	{
 		if ( !disposed )
 		{
-			if ( disposing )
+			// Dispose unmanaged resources here
+			if ( hfont.Handle != IntPtr.Zero )
 			{
-				// Dispose unmanaged resources here
-				if ( hfont.Handle != IntPtr.Zero )
-				{
-					NativeGdi.DeleteObject( hfont );
-					// Resetting the handle makes GetHandle return zero after release.
-					hfont = new HandleRef();
-				}
+				NativeGdi.DeleteObject( hfont );
+				// Resetting the handle makes GetHandle return zero after release.
+				hfont = new HandleRef();
 			}
 		}
 		disposed = true;

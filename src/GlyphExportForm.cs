@@ -163,7 +163,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         // cmbCharSet
         //
         cmbCharSet.DropDownStyle = ComboBoxStyle.DropDownList;
-        cmbCharSet.Items.AddRange(new object[] { "ANSI", "UTF16（BE）", "UTF16（LE）" });
+        cmbCharSet.Items.AddRange(new object[] { "ANSI", "UTF16（LE）", "UTF16（BE）" });
         cmbCharSet.Location = new Point(75, 193);
         cmbCharSet.Name = "cmbCharSet";
         cmbCharSet.Size = new Size(211, 20);
@@ -592,10 +592,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
         rdbCodePointRange.CheckedChanged += rdbCodePointRange_CheckedChanged;
         foreColorBitmap = new Bitmap(14, 14);
         ColorButtonInitialize(foreColorBitmap, settings.ForeColor);
-        btnBackColor.Image = foreColorBitmap;
+        btnForeColor.Image = foreColorBitmap;
         backColorBitmap = new Bitmap(14, 14);
         ColorButtonInitialize(backColorBitmap, settings.BackColor);
-        btnForeColor.Image = backColorBitmap;
+        btnBackColor.Image = backColorBitmap;
         txtCodePoints.TextChanged += UnicodePointRangeTextChanged;
         UiHelper.FillFontList(cmbFontFamily, settings.FontFamily, false);
         // Code points are limited to 0x20 through 0x10FFFF, which keeps out control characters
@@ -710,7 +710,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             {
                 return;
             }
-            // If creating the folder fails, the error is shown and the export continues anyway.
+            // If creating the folder fails, the error is shown and the export does not start.
             try
             {
                 Directory.CreateDirectory(txtOutputDir.Text);
@@ -718,6 +718,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             catch (Exception ex)
             {
                 UiHelper.ShowError(ex.Message);
+                return;
             }
         }
         int count;
@@ -726,6 +727,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
         {
             // The bounds are inclusive, as in the preview; the count also becomes the progress bar maximum.
             count = (int) (nuCodePointEnd.Value - nuCodePointStart.Value) + 1;
+            if (count < 1)
+            {
+                return;
+            }
             indexes = new IndexRange(StringResolver.ResolveString(1755065984), (int) nuCodePointStart.Value, count);
         }
         else
@@ -817,7 +822,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
                 CodePointParser.Parse(txtCodePoints.Text)[(int) nuPreviewCodePointIndex.Value - 1]
             };
         }
-        RenderOptions settings = GetAgentForm().GetDefaultSettings();
+        var settings = new RenderOptions();
         settings.SetCodePoints(codePoints);
         FillUpSettings(settings);
         // The preview always uses "ANSI", whatever charset is selected.
@@ -1057,14 +1062,14 @@ public sealed class GlyphExportForm : HideOnCloseForm
 
     private void chkTransparent_CheckedChanged(object sender, EventArgs e)
     {
-        btnForeColor.Enabled = !chkTransparent.Checked;
+        btnBackColor.Enabled = !chkTransparent.Checked;
     }
 
     private void btnForeColor_Click(object sender, EventArgs e)
     {
         if (colorDialog.ShowDialog() == DialogResult.OK)
         {
-            ColorButtonInitialize(backColorBitmap, colorDialog.Color);
+            ColorButtonInitialize(foreColorBitmap, colorDialog.Color);
             PreviewImage();
         }
     }
@@ -1073,7 +1078,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     {
         if (colorDialog.ShowDialog() == DialogResult.OK)
         {
-            ColorButtonInitialize(foreColorBitmap, colorDialog.Color);
+            ColorButtonInitialize(backColorBitmap, colorDialog.Color);
             PreviewImage();
         }
     }
