@@ -195,6 +195,8 @@ public class FinderTests : IDisposable
         close.Dispose();
         Assert.Equal("", Browse(form, 2, 4));
         Assert.Equal("0", Get<TextBox>(form, "tbxResultCount").Text);
+        // The load made this form the owner of later error boxes; it is disposed with the test.
+        UiHelper.SetMessageOwner(null);
     }
 
     [Fact]
