@@ -58,7 +58,7 @@ internal static class NumberText
                         // -1 marks failure, and any negative result is treated as not parsed, as is a
                         // surrogate or a value above the Unicode range.
                         int num = ParseHex(A_0.Substring(2), -1);
-                        if (num > -1 && num <= 0x10FFFF && (num < 0xD800 || num > 0xDFFF))
+                        if (IsScalarValue(num))
                             return char.ConvertFromUtf32(num);
                         break;
                 }
@@ -82,17 +82,23 @@ internal static class NumberText
             // The substring drops the leading "&#x" and the final ';'. Only a lowercase 'x' is
             // taken as hex, so "&#X...;" goes to the decimal branch.
             int num1 = ParseHex(A_0.Substring(3, A_0.Length - 4), -1);
-            if (num1 > -1 && num1 <= 0x10FFFF && (num1 < 0xD800 || num1 > 0xDFFF))
+            if (IsScalarValue(num1))
                 return char.ConvertFromUtf32(num1);
         }
         else
         {
             // decimal entity
             int num2 = ParseInt(A_0.Substring(2, A_0.Length - 3), -1);
-            if (num2 > -1 && num2 <= 0x10FFFF && (num2 < 0xD800 || num2 > 0xDFFF))
+            if (IsScalarValue(num2))
                 return char.ConvertFromUtf32(num2);
         }
         return null;
+    }
+
+    // A code point that ConvertFromUtf32 takes: in the Unicode range and not a surrogate.
+    private static bool IsScalarValue(int cp)
+    {
+        return CodePointParser.IsValidCodePoint(cp) && (cp < 0xD800 || cp > 0xDFFF);
     }
 
     [Export]
