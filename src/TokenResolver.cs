@@ -9,7 +9,7 @@ public class TokenResolver
 		this.blockSource = blockSource;
 	}
 
-	public IList<EntryItem> bmo(int codePoint)
+	public IList<EntryItem> FindEntries(int codePoint)
 	{
 		List<EntryItem> items = new List<EntryItem>();
 		foreach (AppContext context in this.blockSource.GetContexts())
@@ -23,7 +23,7 @@ public class TokenResolver
 		return items;
 	}
 
-	public IList<EntryItem> bmo(NamedToken token)
+	public IList<EntryItem> FindEntries(NamedToken token)
 	{
 		List<EntryItem> items = new List<EntryItem>();
 		foreach (AppContext context in this.blockSource.GetContexts())

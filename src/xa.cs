@@ -318,7 +318,7 @@ sealed class CodePointMapping : EntryList {
 
     public CodePointMapping(int codePoint, TokenResolver resolver) {
         SetCodePoint(codePoint);
-        SetItems(resolver.bmo(codePoint));
+        SetItems(resolver.FindEntries(codePoint));
     }
 
     public int GetCodePoint() {
@@ -370,7 +370,7 @@ sealed class NamedMapping : EntryList {
 
     public NamedMapping(NamedToken token, TokenResolver resolver) {
         SetKey(token.GetText());
-        SetItems(resolver.bmo(token));
+        SetItems(resolver.FindEntries(token));
     }
 
     public override string GetKey() {
