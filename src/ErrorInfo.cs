@@ -2,5 +2,5 @@ using System;
 
 public class ErrorInfo
 {
-	public string gjx() { throw new NotImplementedException(); }
+	public string GetDetails() { throw new NotImplementedException(); }
 }

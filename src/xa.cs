@@ -242,7 +242,7 @@ sealed class ReportException : Exception {
 
     public ReportException(string message, ErrorInfo error) : base(message) {
         if (error != null)
-            details = error.gjx();
+            details = error.GetDetails();
     }
 
     public ReportException(string message, Exception inner) : base(message, inner) {}
