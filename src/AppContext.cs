@@ -32,6 +32,6 @@ public class AppContext
 		}
 		return this.filterOptions;
 	}
-	public bool HasSearchFlagsFlags() { return this.HasFilters(); }
-	public IList<FilterOption<bool>> GetSearchFlagsFlags() { return this.GetFilterOptions(); }
+	public bool HasSearchFlags() { return this.HasFilters(); }
+	public IList<FilterOption<bool>> GetSearchFlags() { return this.GetFilterOptions(); }
 }

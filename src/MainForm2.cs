@@ -800,8 +800,8 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     private void PopulateQueryFormGroupingsMenu(object sender, EventArgs e) {
         var items = this.queryFormsDropDown.DropDown.Items;
         UiHelper.ClearItems(items);
-        foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlagsFlags()) {
-            foreach(FilterOption<bool> _ in info.GetSearchFlagsFlags())
+        foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlags()) {
+            foreach(FilterOption<bool> _ in info.GetSearchFlags())
                 items.Add(new ToolStripMenuItem(_.GetName()) {
                     Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(_),
                     Tag = _
