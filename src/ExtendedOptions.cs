@@ -124,13 +124,13 @@ sealed class ExtendedOptions : XmlItemBase, System.Xml.Serialization.IXmlSeriali
             SetFourthOption(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078502), true));
             SetFifthOption(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078519), true));
             SetSixthOption(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078489), true));
-            GetSettings().SetFirstFlag(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078447), false));
-            GetSettings().SetSecondFlag(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078452), false));
+            GetSettings().SetMatchStart(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078447), false));
+            GetSettings().SetMatchEnd(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078452), false));
             // The modes are stored as int and narrowed to byte; values above 255 wrap.
-            GetSettings().SetFirstMode((byte)XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078429), 0));
-            GetSettings().SetSecondMode((byte)XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078629), 0));
-            GetSettings().SetThirdFlag(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078605), true));
-            GetSettings().SetFourthFlag(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078569), true));
+            GetSettings().SetMinLength((byte)XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078429), 0));
+            GetSettings().SetMaxLength((byte)XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078629), 0));
+            GetSettings().SetUseVariants(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078605), true));
+            GetSettings().SetUseSemanticVariants(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078569), true));
         }
     }
 
@@ -143,13 +143,13 @@ sealed class ExtendedOptions : XmlItemBase, System.Xml.Serialization.IXmlSeriali
         XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078502), GetFourthOption(), true);
         XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078519), GetFifthOption(), true);
         XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078489), GetSixthOption(), true);
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078447), GetSettings().GetFirstFlag(), false);
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078452), GetSettings().GetSecondFlag(), false);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078447), GetSettings().GetMatchStart(), false);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078452), GetSettings().GetMatchEnd(), false);
         // The modes are widened to int for the writer and narrowed back on read.
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078429), (int)GetSettings().GetFirstMode(), 0);
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078629), (int)GetSettings().GetSecondMode(), 0);
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078605), GetSettings().GetThirdFlag(), true);
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078569), GetSettings().GetFourthFlag(), true);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078429), (int)GetSettings().GetMinLength(), 0);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078629), (int)GetSettings().GetMaxLength(), 0);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078605), GetSettings().GetUseVariants(), true);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078569), GetSettings().GetUseSemanticVariants(), true);
         writer.WriteEndElement();
     }
 

@@ -16,12 +16,12 @@ public partial class MainForm
 		lookupService = new TokenResolver(this.blockSource);
 		ResourceProtocol.SetPackageSource(lookupService);
 		SearchOptions options = this.blockSource.GetOptions().ExtendedOptions.GetSettings();
-		this.checkBox1.Checked = options.GetFirstFlag();
-		this.checkBox2.Checked = options.GetSecondFlag();
-		this.checkBox3.Checked = options.GetThirdFlag();
-		this.checkBox4.Checked = options.GetFourthFlag();
-		this.numericUpDown1.Value = options.GetFirstMode();
-		this.numericUpDown2.Value = options.GetSecondMode();
+		this.checkBox1.Checked = options.GetMatchStart();
+		this.checkBox2.Checked = options.GetMatchEnd();
+		this.checkBox3.Checked = options.GetUseVariants();
+		this.checkBox4.Checked = options.GetUseSemanticVariants();
+		this.numericUpDown1.Value = options.GetMinLength();
+		this.numericUpDown2.Value = options.GetMaxLength();
 		new Binding<KeyValuePair<string, Score>>(this.listColumn1).SetGetter(GetWord);
 		new Binding<KeyValuePair<string, Score>>(this.listColumn2).SetGetter(GetScore);
 		this.timer.Interval = 500;
@@ -78,12 +78,12 @@ public partial class MainForm
 	private SearchOptions GetSearchOptions()
 	{
 		SearchOptions options = this.blockSource.GetOptions().ExtendedOptions.GetSettings();
-		options.SetFirstFlag(this.checkBox1.Checked);
-		options.SetSecondFlag(this.checkBox2.Checked);
-		options.SetThirdFlag(this.checkBox3.Checked);
-		options.SetFourthFlag(this.checkBox4.Checked);
-		options.SetFirstMode((byte)this.numericUpDown1.Value);
-		options.SetSecondMode((byte)this.numericUpDown2.Value);
+		options.SetMatchStart(this.checkBox1.Checked);
+		options.SetMatchEnd(this.checkBox2.Checked);
+		options.SetUseVariants(this.checkBox3.Checked);
+		options.SetUseSemanticVariants(this.checkBox4.Checked);
+		options.SetMinLength((byte)this.numericUpDown1.Value);
+		options.SetMaxLength((byte)this.numericUpDown2.Value);
 		return options;
 	}
 

@@ -19,7 +19,7 @@ public class NamedToken
 	/// <summary>
 	/// Spellings with variant characters are searched when either variant option is on.
 	/// </summary>
-	public bool HasSpans() { return this.options.GetThirdFlag() || this.options.GetFourthFlag(); }
+	public bool HasSpans() { return this.options.GetUseVariants() || this.options.GetUseSemanticVariants(); }
 
 	/// <summary>
 	/// A fresh array on every call, since callers sort it in place.

@@ -2,22 +2,22 @@ using System;
 
 public class SearchOptions
 {
-	private bool firstFlag;
-	private bool secondFlag;
-	private bool thirdFlag;
-	private bool fourthFlag;
-	private byte firstMode;
-	private byte secondMode;
-	public bool GetFirstFlag() { return this.firstFlag; }
-	public void SetFirstFlag(bool v) { this.firstFlag = v; }
-	public bool GetSecondFlag() { return this.secondFlag; }
-	public void SetSecondFlag(bool v) { this.secondFlag = v; }
-	public bool GetThirdFlag() { return this.thirdFlag; }
-	public void SetThirdFlag(bool v) { this.thirdFlag = v; }
-	public bool GetFourthFlag() { return this.fourthFlag; }
-	public void SetFourthFlag(bool v) { this.fourthFlag = v; }
-	public byte GetFirstMode() { return this.firstMode; }
-	public void SetFirstMode(byte v) { this.firstMode = v; }
-	public byte GetSecondMode() { return this.secondMode; }
-	public void SetSecondMode(byte v) { this.secondMode = v; }
+	private bool matchStart;
+	private bool matchEnd;
+	private bool useVariants;
+	private bool useSemanticVariants;
+	private byte minLength;
+	private byte maxLength;
+	public bool GetMatchStart() { return this.matchStart; }
+	public void SetMatchStart(bool v) { this.matchStart = v; }
+	public bool GetMatchEnd() { return this.matchEnd; }
+	public void SetMatchEnd(bool v) { this.matchEnd = v; }
+	public bool GetUseVariants() { return this.useVariants; }
+	public void SetUseVariants(bool v) { this.useVariants = v; }
+	public bool GetUseSemanticVariants() { return this.useSemanticVariants; }
+	public void SetUseSemanticVariants(bool v) { this.useSemanticVariants = v; }
+	public byte GetMinLength() { return this.minLength; }
+	public void SetMinLength(byte v) { this.minLength = v; }
+	public byte GetMaxLength() { return this.maxLength; }
+	public void SetMaxLength(byte v) { this.maxLength = v; }
 }

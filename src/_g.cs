@@ -148,7 +148,7 @@ internal sealed class SearchIndex : IAttributeWritable {
     internal void ScoreCandidates(NamedToken token, Dictionary<string, Score> scores) {
         SearchOptions options = token.GetOptions();
         TaggedCodePoint[] points = CollectCodePoints(token, true);
-        List<int>[] postings = CollectPostings(points, options.GetThirdFlag(), options.GetFourthFlag());
+        List<int>[] postings = CollectPostings(points, options.GetUseVariants(), options.GetUseSemanticVariants());
         Dictionary<int, int> hits = new Dictionary<int, int>();
         List<int> candidates = new List<int>();
         int count = points.Length;
@@ -193,7 +193,7 @@ internal sealed class SearchIndex : IAttributeWritable {
                 } else {
                     int[] wordPoints = CodePointParser.ToUTF32Array(word);
                     int wordLength = wordPoints.Length;
-                    if (options.GetFirstMode() != 0 && wordLength < options.GetFirstMode() || options.GetSecondMode() != 0 && wordLength > options.GetSecondMode()) {
+                    if (options.GetMinLength() != 0 && wordLength < options.GetMinLength() || options.GetMaxLength() != 0 && wordLength > options.GetMaxLength()) {
                         continue;
                     }
                     if (score == queryLength && wordLength == queryLength) {
@@ -214,7 +214,7 @@ internal sealed class SearchIndex : IAttributeWritable {
                                 score += 3;
                             }
                         } else {
-                            if (index == 0 && options.GetFirstFlag()) {
+                            if (index == 0 && options.GetMatchStart()) {
                                 rejected = true;
                                 break;
                             }
@@ -231,7 +231,7 @@ internal sealed class SearchIndex : IAttributeWritable {
                                 score += 3;
                             }
                         } else {
-                            if (index == 0 && options.GetSecondFlag()) {
+                            if (index == 0 && options.GetMatchEnd()) {
                                 rejected = true;
                                 break;
                             }

@@ -308,7 +308,7 @@ public class DictionaryFileTests : IDisposable
         using (DictionaryFile file = DictionaryFile.OpenRead(path))
         {
             SearchOptions options = new SearchOptions();
-            options.SetThirdFlag(true);
+            options.SetUseVariants(true);
             List<EntryItem> items = new List<EntryItem>();
             file.CollectStringEntries(new NamedToken("身体", options), items);
             IList<DataEntry> entries = items.Single().GetDataEntries();
