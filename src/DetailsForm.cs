@@ -377,7 +377,7 @@ public sealed partial class DetailsForm : Form
         bushouIndexComboBox.Name = StringResolver.ResolveString(1755084120);
         bushouIndexComboBox.Size = new Size(432, 20);
         bushouIndexComboBox.TabIndex = 1;
-        bushouIndexComboBox.SelectedIndexChanged += selectIndex;
+        bushouIndexComboBox.SelectedIndexChanged += OnKeywordSelected;
         // 
         // hdxTabPage
         // 
@@ -534,7 +534,7 @@ public sealed partial class DetailsForm : Form
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterParent;
         Text = StringResolver.ResolveString(1755084324);
-        Load += f_loader;
+        Load += OnFormLoad;
 
         tabControl.ResumeLayout(false);
         tabPageDictionaries.ResumeLayout(false);
@@ -566,7 +566,7 @@ public sealed partial class DetailsForm : Form
     /// Fills the dialog from the dictionary held by the context, so SetContext must be called
     /// before the form loads. Tabs with nothing to show are removed here rather than left empty.
     /// </summary>
-    private void f_loader(object sender, EventArgs e)
+    private void OnFormLoad(object sender, EventArgs e)
     {
         var state = new DetailsState();
         state.Owner = this;
@@ -609,7 +609,7 @@ public sealed partial class DetailsForm : Form
             // of the Bitmap.
             picDictionary.Image = new Bitmap(new MemoryStream(payload));
 
-            FormClosed += f_dictionaryWindow_FormClosed;
+            FormClosed += DisposeHeaderImage;
         }
 
         #endregion
@@ -617,7 +617,7 @@ public sealed partial class DetailsForm : Form
         #region keywords
 
         // Each keyword fills one combo entry in the same order, so a combo index maps straight to
-        // its keyword in selectIndex. With no keywords the whole tab is removed.
+        // its keyword in OnKeywordSelected. With no keywords the whole tab is removed.
         if (state.Item.GetKeywords().Count > 0)
         {
             foreach (string keyword in state.Item.GetKeywords())
@@ -693,12 +693,12 @@ public sealed partial class DetailsForm : Form
             webBrowser.Dock = DockStyle.Fill;
             webBrowser.IsWebBrowserContextMenuEnabled = false;
             webBrowser.AllowWebBrowserDrop = false;
-            webBrowser.DocumentCompleted += searchResultFileWebBrowser_DocumentCompleted;
+            webBrowser.DocumentCompleted += OnDocumentCompleted;
 
             if (bushouIndexComboBox.Items.Count > 0)
             {
-                // Selecting index 0 raises selectIndex, which navigates to the first keyword
-                // document. This must come after the browser exists, because selectIndex uses
+                // Selecting index 0 raises OnKeywordSelected, which navigates to the first keyword
+                // document. This must come after the browser exists, because OnKeywordSelected uses
                 // webBrowser without a null check.
                 bushouIndexComboBox.SelectedIndex = 0;
             }
@@ -709,17 +709,17 @@ public sealed partial class DetailsForm : Form
     /// The style sheet is attached after every completed load, so each keyword document gets it
     /// again.
     /// </summary>
-    private void searchResultFileWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+    private void OnDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
     {
         DocumentHelper.AttachStyleSheet(webBrowser.Document, DictionaryFile.BaseDirectory + StringResolver.ResolveString(1755086503));
     }
 
-    private void selectIndex(object sender, EventArgs e)
+    private void OnKeywordSelected(object sender, EventArgs e)
     {
         PackageInfo info = GetContext().GetDictionary().GetHeader();
 
         // SelectedIndex indexes into GetKeywords(), which relies on the combo entries being added
-        // in the same order in f_loader.
+        // in the same order in OnFormLoad.
         webBrowser.Navigate(StringResolver.ResolveString(1755084301) + info.GetName2() + StringResolver.ResolveString(1755084316) + info.GetKeywords()[bushouIndexComboBox.SelectedIndex]);
     }
 
@@ -776,7 +776,7 @@ public sealed partial class DetailsForm : Form
     /// Attached only when a payload bitmap replaced the icon, so the designer image is never
     /// disposed here.
     /// </summary>
-    private void f_dictionaryWindow_FormClosed(object sender, FormClosedEventArgs e)
+    private void DisposeHeaderImage(object sender, FormClosedEventArgs e)
     {
         picDictionary.Image.Dispose();
     }
