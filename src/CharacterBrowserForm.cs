@@ -7,7 +7,7 @@ using System.Windows.Forms;
 public partial class CharacterBrowserForm : HideOnCloseForm
 {
     private bool suppressSearch;
-    private Dictionary<int, int[]> radicalCode = new Dictionary<int, int[]>();
+    private Dictionary<int, int[]> syllableGroups = new Dictionary<int, int[]>();
     private CharacterSource dicSource;
     private List<FilterOption<bool>> displayFilters = new List<FilterOption<bool>>();
     private IContainer components;
@@ -129,7 +129,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         {
             // If loading fails, the error is shown and the form still opens. The field stays
             // empty, so searches find nothing.
-            this.radicalCode = ResourceData.LoadSortedGroups(this.dicSource.GetDataName());
+            this.syllableGroups = ResourceData.LoadSortedGroups(this.dicSource.GetDataName());
         }
         catch (Exception ex)
         {
@@ -163,7 +163,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.cbxEmbedded.CheckedChanged += new EventHandler(this.OnCriteriaChanged);
         this.tbxStroke.TextChanged += new EventHandler(this.OnCriteriaChanged);
         this.shCharListView.ItemActivate += new EventHandler(this.OnItemActivate);
-        this.shCharListView.SetComparer(new ByBlockComparer());
+        this.shCharListView.SetComparer(new ByBodyComparer());
         this.shCharListView.SetSource(this.GetDataSource());
         this.cmbFilterType.SelectedIndex = 0;
         // The button stored in btnSearch copies the selected characters. Searching is wired to
@@ -285,11 +285,11 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         // A character is listed when its syllable group matches the criteria, it has no relation
         // of the chosen variant mode, and its block is among the checked blocks.
         List<CodePointEntry> entries = new List<CodePointEntry>();
-        foreach (int key in this.radicalCode.Keys)
+        foreach (int key in this.syllableGroups.Keys)
         {
             if (criteria.Matches(this.dicSource.GetSyllable(key)))
             {
-                foreach (int code in this.radicalCode[key])
+                foreach (int code in this.syllableGroups[key])
                 {
                     if (!ResourceData.HasRelation(code, (CharacterVariant)criteria.GetVariantMode()) && Array.IndexOf<Dict.UnihanBlock>(criteria.GetBlocks(), BlockCatalog.GetBlock(code)) != -1)
                     {
@@ -332,7 +332,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
                 column.SetFormatter(new FormatDelegate(this.FormatTail));
                 Binding<CodePointEntry> tailBinding = new Binding<CodePointEntry>(column);
                 tailBinding.SetKeySelector(new Binding<CodePointEntry>.SortKeySelector(GetTailKey));
-                this.shCharListView.SetComparer(new ByColumnOrderComparer());
+                this.shCharListView.SetComparer(new ByHeadComparer());
                 break;
             case 3:
                 column.SetFormatter(new FormatDelegate(FormatText));
@@ -1001,7 +1001,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
     /// <summary>
     /// Orders by head, then tail, then body, and finally by code point.
     /// </summary>
-    private sealed class ByColumnOrderComparer : IComparer<ListItem>
+    private sealed class ByHeadComparer : IComparer<ListItem>
     {
         public int Compare(ListItem x, ListItem y)
         {
@@ -1027,7 +1027,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
     /// <summary>
     /// The default order: body, then tail, then head, and finally code point.
     /// </summary>
-    private sealed class ByBlockComparer : IComparer<ListItem>
+    private sealed class ByBodyComparer : IComparer<ListItem>
     {
         public int Compare(ListItem x, ListItem y)
         {
