@@ -7,7 +7,7 @@ using System.Drawing;
 public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 	bool isProgramChanging;
 
-	XmlIntValue strokeSets;
+	XmlIntValue sortOrderSetting;
 
 	int selectedSetIndex;
 	BlockTable[] indexes;
@@ -60,7 +60,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 	}
 
 	void AnnotatedCharacterBrowser_Load(object sender, EventArgs e) {
-		this.strokeSets = GetWorkspace().GetOptions().GetSortOrderSetting();
+		this.sortOrderSetting = GetWorkspace().GetOptions().GetSortOrderSetting();
 		try {
 			this.indexes = ResourceData.LoadRules();
 		}
@@ -121,7 +121,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		toolStripComboBox.SelectedIndexChanged += new EventHandler(toolStripComboBox_SelectedIndexChanged);
 		// Runs after the SelectedIndexChanged handler is attached, so the stored grouping is also
 		// applied to the results.
-		UiHelper.SetSelectedIndex(toolStripComboBox.ComboBox, strokeSets.StoredValue());
+		UiHelper.SetSelectedIndex(toolStripComboBox.ComboBox, sortOrderSetting.StoredValue());
 		buttonCopy.Click += new EventHandler(buttonCopy_Click);
 
 		contextMenuStripFilters.ShowImageMargin = false;
@@ -931,7 +931,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 	}
 
 	void toolStripComboBox_SelectedIndexChanged(object sender, EventArgs e) {
-		strokeSets.SetStoredValue(toolStripComboBox.SelectedIndex);
+		sortOrderSetting.SetStoredValue(toolStripComboBox.SelectedIndex);
 		results.SetGrouping(toolStripComboBox.SelectedIndex);
 	}
 
