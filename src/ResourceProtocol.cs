@@ -66,11 +66,11 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
         // are served as octet-stream.
         string extension = System.IO.Path.GetExtension(path).ToUpperInvariant();
 
-        Link hanziList = hanziGroup.GetUnihanIndex().GetLink(path);
+        Link link = hanziGroup.GetUnihanIndex().GetLink(path);
 
         // The entry is looked up before the type is chosen, so a missing entry always comes back
         // as plain text.
-        if (hanziList == null) {
+        if (link == null) {
             mimeType = "text/plain";
 
             return GetStream("Hanzi:" + path + "\" is not exists.");
@@ -107,7 +107,7 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
                 break;
         }
 
-        return hanziList.GetAppendix();
+        return link.GetAppendix();
     }
 
     private static Stream GetStream(AppContext hanziGroup) {
@@ -126,7 +126,7 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
             writer.WriteEndElement();
 
             writer.WriteStartElement("body");
-            Write_datagroup(writer, groupSheetData);
+            WriteGroupData(writer, groupSheetData);
             writer.WriteEndElement();
 
             writer.WriteEndElement();
@@ -137,7 +137,7 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
         return result;
     }
 
-    private static void Write_datagroup(XmlWriter writer, PackageInfo groupSheetData) {
+    private static void WriteGroupData(XmlWriter writer, PackageInfo groupSheetData) {
         writer.WriteElementString("name", groupSheetData.GetName2());
         writer.WriteStartElement("string");
         {
