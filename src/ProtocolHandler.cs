@@ -11,8 +11,8 @@ public abstract class ProtocolHandler : XmlProtocolHandler, EmbededProtocol.Prot
 
     #region Private Fields
     private string schemaName = String.Empty;
-    private string defaultDocument = String.Empty;
-    private string homeName = String.Empty;
+    private string protocolName = String.Empty;
+    private string hostName = String.Empty;
     #endregion
 
     #region Public Constructor
@@ -20,43 +20,42 @@ public abstract class ProtocolHandler : XmlProtocolHandler, EmbededProtocol.Prot
     /// Create a new instance of the ProtocolHandler class.
     /// </summary>
     /// <param name="schemaName">The scheme name of uniform resource identifier(URI).</param>
-    /// <param name="homeName">The resource name of home.</param>
-    /// <param name="defaultDocument">A string value that represents the name of the protocol.</param>
-    public ProtocolHandler(string schemaName, string homeName, string defaultDocument) {
-        // The scheme, home name and default document are all fixed once here; only the protocol
-        // name and host name can be changed later.
-        SetBaseUrl(schemaName);
-        // A null default document falls back to a name derived from the runtime type, so a
+    /// <param name="hostName">The host name that root-relative URLs resolve against.</param>
+    /// <param name="protocolName">A string value that represents the name of the protocol.</param>
+    public ProtocolHandler(string schemaName, string hostName, string protocolName) {
+        // The scheme name is fixed once here; the protocol name and host name can be changed later.
+        SetSchemeName(schemaName);
+        // A null protocol name falls back to a name derived from the runtime type, so a
         // subclass passing null gets its own name.
-        SetProtocolName(defaultDocument == null ? DocumentName.GetFullName(GetType()) : defaultDocument);
-        SetHostName(homeName);
+        SetProtocolName(protocolName == null ? DocumentName.GetFullName(GetType()) : protocolName);
+        SetHostName(hostName);
     }
     #endregion
 
     #region Public Methods
 
-    public string GetBaseUrl() {
+    public string GetSchemeName() {
         return schemaName;
     }
 
-    private void SetBaseUrl(string value) {
+    private void SetSchemeName(string value) {
         schemaName = value;
     }
 
     public string GetProtocolName() {
-        return defaultDocument;
+        return protocolName;
     }
 
     public void SetProtocolName(string value) {
-        defaultDocument = value;
+        protocolName = value;
     }
 
     public string GetHostName() {
-        return homeName;
+        return hostName;
     }
 
     public void SetHostName(string value) {
-        homeName = value;
+        hostName = value;
     }
 
     #region IInternetProtocol Members
@@ -122,7 +121,7 @@ public abstract class ProtocolHandler : XmlProtocolHandler, EmbededProtocol.Prot
         else if (pszRelativeUrl.StartsWith("/")) {
             // Substring(1) drops the leading slash because the host name is expected to carry its
             // own trailing separator.
-            result = GetBaseUrl() + "://" + GetHostName() + pszRelativeUrl.Substring(1);
+            result = GetSchemeName() + "://" + GetHostName() + pszRelativeUrl.Substring(1);
         }
         else if (pszRelativeUrl.StartsWith("?")) {
             int index = pszBaseUrl.IndexOf("?");
@@ -131,7 +130,7 @@ public abstract class ProtocolHandler : XmlProtocolHandler, EmbededProtocol.Prot
             result = (index >= 0 ? pszBaseUrl.Substring(0, index) : pszBaseUrl) + pszRelativeUrl;
         }
         else if (!pszBaseUrl.Contains("/")) {
-            result = GetBaseUrl() + "://" + pszRelativeUrl;
+            result = GetSchemeName() + "://" + pszRelativeUrl;
         }
         else {
             int index = pszBaseUrl.LastIndexOf("/");
