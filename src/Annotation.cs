@@ -12,7 +12,7 @@ public class Annotation
 		this.replacement = replacement ?? string.Empty;
 	}
 
-	public string Validate(string line)
+	public string Apply(string line)
 	{
 		return pattern.Replace(line, replacement);
 	}

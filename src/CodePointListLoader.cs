@@ -59,7 +59,7 @@ internal sealed class CodePointListLoader : LineFileLoader
             if (reader.LineNumber >= GetThreshold())
             {
                 foreach (Annotation rule in lb.Filters())
-                    line = rule.Validate(line);
+                    line = rule.Apply(line);
 
                 line = LineFileLoader.Normalize(line, document);
                 // Lines that are empty after normalization, or that start with '#', are treated as

@@ -15,7 +15,7 @@ internal abstract class LineFileLoader
 		{
 			sink.NextLine();
 			foreach (Annotation rule in manifest.Filters())
-				line = rule.Validate(line);
+				line = rule.Apply(line);
 			line = Normalize(line, sink.Document);
 			if (line.Length != 0 && line[0] != '#')
 				LoadLine(sink, line);
@@ -30,7 +30,7 @@ internal abstract class LineFileLoader
 	public static string Normalize(string line, SourceDocument document)
 	{
 		foreach (Annotation rule in document.GetAnnotations())
-			line = rule.Validate(line);
+			line = rule.Apply(line);
 		return line.Trim();
 	}
 
