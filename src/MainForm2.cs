@@ -552,7 +552,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         foreach(var kvp in this.componentMap) {
             foreach(int cc in kvp.Value) {
                 if(cc > d_max) d_max = cc;
-                List<int> parentList = new List<int>();
+                List<int> parentList;
                 if(!this.componentMapReverse.TryGetValue(cc, out parentList))
                     this.componentMapReverse[cc] = new List<int>();
                 this.componentMapReverse[cc].Add(kvp.Key);
@@ -703,10 +703,10 @@ public sealed partial class MainForm2 : HideOnCloseForm {
             Dictionary<int,int> searchResults = new Dictionary<int,int>();
             Dictionary<int,int> searchResultsNext = new Dictionary<int,int>();
             foreach(int intersection in inclusions[0]) searchResults[intersection] = 0;
-            this.KSimpleExpand(searchResults, maxNext);
+            this.ExpandShapeReplacements(searchResults, maxNext);
             for(int cmpIncl = 1; cmpIncl < inclusions.Length; ++cmpIncl) {
                 foreach(int intersection in inclusions[cmpIncl]) searchResultsNext[intersection] = 0;
-                this.KSimpleExpand(searchResultsNext, maxNext);
+                this.ExpandShapeReplacements(searchResultsNext, maxNext);
                 int[] remainingKeys = new int[searchResultsNext.Keys.Count];
                 searchResultsNext.Keys.CopyTo(remainingKeys, 0);
                 foreach(int intersection in remainingKeys) if(!searchResults.ContainsKey(intersection))
@@ -717,10 +717,10 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 } else {
                     // Swaps the two dictionaries so the next pass reuses the cleared one instead
                     // of allocating.
-                    var _ = searchResults;
+                    var swap = searchResults;
                     searchResults.Clear();
                     searchResults = searchResultsNext;
-                    searchResultsNext = _;
+                    searchResultsNext = swap;
                 }
             }
             foreach(int intersection in searchResults.Keys) {
@@ -737,7 +737,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     /// value 0 and added keys get 1. The max limit is checked only between levels, so one level can
     /// push the count past it.
     /// </summary>
-    private void KSimpleExpand(Dictionary<int,int> encodings, int max) {
+    private void ExpandShapeReplacements(Dictionary<int,int> encodings, int max) {
         if(!this.frequentShapeReplacementsCheckBox.Checked) return;
         int lenBefore = 0;
         int sDepth = 0;
@@ -801,10 +801,10 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         var items = this.queryFormsDropDown.DropDown.Items;
         UiHelper.ClearItems(items);
         foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlags()) {
-            foreach(FilterOption<bool> _ in info.GetSearchFlags())
-                items.Add(new ToolStripMenuItem(_.GetName()) {
-                    Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(_),
-                    Tag = _
+            foreach(FilterOption<bool> option in info.GetSearchFlags())
+                items.Add(new ToolStripMenuItem(option.GetName()) {
+                    Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(option),
+                    Tag = option
                 });
         }
     }
