@@ -174,10 +174,10 @@ internal static class HtmlPageBuilder
             HtmlElement entriesDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063768));
             // One counter per field group; indices come from the entries' field indices.
             int[] counterArray = new int[info.GetGroups().Count];
-            MetaEntry matcher = null;
-            int singleCounter = 0;
-            int xCounter = -1;
-            HtmlElement element3 = null;
+            MetaEntry groupDefinition = null;
+            int visibleCount = 0;
+            int lastFieldIndex = -1;
+            HtmlElement lastValue = null;
             HtmlElement entryGroup = null;
             foreach (DataEntry entry in item.GetDataEntries())
             {
@@ -187,40 +187,40 @@ internal static class HtmlPageBuilder
                 if (entry.GetFieldIndex() == 254)
                 {
                     DocumentHelper.AppendChild(entriesDiv, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063765), string.Concat(StringResolver.ResolveString(1755063719), entry.GetText(), StringResolver.ResolveString(1755063682)));
-                    matcher = null;
-                    singleCounter = 0;
+                    groupDefinition = null;
+                    visibleCount = 0;
                     entryGroup = null;
                     counterArray = new int[info.GetGroups().Count];
                     keywords = entry.GetText();
-                    xCounter = -1;
+                    lastFieldIndex = -1;
                 }
                 else
                 {
                     // Any field index other than 254 is used directly as a position in the
                     // package's group list and must be within it.
                     FieldDefinition rule = info.GetGroups()[(int)entry.GetFieldIndex()];
-                    string str2;
+                    string text;
                     // A new group block starts only when the group name changes, so consecutive
                     // fields of one group share a block.
-                    if (matcher == null || rule.GetGroupName() != matcher.GetEntryName())
+                    if (groupDefinition == null || rule.GetGroupName() != groupDefinition.GetEntryName())
                     {
-                        matcher = CollectionHelper.FindByName<MetaEntry>(info.GetEntries(), rule.GetGroupName());
-                        if (matcher != null)
+                        groupDefinition = CollectionHelper.FindByName<MetaEntry>(info.GetEntries(), rule.GetGroupName());
+                        if (groupDefinition != null)
                         {
                             // A block that received no visible field before the next one starts
                             // gets the group's empty-block style.
-                            if (singleCounter == 0 && entryGroup != null)
+                            if (visibleCount == 0 && entryGroup != null)
                             {
                                 entryGroup.Style = StringResolver.ResolveString(1755063699);
                             }
-                            singleCounter = 0;
-                            entryGroup = DocumentHelper.AppendChild(entriesDiv, StringResolver.ResolveString(1755071382), matcher.GetEntryName());
-                            str2 = matcher.GetEntryValue() ?? matcher.GetEntryName();
+                            visibleCount = 0;
+                            entryGroup = DocumentHelper.AppendChild(entriesDiv, StringResolver.ResolveString(1755071382), groupDefinition.GetEntryName());
+                            text = groupDefinition.GetEntryValue() ?? groupDefinition.GetEntryName();
                             // Group captions appear only when the package defines more than one
                             // entry group.
-                            if (info.GetEntries().Count > 1 && !string.IsNullOrEmpty(str2))
+                            if (info.GetEntries().Count > 1 && !string.IsNullOrEmpty(text))
                             {
-                                DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063908), str2);
+                                DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063908), text);
                             }
                         }
                     }
@@ -243,59 +243,59 @@ internal static class HtmlPageBuilder
                     {
                         // A hidden field breaks a merge run, so the next visible field of the same
                         // index starts a new row.
-                        xCounter = -1;
+                        lastFieldIndex = -1;
                     }
                     else
                     {
-                        singleCounter++;
-                        HtmlElement element4;
-                        HtmlElement element5;
+                        visibleCount++;
+                        HtmlElement row;
+                        HtmlElement value;
                         // A merged field whose index matches the previous visible field appends to
                         // the previous value element instead of opening a new row.
-                        if (!rule.IsMerged() || xCounter != entry.GetFieldIndex())
+                        if (!rule.IsMerged() || lastFieldIndex != entry.GetFieldIndex())
                         {
-                            element4 = DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755078378));
+                            row = DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755078378));
                             if (!string.IsNullOrEmpty(rule.GetName()))
-                                DocumentHelper.AppendSpan(element4, rule.GetName());
+                                DocumentHelper.AppendSpan(row, rule.GetName());
                             if (!string.IsNullOrEmpty(rule.GetReading()))
-                                DocumentHelper.AppendSpan(element4, rule.GetReading());
+                                DocumentHelper.AppendSpan(row, rule.GetReading());
                             if (!string.IsNullOrEmpty(rule.GetLabel()) && rule.ShowsLabel())
-                                AddNode(element4, rule.GetLabel());
+                                AddNode(row, rule.GetLabel());
                             if (!string.IsNullOrEmpty(rule.GetCounterFormat()))
                             {
-                                DocumentHelper.AppendChild(element4, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063879), rule.FormatCounter(counterArray[(int)entry.GetFieldIndex()]));
+                                DocumentHelper.AppendChild(row, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063879), rule.FormatCounter(counterArray[(int)entry.GetFieldIndex()]));
                             }
-                            element5 = DocumentHelper.AppendChild(element4, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
+                            value = DocumentHelper.AppendChild(row, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
                             string style = rule.GetStyle();
                             if (style.Length > 0)
                             {
-                                element5.Style = style;
+                                value.Style = style;
                             }
-                            element3 = element5;
+                            lastValue = value;
                         }
                         else
                         {
-                            element5 = element3;
+                            value = lastValue;
                         }
-                        str2 = rule.FormatValue(entry.GetText());
+                        text = rule.FormatValue(entry.GetText());
                         if (rule.GetConverter() != null && rule.GetConverter().IsHtml())
                         {
                             if (!string.IsNullOrEmpty(rule.GetPlaceholder()))
                             {
                                 // On the HTML path the keyword is HTML-encoded before substitution
                                 // because the result is assigned to InnerHtml.
-                                str2 = str2.Replace(rule.GetPlaceholder(), string.Concat(StringResolver.ResolveString(1755063841), WebUtility.HtmlEncode(keywords), StringResolver.ResolveString(1755063811)));
+                                text = text.Replace(rule.GetPlaceholder(), string.Concat(StringResolver.ResolveString(1755063841), WebUtility.HtmlEncode(keywords), StringResolver.ResolveString(1755063811)));
                             }
-                            str2 = rule.GetConverter().Convert(result.Items, str2);
-                            if (rule.IsMerged() && xCounter == entry.GetFieldIndex())
+                            text = rule.GetConverter().Convert(result.Items, text);
+                            if (rule.IsMerged() && lastFieldIndex == entry.GetFieldIndex())
                             {
                                 // Merged HTML values are joined with the rule's separator onto the
                                 // existing markup.
-                                element5.InnerHtml = string.Concat(element5.InnerHtml, rule.GetSeparator(), str2);
+                                value.InnerHtml = string.Concat(value.InnerHtml, rule.GetSeparator(), text);
                             }
                             else
                             {
-                                element5.InnerHtml = str2;
+                                value.InnerHtml = text;
                             }
                         }
                         else
@@ -304,28 +304,28 @@ internal static class HtmlPageBuilder
                             {
                                 // On the text path the keyword goes in unencoded because InnerText
                                 // escapes it.
-                                str2 = str2.Replace(rule.GetPlaceholder(), keywords);
+                                text = text.Replace(rule.GetPlaceholder(), keywords);
                             }
-                            str2 = rule.GetConverter() != null ? rule.GetConverter().Convert(result.Items, str2) : str2;
-                            if (rule.IsMerged() && xCounter == entry.GetFieldIndex())
+                            text = rule.GetConverter() != null ? rule.GetConverter().Convert(result.Items, text) : text;
+                            if (rule.IsMerged() && lastFieldIndex == entry.GetFieldIndex())
                             {
-                                element5.InnerText = string.Concat(element5.InnerText, rule.GetSeparator(), str2);
+                                value.InnerText = string.Concat(value.InnerText, rule.GetSeparator(), text);
                             }
                             else
                             {
-                                element5.InnerText = str2;
+                                value.InnerText = text;
                             }
                         }
                         // Remembering the last visible field index drives the merge test for the
                         // next entry.
-                        xCounter = entry.GetFieldIndex();
+                        lastFieldIndex = entry.GetFieldIndex();
                     }
                 }
             }
             // The empty-block style is applied to the last group only when it got no visible
             // field; otherwise links inside the entries are rewritten to point within this
             // package.
-            if (singleCounter == 0 && entryGroup != null)
+            if (visibleCount == 0 && entryGroup != null)
             {
                 entryGroup.Style = StringResolver.ResolveString(1755063699);
             }
