@@ -10,7 +10,7 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void BuildAboutPage(HtmlDocument document)
     {
-        RenderContent(document, null);
+        ClearPage(document, null);
         HtmlElement l = document.Body;
         HtmlElement l2 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382));
         l2.Style = StringResolver.ResolveString(1755064634);
@@ -40,7 +40,7 @@ internal static class HtmlPageBuilder
     }
 
     [Export]
-    internal static void RenderContent(HtmlDocument document, GlyphSource style)
+    internal static void ClearPage(HtmlDocument document, GlyphSource style)
     {
         // Clears any selection in the document before the body is emptied and scrolled to top.
         DocumentHelper.ExecCommand(document, StringResolver.ResolveString(1755063439), false, null);
@@ -90,7 +90,7 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void SetHeaderFields(HtmlDocument document, string keyword, string chars)
     {
-        RenderContent(document, null);
+        ClearPage(document, null);
         DocumentHelper.AppendTextChild(document.Body, StringResolver.ResolveString(1755071398), keyword);
         DocumentHelper.AppendTextChild(document.Body, StringResolver.ResolveString(1755071423), chars);
     }
@@ -102,9 +102,9 @@ internal static class HtmlPageBuilder
     }
 
     [Export]
-    internal static void RenderEntryDetails(HtmlDocument document, AppContext context)
+    internal static void RenderDictionaryDetails(HtmlDocument document, AppContext context)
     {
-        RenderContent(document, null);
+        ClearPage(document, null);
         PackageInfo info = context.GetSelection().GetPackage();
         HtmlElement l = document.Body;
         DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName2());

@@ -58,7 +58,7 @@ public partial class MainForm
 		this.currentText = text;
 		text = text.Trim();
 		HtmlDocument document = this.webBrowser1.Document;
-		HtmlPageBuilder.RenderContent(document, this.blockSource.GetDisplaySettings());
+		HtmlPageBuilder.ClearPage(document, this.blockSource.GetDisplaySettings());
 		EntryList entries = null;
 		if (text.Length > 0)
 		{
@@ -124,7 +124,7 @@ public partial class MainForm
 	{
 		HtmlDocument document = this.webBrowser1.Document;
 		GlyphSource style = this.blockSource.GetDisplaySettings();
-		HtmlPageBuilder.RenderContent(document, style);
+		HtmlPageBuilder.ClearPage(document, style);
 		HtmlPageBuilder.RenderGlyph(document, codePoint, ResourceData.GetEntry(codePoint), style);
 		HtmlPageBuilder.RenderEntryList(document, new CodePointMapping(codePoint, lookupService));
 		if (this.WindowState == FormWindowState.Minimized)
@@ -144,7 +144,7 @@ public partial class MainForm
 				e.Cancel = true;
 				AppContext context = lookupService.GetHanziGroup(name);
 				if (context != null)
-					HtmlPageBuilder.RenderEntryDetails(this.webBrowser1.Document, context);
+					HtmlPageBuilder.RenderDictionaryDetails(this.webBrowser1.Document, context);
 			}
 			return;
 		}

@@ -51,7 +51,7 @@ public class HtmlPageBuilderTests
             HtmlPageBuilder.BuildAboutPage(document);
             HtmlPageBuilder.ScrollTo(document, 40);
             Assert.Equal(40, document.Body.ScrollTop);
-            HtmlPageBuilder.RenderContent(document, null);
+            HtmlPageBuilder.ClearPage(document, null);
             Assert.Empty(document.Body.Children);
             Assert.Equal(string.Empty, document.Body.InnerText);
             Assert.Equal(0, document.Body.ScrollTop);
@@ -67,11 +67,11 @@ public class HtmlPageBuilderTests
             GlyphSource style = new GlyphSource();
             style.SetFontSize(120);
             style.SetBackColor(System.Drawing.Color.Transparent);
-            HtmlPageBuilder.RenderContent(document, style);
+            HtmlPageBuilder.ClearPage(document, style);
             Assert.Contains("120S1755063663", document.Body.Style);
             Assert.DoesNotContain("S1755073840", document.Body.Style);
             style.SetBackColor(System.Drawing.Color.FromArgb(255, 0, 16));
-            HtmlPageBuilder.RenderContent(document, style);
+            HtmlPageBuilder.ClearPage(document, style);
             Assert.Contains("S1755073840", document.Body.Style);
         });
     }
