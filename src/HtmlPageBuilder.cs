@@ -44,10 +44,10 @@ internal static class HtmlPageBuilder
     {
         // Clears any selection in the document before the body is emptied and scrolled to top.
         DocumentHelper.ExecCommand(document, StringResolver.ResolveString(1755063439), false, null);
-        HtmlElement l = document.Body;
-        l.InnerText = string.Empty;
-        l.ScrollTop = 0;
-        DocumentScript bodyStyle = (DocumentHelper.GetDomElement(l) as ScriptHost).GetStyle();
+        HtmlElement body = document.Body;
+        body.InnerText = string.Empty;
+        body.ScrollTop = 0;
+        DocumentScript bodyStyle = (DocumentHelper.GetDomElement(body) as ScriptHost).GetStyle();
         // Without a style, background image and colour are removed so an earlier styled page does
         // not carry over.
         if (style != null)
@@ -360,25 +360,25 @@ internal static class HtmlPageBuilder
     }
 
     [Export]
-    internal static void RenderGlyph(HtmlDocument document, int recordCode, BlockFilter record, GlyphSource style)
+    internal static void RenderGlyph(HtmlDocument document, int codePoint, BlockFilter record, GlyphSource style)
     {
-        HtmlElement l = document.Body;
+        HtmlElement body = document.Body;
         // ConvertFromUtf32 throws for surrogate code points or values above the Unicode range.
-        string s = char.ConvertFromUtf32(recordCode);
-        HtmlElement l2 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755086519), s);
-        l2.Style = StringResolver.ResolveString(1755064043) + style.GetBlockStyle(BlockCatalog.GetBlock(recordCode)).GetColor() + StringResolver.ResolveString(1755082922);
-        HtmlElement l3 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755064060));
-        AddNode(l3, StringResolver.ResolveString(1755064015), recordCode.ToString() + StringResolver.ResolveString(1755064024) + BlockCatalog.GetHexText(recordCode) + StringResolver.ResolveString(1755064017));
+        string s = char.ConvertFromUtf32(codePoint);
+        HtmlElement glyph = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755086519), s);
+        glyph.Style = StringResolver.ResolveString(1755064043) + style.GetBlockStyle(BlockCatalog.GetBlock(codePoint)).GetColor() + StringResolver.ResolveString(1755082922);
+        HtmlElement table = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755064060));
+        AddNode(table, StringResolver.ResolveString(1755064015), codePoint.ToString() + StringResolver.ResolveString(1755064024) + BlockCatalog.GetHexText(codePoint) + StringResolver.ResolveString(1755064017));
         // Upper and lower case rows appear only when the case mapping changes the character.
         string s2 = s.ToUpper();
         if (s != s2)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063977), s2);
+            AddNode(table, StringResolver.ResolveString(1755063977), s2);
         }
         s2 = s.ToLower();
         if (s != s2)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063972), s2);
+            AddNode(table, StringResolver.ResolveString(1755063972), s2);
         }
         // Without a stored record only the character, its code and case forms are shown.
         if (record == null)
@@ -387,38 +387,38 @@ internal static class HtmlPageBuilder
         }
         if (record.StrokeCount > 0)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063987), record.StrokeCount.ToString() + StringResolver.ResolveString(1755075119));
+            AddNode(table, StringResolver.ResolveString(1755063987), record.StrokeCount.ToString() + StringResolver.ResolveString(1755075119));
         }
         // 65535 is the value written for a missing code, so it is not displayed.
         if (record.Code.ToValue() != 65535)
         {
-            AddNode(l3, StringResolver.ResolveString(1755082610), record.Code.ToString());
+            AddNode(table, StringResolver.ResolveString(1755082610), record.Code.ToString());
         }
         if (record.Variants != null)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063950), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<GlyphCode, string>(record.Variants, ConvertToString)));
+            AddNode(table, StringResolver.ResolveString(1755063950), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<GlyphCode, string>(record.Variants, ConvertToString)));
         }
         if (record.Readings != null)
         {
             // Readings are passed as markup, so the converter output is inserted as HTML.
-            AddNode(l3, StringResolver.ResolveString(1755080066), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.Readings, ConvertToString)), true);
+            AddNode(table, StringResolver.ResolveString(1755080066), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.Readings, ConvertToString)), true);
         }
         if (record.AltReadings != null)
         {
-            AddNode(l3, StringResolver.ResolveString(1755080172), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.AltReadings, ConvertToString2)), true);
+            AddNode(table, StringResolver.ResolveString(1755080172), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.AltReadings, ConvertToString2)), true);
         }
         GlyphMetrics metrics = ResourceData.GetLookup();
-        if (metrics.HasTraditional(recordCode))
+        if (metrics.HasTraditional(codePoint))
         {
-            AddNode(l3, StringResolver.ResolveString(1755084996), ArrayToString(metrics.GetTraditional(recordCode)), true);
+            AddNode(table, StringResolver.ResolveString(1755084996), ArrayToString(metrics.GetTraditional(codePoint)), true);
         }
-        if (metrics.HasSimplified(recordCode))
+        if (metrics.HasSimplified(codePoint))
         {
-            AddNode(l3, StringResolver.ResolveString(1755084965), ArrayToString(metrics.GetSimplified(recordCode)), true);
+            AddNode(table, StringResolver.ResolveString(1755084965), ArrayToString(metrics.GetSimplified(codePoint)), true);
         }
-        if (metrics.HasVariant(recordCode, CharacterVariant.Semantic))
+        if (metrics.HasVariant(codePoint, CharacterVariant.Semantic))
         {
-            AddNode(l3, StringResolver.ResolveString(1755063954), ArrayToString(metrics.GetSemanticVariants(recordCode)), true);
+            AddNode(table, StringResolver.ResolveString(1755063954), ArrayToString(metrics.GetSemanticVariants(codePoint)), true);
         }
     }
 
@@ -429,16 +429,16 @@ internal static class HtmlPageBuilder
 
     private static HtmlElement AddNode(HtmlElement body, string value, bool valueHtml)
     {
-        HtmlElement l = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
+        HtmlElement cell = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
         if (valueHtml)
         {
-            l.InnerHtml = value;
+            cell.InnerHtml = value;
         }
         else
         {
-            l.InnerText = value;
+            cell.InnerText = value;
         }
-        return l;
+        return cell;
     }
 
     private static void AddNode(HtmlElement body, string label, string value)
@@ -448,10 +448,10 @@ internal static class HtmlPageBuilder
 
     private static void AddNode(HtmlElement body, string label, string value, bool valueHtml)
     {
-        HtmlElement l = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382));
-        AddNode(l, label);
+        HtmlElement row = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382));
+        AddNode(row, label);
         // Each row holds a label cell followed by a value cell.
-        AddNode(l, value, valueHtml);
+        AddNode(row, value, valueHtml);
     }
 
     private static string ArrayToString(int[] array)
