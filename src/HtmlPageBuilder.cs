@@ -106,36 +106,36 @@ internal static class HtmlPageBuilder
     {
         ClearPage(document, null);
         PackageInfo info = context.GetSelection().GetPackage();
-        HtmlElement l = document.Body;
-        DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName2());
-        HtmlElement l2 = DocumentHelper.AppendChild(document.Body, StringResolver.ResolveString(1755071423));
-        DocumentHelper.AppendTextChild(l2, StringResolver.ResolveString(1755084593), StringResolver.ResolveString(1755071363)).SetAttribute(StringResolver.ResolveString(1755084553), StringResolver.ResolveString(1755071415) + info.GetName2());
+        HtmlElement body = document.Body;
+        DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName2());
+        HtmlElement linkBlock = DocumentHelper.AppendChild(document.Body, StringResolver.ResolveString(1755071423));
+        DocumentHelper.AppendTextChild(linkBlock, StringResolver.ResolveString(1755084593), StringResolver.ResolveString(1755071363)).SetAttribute(StringResolver.ResolveString(1755084553), StringResolver.ResolveString(1755071415) + info.GetName2());
         if (!string.IsNullOrEmpty(info.GetLabel()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077740) + info.GetLabel());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077740) + info.GetLabel());
         if (!string.IsNullOrEmpty(info.GetNotes()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077759) + info.GetNotes());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077759) + info.GetNotes());
         if (!string.IsNullOrEmpty(info.GetCategory()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755084008) + info.GetCategory());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755084008) + info.GetCategory());
         if (!string.IsNullOrEmpty(info.GetCreated()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077710) + info.GetCreated());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077710) + info.GetCreated());
         if (!string.IsNullOrEmpty(info.GetSource()))
         {
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755083812));
-            HtmlElement l3 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755077727));
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755083812));
+            HtmlElement sources = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755077727));
             string[] source = NumberText.SplitBySeparators(info.GetSource());
             foreach (string value in source)
             {
-                DocumentHelper.AppendTextChild(l3, StringResolver.ResolveString(1755071382), value);
+                DocumentHelper.AppendTextChild(sources, StringResolver.ResolveString(1755071382), value);
             }
         }
         if (CollectionHelper.HasItems<string>(info.GetKeywords()))
         {
-            HtmlElement l4 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755077676));
+            HtmlElement keywordList = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755077676));
             foreach (string keyword in info.GetKeywords())
             {
-                HtmlElement l5 = DocumentHelper.AppendTextChild(DocumentHelper.AppendChild(l4, StringResolver.ResolveString(1755077669)), StringResolver.ResolveString(1755084593), LinkBuilder.GetTitle(keyword));
+                HtmlElement link = DocumentHelper.AppendTextChild(DocumentHelper.AppendChild(keywordList, StringResolver.ResolveString(1755077669)), StringResolver.ResolveString(1755084593), LinkBuilder.GetTitle(keyword));
                 string[] args = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName2(), StringResolver.ResolveString(1755084316), keyword };
-                l5.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(args));
+                link.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(args));
             }
         }
     }
@@ -143,15 +143,15 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void RenderEntryList(HtmlDocument document, EntryList result)
     {
-        HtmlElement l = document.Body;
+        HtmlElement body = document.Body;
 
         int i = 0;
         // The jump list is shown only with several items; numbering matches the per-item anchors
         // built below, both starting at 1.
         if (result.Items.Count > 1)
         {
-            HtmlElement headerDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063584), string.Concat(StringResolver.ResolveString(1755063614), result.Items.Count, StringResolver.ResolveString(1755063605)));
-            headerDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755063568), StringResolver.ResolveString(1755063584));
+            HtmlElement headerDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063584), string.Concat(StringResolver.ResolveString(1755063614), result.Items.Count, StringResolver.ResolveString(1755063605)));
+            headerDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755063568), StringResolver.ResolveString(1755063584));
             foreach (EntryItem item in result.Items)
             {
                 HtmlElement itemDiv = DocumentHelper.AppendChild(headerDiv, StringResolver.ResolveString(1755077669));
@@ -165,13 +165,13 @@ internal static class HtmlPageBuilder
         {
             PackageInfo info = item.GetPackage();
             string keywords = result.Keyword;
-            DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382)).InnerHtml = string.Concat(StringResolver.ResolveString(1755063785), ++i, StringResolver.ResolveString(1755063806));
-            HtmlElement titleDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633));
+            DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382)).InnerHtml = string.Concat(StringResolver.ResolveString(1755063785), ++i, StringResolver.ResolveString(1755063806));
+            HtmlElement titleDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633));
             HtmlElement anchorNode = DocumentHelper.AppendTextChild(titleDiv, StringResolver.ResolveString(1755084593), info.GetName2());
             anchorNode.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName2()));
             string[] args = { info.GetLabel(), info.GetNotes() };
-            DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063755), string.Join(StringResolver.ResolveString(1755084781), args).Trim());
-            HtmlElement entriesDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063768));
+            DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063755), string.Join(StringResolver.ResolveString(1755084781), args).Trim());
+            HtmlElement entriesDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063768));
             // One counter per field group; indices come from the entries' field indices.
             int[] counterArray = new int[info.GetGroups().Count];
             MetaEntry groupDefinition = null;
