@@ -575,12 +575,12 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                     } else
                         this.componentMap.Add(kvp.Key, new int[]{ key });
 
-                    List<int> reverseKeysOpaque;
+                    List<int> keys;
                     if(
-                        this.componentMapReverse.TryGetValue(key, out reverseKeysOpaque) &&
-                        !reverseKeysOpaque.Contains(kvp.Key)
+                        this.componentMapReverse.TryGetValue(key, out keys) &&
+                        !keys.Contains(kvp.Key)
                     )
-                        reverseKeysOpaque.Add(kvp.Key);
+                        keys.Add(kvp.Key);
                     else
                         this.componentMapReverse.Add(key, new List<int>(new int[]{kvp.Key}));
                 }
@@ -665,9 +665,9 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 byte searchFlags = encoding.GetFlags();
                 int current = encoding.GetCodePoint();
                 List<TaggedCodePoint> cf = new List<TaggedCodePoint>();
-                int[] reverseKeysOpaque;
-                if(this.alsoExpandSearchCheckBox.Checked && this.componentMap.TryGetValue(current, out reverseKeysOpaque)) {
-                    foreach(var parent in reverseKeysOpaque) for(int i2 = 0; i2 < this.componentMapReverse[parent].Count; ++i2) {
+                int[] found;
+                if(this.alsoExpandSearchCheckBox.Checked && this.componentMap.TryGetValue(current, out found)) {
+                    foreach(var parent in found) for(int i2 = 0; i2 < this.componentMapReverse[parent].Count; ++i2) {
                         int i3 = this.componentMapReverse[parent][i2];
                         if(cf.IndexOf((TaggedCodePoint)i3) == -1 && i3 != current)
                             cf.Add(new TaggedCodePoint(searchFlags, i3));
@@ -682,8 +682,8 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 }
                 if(cf.Count > 0) {
                     List<int> expandedInclusion = new List<int>(inclusions[qEncodingIndex] ?? new int[0]);
-                    foreach(TaggedCodePoint c in cf) if(this.shapeReplacements.TryGetValue(c.ToPacked(), out reverseKeysOpaque)) {
-                        expandedInclusion.AddRange(reverseKeysOpaque);
+                    foreach(TaggedCodePoint c in cf) if(this.shapeReplacements.TryGetValue(c.ToPacked(), out found)) {
+                        expandedInclusion.AddRange(found);
                         hadResult = true;
                     }
                     inclusions[qEncodingIndex] = expandedInclusion.ToArray();
