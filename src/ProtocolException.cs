@@ -1,7 +1,5 @@
 using System;
 
-#region Exception Types
-
 /// <summary>
 /// The private constructor lets binary serialization rebuild the exception across boundaries.
 /// </summary>
@@ -15,5 +13,3 @@ internal sealed class ProtocolException : Exception {
 
     private ProtocolException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 }
-
-#endregion

@@ -2,12 +2,8 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 
-#region Serializable Overrides
-
 internal sealed class XmlIntValue : XmlItemBase, IXmlSerializable
 {
-	#region IXmlSerializable Members
-
 	private int storedValue;
 
 	public XmlIntValue()
@@ -30,13 +26,13 @@ internal sealed class XmlIntValue : XmlItemBase, IXmlSerializable
 		get { return StringResolver.ResolveString(1755070725); }
 	}
 
-	// No schema needed
+	#region IXmlSerializable Members
+
 	System.Xml.Schema.XmlSchema IXmlSerializable.GetSchema()
 	{
 		return null;
 	}
 
-	// ReadXml: Reads this element and its integer subelement
 	void IXmlSerializable.ReadXml( XmlReader r )
 	{
 		// The reader holds this element alone (ConfigurationSet.ReadItem), so it is the document's
@@ -57,7 +53,6 @@ internal sealed class XmlIntValue : XmlItemBase, IXmlSerializable
 		this.SetStoredValue( XmlValueIO.GetIntElementValue( e, StringResolver.ResolveString(1755070743), 0 ) );
 	}
 
-	// WriteXml: Writes the elements corresponding to this class in the proper order
 	void IXmlSerializable.WriteXml( XmlWriter w )
 	{
 		w.WriteStartElement( this.ElementName );
@@ -69,5 +64,3 @@ internal sealed class XmlIntValue : XmlItemBase, IXmlSerializable
 
 	#endregion
 }
-
-#endregion
