@@ -6,7 +6,7 @@ public class ConversionOptions
 	private bool tradChinese;
 	private bool canonChinese;
 	private bool removeBujian;
-	private bool sVTone;
+	private bool svTone;
 	private bool simplified;
 	public bool RemoveZhuyin() { return this.removeZhuyin; }
 	public void SetRemoveZhuyin(bool v) { this.removeZhuyin = v; }
@@ -16,8 +16,8 @@ public class ConversionOptions
 	public void SetCanonChinese(bool v) { this.canonChinese = v; }
 	public bool RemoveBujian() { return this.removeBujian; }
 	public void SetRemoveBujian(bool v) { this.removeBujian = v; }
-	public bool SVTone() { return this.sVTone; }
-	public void SetSVTone(bool v) { this.sVTone = v; }
+	public bool SVTone() { return this.svTone; }
+	public void SetSVTone(bool v) { this.svTone = v; }
 	public bool Simplified() { return this.simplified; }
 	public void SetSimplified(bool v) { this.simplified = v; }
 }
