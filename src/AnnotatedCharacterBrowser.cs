@@ -9,7 +9,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 	XmlIntValue sortOrderSetting;
 
-	int selectedSetIndex;
+	int selectedRadical;
 	BlockTable[] indexes;
 
 	IContainer components;
@@ -205,7 +205,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 	SearchCriteria GetSearchCriteria() {
 		SearchCriteria args = new SearchCriteria();
-		args.blockIndex = this.selectedSetIndex;
+		args.blockIndex = this.selectedRadical;
 		args.strokeStart = (int) numericUpDownStroke1.Value;
 		// In single-stroke mode the range shrinks to one value, e.g. 5 gives start 5 and end 5.
 		// The swap below keeps start <= end even when the boxes are out of order.
@@ -903,10 +903,10 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 	void searchbox_SelectedIndexChanged(object sender, EventArgs e) {
 		if (searchbox.FocusedItem == null)  return;
-		CharacterInfo h = searchbox.GetItem(searchbox.FocusedItem.Index) as CharacterInfo;
+		CharacterInfo radical = searchbox.GetItem(searchbox.FocusedItem.Index) as CharacterInfo;
 		// The focused entry's number is used as an index into the block tables in Search.
-		selectedSetIndex = h.GetNumber();
-		highlightedUnihanCharacter.SetRenderMode(char.ConvertToUtf32(h.GetCharacters(), 0));
+		selectedRadical = radical.GetNumber();
+		highlightedUnihanCharacter.SetRenderMode(char.ConvertToUtf32(radical.GetCharacters(), 0));
 		this.highlightedUnihanCharacter.Invalidate();
 	}
 
