@@ -405,7 +405,7 @@ internal static class HtmlPageBuilder
         }
         if (record.AltReadings != null)
         {
-            AddNode(table, StringResolver.ResolveString(1755080172), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.AltReadings, ConvertToString2)), true);
+            AddNode(table, StringResolver.ResolveString(1755080172), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.AltReadings, ConvertAltReadingToString)), true);
         }
         GlyphMetrics metrics = ResourceData.GetLookup();
         if (metrics.HasTraditional(codePoint))
@@ -474,7 +474,7 @@ internal static class HtmlPageBuilder
         return string.Concat(parts);
     }
 
-    private static string ConvertToString2(SyllableBase value)
+    private static string ConvertAltReadingToString(SyllableBase value)
     {
         string s = value.ToString();
         string[] parts = { StringResolver.ResolveString(1755064148), s, StringResolver.ResolveString(1755064128), s, StringResolver.ResolveString(1755064125), value.GetHead(), StringResolver.ResolveString(1755064017) };
