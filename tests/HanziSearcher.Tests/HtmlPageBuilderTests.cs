@@ -44,7 +44,7 @@ public class HtmlPageBuilderTests
     }
 
     [Fact]
-    public void RenderContentWithoutStyleEmptiesTheBodyAndScrollsToTop()
+    public void ClearPageWithoutStyleEmptiesTheBodyAndScrollsToTop()
     {
         WithDocument(document =>
         {
@@ -60,7 +60,7 @@ public class HtmlPageBuilderTests
     }
 
     [Fact]
-    public void RenderContentWritesTheDisplaySettingsIntoTheBodyStyle()
+    public void ClearPageWritesTheDisplaySettingsIntoTheBodyStyle()
     {
         WithDocument(document =>
         {
