@@ -7,9 +7,9 @@ using System.Drawing;
 public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 	bool isProgramChanging;
 
-	XmlIntValue strokeSets;
+	XmlIntValue sortOrderSetting;
 
-	int selectedSetIndex;
+	int selectedRadical;
 	BlockTable[] indexes;
 
 	IContainer components;
@@ -60,7 +60,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 	}
 
 	void AnnotatedCharacterBrowser_Load(object sender, EventArgs e) {
-		this.strokeSets = GetWorkspace().GetOptions().GetSortOrderSetting();
+		this.sortOrderSetting = GetWorkspace().GetOptions().GetSortOrderSetting();
 		try {
 			this.indexes = ResourceData.LoadRules();
 		}
@@ -121,7 +121,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		toolStripComboBox.SelectedIndexChanged += new EventHandler(toolStripComboBox_SelectedIndexChanged);
 		// Runs after the SelectedIndexChanged handler is attached, so the stored grouping is also
 		// applied to the results.
-		UiHelper.SetSelectedIndex(toolStripComboBox.ComboBox, strokeSets.StoredValue());
+		UiHelper.SetSelectedIndex(toolStripComboBox.ComboBox, sortOrderSetting.StoredValue());
 		buttonCopy.Click += new EventHandler(buttonCopy_Click);
 
 		contextMenuStripFilters.ShowImageMargin = false;
@@ -205,7 +205,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 	SearchCriteria GetSearchCriteria() {
 		SearchCriteria args = new SearchCriteria();
-		args.blockIndex = this.selectedSetIndex;
+		args.blockIndex = this.selectedRadical;
 		args.strokeStart = (int) numericUpDownStroke1.Value;
 		// In single-stroke mode the range shrinks to one value, e.g. 5 gives start 5 and end 5.
 		// The swap below keeps start <= end even when the boxes are out of order.
@@ -903,10 +903,10 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 
 	void searchbox_SelectedIndexChanged(object sender, EventArgs e) {
 		if (searchbox.FocusedItem == null)  return;
-		CharacterInfo h = searchbox.GetItem(searchbox.FocusedItem.Index) as CharacterInfo;
+		CharacterInfo radical = searchbox.GetItem(searchbox.FocusedItem.Index) as CharacterInfo;
 		// The focused entry's number is used as an index into the block tables in Search.
-		selectedSetIndex = h.GetNumber();
-		highlightedUnihanCharacter.SetRenderMode(char.ConvertToUtf32(h.GetCharacters(), 0));
+		selectedRadical = radical.GetNumber();
+		highlightedUnihanCharacter.SetRenderMode(char.ConvertToUtf32(radical.GetCharacters(), 0));
 		this.highlightedUnihanCharacter.Invalidate();
 	}
 
@@ -931,7 +931,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 	}
 
 	void toolStripComboBox_SelectedIndexChanged(object sender, EventArgs e) {
-		strokeSets.SetStoredValue(toolStripComboBox.SelectedIndex);
+		sortOrderSetting.SetStoredValue(toolStripComboBox.SelectedIndex);
 		results.SetGrouping(toolStripComboBox.SelectedIndex);
 	}
 

@@ -10,7 +10,7 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void BuildAboutPage(HtmlDocument document)
     {
-        RenderContent(document, null);
+        ClearPage(document, null);
         HtmlElement l = document.Body;
         HtmlElement l2 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382));
         l2.Style = StringResolver.ResolveString(1755064634);
@@ -40,14 +40,14 @@ internal static class HtmlPageBuilder
     }
 
     [Export]
-    internal static void RenderContent(HtmlDocument document, GlyphSource style)
+    internal static void ClearPage(HtmlDocument document, GlyphSource style)
     {
         // Clears any selection in the document before the body is emptied and scrolled to top.
         DocumentHelper.ExecCommand(document, StringResolver.ResolveString(1755063439), false, null);
-        HtmlElement l = document.Body;
-        l.InnerText = string.Empty;
-        l.ScrollTop = 0;
-        DocumentScript bodyStyle = (DocumentHelper.GetDomElement(l) as ScriptHost).GetStyle();
+        HtmlElement body = document.Body;
+        body.InnerText = string.Empty;
+        body.ScrollTop = 0;
+        DocumentScript bodyStyle = (DocumentHelper.GetDomElement(body) as ScriptHost).GetStyle();
         // Without a style, background image and colour are removed so an earlier styled page does
         // not carry over.
         if (style != null)
@@ -90,7 +90,7 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void SetHeaderFields(HtmlDocument document, string keyword, string chars)
     {
-        RenderContent(document, null);
+        ClearPage(document, null);
         DocumentHelper.AppendTextChild(document.Body, StringResolver.ResolveString(1755071398), keyword);
         DocumentHelper.AppendTextChild(document.Body, StringResolver.ResolveString(1755071423), chars);
     }
@@ -102,40 +102,40 @@ internal static class HtmlPageBuilder
     }
 
     [Export]
-    internal static void RenderEntryDetails(HtmlDocument document, AppContext context)
+    internal static void RenderDictionaryDetails(HtmlDocument document, AppContext context)
     {
-        RenderContent(document, null);
+        ClearPage(document, null);
         PackageInfo info = context.GetSelection().GetPackage();
-        HtmlElement l = document.Body;
-        DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName2());
-        HtmlElement l2 = DocumentHelper.AppendChild(document.Body, StringResolver.ResolveString(1755071423));
-        DocumentHelper.AppendTextChild(l2, StringResolver.ResolveString(1755084593), StringResolver.ResolveString(1755071363)).SetAttribute(StringResolver.ResolveString(1755084553), StringResolver.ResolveString(1755071415) + info.GetName2());
+        HtmlElement body = document.Body;
+        DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName2());
+        HtmlElement linkBlock = DocumentHelper.AppendChild(document.Body, StringResolver.ResolveString(1755071423));
+        DocumentHelper.AppendTextChild(linkBlock, StringResolver.ResolveString(1755084593), StringResolver.ResolveString(1755071363)).SetAttribute(StringResolver.ResolveString(1755084553), StringResolver.ResolveString(1755071415) + info.GetName2());
         if (!string.IsNullOrEmpty(info.GetLabel()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077740) + info.GetLabel());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077740) + info.GetLabel());
         if (!string.IsNullOrEmpty(info.GetNotes()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077759) + info.GetNotes());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077759) + info.GetNotes());
         if (!string.IsNullOrEmpty(info.GetCategory()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755084008) + info.GetCategory());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755084008) + info.GetCategory());
         if (!string.IsNullOrEmpty(info.GetCreated()))
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077710) + info.GetCreated());
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077710) + info.GetCreated());
         if (!string.IsNullOrEmpty(info.GetSource()))
         {
-            DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755083812));
-            HtmlElement l3 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755077727));
+            DocumentHelper.AppendTextChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755083812));
+            HtmlElement sources = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755077727));
             string[] source = NumberText.SplitBySeparators(info.GetSource());
             foreach (string value in source)
             {
-                DocumentHelper.AppendTextChild(l3, StringResolver.ResolveString(1755071382), value);
+                DocumentHelper.AppendTextChild(sources, StringResolver.ResolveString(1755071382), value);
             }
         }
         if (CollectionHelper.HasItems<string>(info.GetKeywords()))
         {
-            HtmlElement l4 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755077676));
+            HtmlElement keywordList = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755077676));
             foreach (string keyword in info.GetKeywords())
             {
-                HtmlElement l5 = DocumentHelper.AppendTextChild(DocumentHelper.AppendChild(l4, StringResolver.ResolveString(1755077669)), StringResolver.ResolveString(1755084593), LinkBuilder.GetTitle(keyword));
+                HtmlElement link = DocumentHelper.AppendTextChild(DocumentHelper.AppendChild(keywordList, StringResolver.ResolveString(1755077669)), StringResolver.ResolveString(1755084593), LinkBuilder.GetTitle(keyword));
                 string[] args = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName2(), StringResolver.ResolveString(1755084316), keyword };
-                l5.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(args));
+                link.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(args));
             }
         }
     }
@@ -143,15 +143,15 @@ internal static class HtmlPageBuilder
     [Export]
     internal static void RenderEntryList(HtmlDocument document, EntryList result)
     {
-        HtmlElement l = document.Body;
+        HtmlElement body = document.Body;
 
         int i = 0;
         // The jump list is shown only with several items; numbering matches the per-item anchors
         // built below, both starting at 1.
         if (result.Items.Count > 1)
         {
-            HtmlElement headerDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063584), string.Concat(StringResolver.ResolveString(1755063614), result.Items.Count, StringResolver.ResolveString(1755063605)));
-            headerDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755063568), StringResolver.ResolveString(1755063584));
+            HtmlElement headerDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063584), string.Concat(StringResolver.ResolveString(1755063614), result.Items.Count, StringResolver.ResolveString(1755063605)));
+            headerDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755063568), StringResolver.ResolveString(1755063584));
             foreach (EntryItem item in result.Items)
             {
                 HtmlElement itemDiv = DocumentHelper.AppendChild(headerDiv, StringResolver.ResolveString(1755077669));
@@ -165,19 +165,19 @@ internal static class HtmlPageBuilder
         {
             PackageInfo info = item.GetPackage();
             string keywords = result.Keyword;
-            DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382)).InnerHtml = string.Concat(StringResolver.ResolveString(1755063785), ++i, StringResolver.ResolveString(1755063806));
-            HtmlElement titleDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633));
+            DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382)).InnerHtml = string.Concat(StringResolver.ResolveString(1755063785), ++i, StringResolver.ResolveString(1755063806));
+            HtmlElement titleDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633));
             HtmlElement anchorNode = DocumentHelper.AppendTextChild(titleDiv, StringResolver.ResolveString(1755084593), info.GetName2());
             anchorNode.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName2()));
             string[] args = { info.GetLabel(), info.GetNotes() };
-            DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063755), string.Join(StringResolver.ResolveString(1755084781), args).Trim());
-            HtmlElement entriesDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063768));
+            DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063755), string.Join(StringResolver.ResolveString(1755084781), args).Trim());
+            HtmlElement entriesDiv = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063768));
             // One counter per field group; indices come from the entries' field indices.
             int[] counterArray = new int[info.GetGroups().Count];
-            MetaEntry matcher = null;
-            int singleCounter = 0;
-            int xCounter = -1;
-            HtmlElement element3 = null;
+            MetaEntry groupDefinition = null;
+            int visibleCount = 0;
+            int lastFieldIndex = -1;
+            HtmlElement lastValue = null;
             HtmlElement entryGroup = null;
             foreach (DataEntry entry in item.GetDataEntries())
             {
@@ -187,40 +187,40 @@ internal static class HtmlPageBuilder
                 if (entry.GetFieldIndex() == 254)
                 {
                     DocumentHelper.AppendChild(entriesDiv, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063765), string.Concat(StringResolver.ResolveString(1755063719), entry.GetText(), StringResolver.ResolveString(1755063682)));
-                    matcher = null;
-                    singleCounter = 0;
+                    groupDefinition = null;
+                    visibleCount = 0;
                     entryGroup = null;
                     counterArray = new int[info.GetGroups().Count];
                     keywords = entry.GetText();
-                    xCounter = -1;
+                    lastFieldIndex = -1;
                 }
                 else
                 {
                     // Any field index other than 254 is used directly as a position in the
                     // package's group list and must be within it.
                     FieldDefinition rule = info.GetGroups()[(int)entry.GetFieldIndex()];
-                    string str2;
+                    string text;
                     // A new group block starts only when the group name changes, so consecutive
                     // fields of one group share a block.
-                    if (matcher == null || rule.GetGroupName() != matcher.GetEntryName())
+                    if (groupDefinition == null || rule.GetGroupName() != groupDefinition.GetEntryName())
                     {
-                        matcher = CollectionHelper.FindByName<MetaEntry>(info.GetEntries(), rule.GetGroupName());
-                        if (matcher != null)
+                        groupDefinition = CollectionHelper.FindByName<MetaEntry>(info.GetEntries(), rule.GetGroupName());
+                        if (groupDefinition != null)
                         {
                             // A block that received no visible field before the next one starts
                             // gets the group's empty-block style.
-                            if (singleCounter == 0 && entryGroup != null)
+                            if (visibleCount == 0 && entryGroup != null)
                             {
                                 entryGroup.Style = StringResolver.ResolveString(1755063699);
                             }
-                            singleCounter = 0;
-                            entryGroup = DocumentHelper.AppendChild(entriesDiv, StringResolver.ResolveString(1755071382), matcher.GetEntryName());
-                            str2 = matcher.GetEntryValue() ?? matcher.GetEntryName();
+                            visibleCount = 0;
+                            entryGroup = DocumentHelper.AppendChild(entriesDiv, StringResolver.ResolveString(1755071382), groupDefinition.GetEntryName());
+                            text = groupDefinition.GetEntryValue() ?? groupDefinition.GetEntryName();
                             // Group captions appear only when the package defines more than one
                             // entry group.
-                            if (info.GetEntries().Count > 1 && !string.IsNullOrEmpty(str2))
+                            if (info.GetEntries().Count > 1 && !string.IsNullOrEmpty(text))
                             {
-                                DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063908), str2);
+                                DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063908), text);
                             }
                         }
                     }
@@ -243,59 +243,59 @@ internal static class HtmlPageBuilder
                     {
                         // A hidden field breaks a merge run, so the next visible field of the same
                         // index starts a new row.
-                        xCounter = -1;
+                        lastFieldIndex = -1;
                     }
                     else
                     {
-                        singleCounter++;
-                        HtmlElement element4;
-                        HtmlElement element5;
+                        visibleCount++;
+                        HtmlElement row;
+                        HtmlElement value;
                         // A merged field whose index matches the previous visible field appends to
                         // the previous value element instead of opening a new row.
-                        if (!rule.IsMerged() || xCounter != entry.GetFieldIndex())
+                        if (!rule.IsMerged() || lastFieldIndex != entry.GetFieldIndex())
                         {
-                            element4 = DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755078378));
+                            row = DocumentHelper.AppendChild(entryGroup, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755078378));
                             if (!string.IsNullOrEmpty(rule.GetName()))
-                                DocumentHelper.AppendSpan(element4, rule.GetName());
+                                DocumentHelper.AppendSpan(row, rule.GetName());
                             if (!string.IsNullOrEmpty(rule.GetReading()))
-                                DocumentHelper.AppendSpan(element4, rule.GetReading());
+                                DocumentHelper.AppendSpan(row, rule.GetReading());
                             if (!string.IsNullOrEmpty(rule.GetLabel()) && rule.ShowsLabel())
-                                AddNode(element4, rule.GetLabel());
+                                AddNode(row, rule.GetLabel());
                             if (!string.IsNullOrEmpty(rule.GetCounterFormat()))
                             {
-                                DocumentHelper.AppendChild(element4, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063879), rule.FormatCounter(counterArray[(int)entry.GetFieldIndex()]));
+                                DocumentHelper.AppendChild(row, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063879), rule.FormatCounter(counterArray[(int)entry.GetFieldIndex()]));
                             }
-                            element5 = DocumentHelper.AppendChild(element4, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
+                            value = DocumentHelper.AppendChild(row, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
                             string style = rule.GetStyle();
                             if (style.Length > 0)
                             {
-                                element5.Style = style;
+                                value.Style = style;
                             }
-                            element3 = element5;
+                            lastValue = value;
                         }
                         else
                         {
-                            element5 = element3;
+                            value = lastValue;
                         }
-                        str2 = rule.FormatValue(entry.GetText());
+                        text = rule.FormatValue(entry.GetText());
                         if (rule.GetConverter() != null && rule.GetConverter().IsHtml())
                         {
                             if (!string.IsNullOrEmpty(rule.GetPlaceholder()))
                             {
                                 // On the HTML path the keyword is HTML-encoded before substitution
                                 // because the result is assigned to InnerHtml.
-                                str2 = str2.Replace(rule.GetPlaceholder(), string.Concat(StringResolver.ResolveString(1755063841), WebUtility.HtmlEncode(keywords), StringResolver.ResolveString(1755063811)));
+                                text = text.Replace(rule.GetPlaceholder(), string.Concat(StringResolver.ResolveString(1755063841), WebUtility.HtmlEncode(keywords), StringResolver.ResolveString(1755063811)));
                             }
-                            str2 = rule.GetConverter().Convert(result.Items, str2);
-                            if (rule.IsMerged() && xCounter == entry.GetFieldIndex())
+                            text = rule.GetConverter().Convert(result.Items, text);
+                            if (rule.IsMerged() && lastFieldIndex == entry.GetFieldIndex())
                             {
                                 // Merged HTML values are joined with the rule's separator onto the
                                 // existing markup.
-                                element5.InnerHtml = string.Concat(element5.InnerHtml, rule.GetSeparator(), str2);
+                                value.InnerHtml = string.Concat(value.InnerHtml, rule.GetSeparator(), text);
                             }
                             else
                             {
-                                element5.InnerHtml = str2;
+                                value.InnerHtml = text;
                             }
                         }
                         else
@@ -304,28 +304,28 @@ internal static class HtmlPageBuilder
                             {
                                 // On the text path the keyword goes in unencoded because InnerText
                                 // escapes it.
-                                str2 = str2.Replace(rule.GetPlaceholder(), keywords);
+                                text = text.Replace(rule.GetPlaceholder(), keywords);
                             }
-                            str2 = rule.GetConverter() != null ? rule.GetConverter().Convert(result.Items, str2) : str2;
-                            if (rule.IsMerged() && xCounter == entry.GetFieldIndex())
+                            text = rule.GetConverter() != null ? rule.GetConverter().Convert(result.Items, text) : text;
+                            if (rule.IsMerged() && lastFieldIndex == entry.GetFieldIndex())
                             {
-                                element5.InnerText = string.Concat(element5.InnerText, rule.GetSeparator(), str2);
+                                value.InnerText = string.Concat(value.InnerText, rule.GetSeparator(), text);
                             }
                             else
                             {
-                                element5.InnerText = str2;
+                                value.InnerText = text;
                             }
                         }
                         // Remembering the last visible field index drives the merge test for the
                         // next entry.
-                        xCounter = entry.GetFieldIndex();
+                        lastFieldIndex = entry.GetFieldIndex();
                     }
                 }
             }
             // The empty-block style is applied to the last group only when it got no visible
             // field; otherwise links inside the entries are rewritten to point within this
             // package.
-            if (singleCounter == 0 && entryGroup != null)
+            if (visibleCount == 0 && entryGroup != null)
             {
                 entryGroup.Style = StringResolver.ResolveString(1755063699);
             }
@@ -360,25 +360,25 @@ internal static class HtmlPageBuilder
     }
 
     [Export]
-    internal static void RenderGlyph(HtmlDocument document, int recordCode, BlockFilter record, GlyphSource style)
+    internal static void RenderGlyph(HtmlDocument document, int codePoint, BlockFilter record, GlyphSource style)
     {
-        HtmlElement l = document.Body;
+        HtmlElement body = document.Body;
         // ConvertFromUtf32 throws for surrogate code points or values above the Unicode range.
-        string s = char.ConvertFromUtf32(recordCode);
-        HtmlElement l2 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755086519), s);
-        l2.Style = StringResolver.ResolveString(1755064043) + style.GetBlockStyle(BlockCatalog.GetBlock(recordCode)).GetColor() + StringResolver.ResolveString(1755082922);
-        HtmlElement l3 = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755064060));
-        AddNode(l3, StringResolver.ResolveString(1755064015), recordCode.ToString() + StringResolver.ResolveString(1755064024) + BlockCatalog.GetHexText(recordCode) + StringResolver.ResolveString(1755064017));
+        string s = char.ConvertFromUtf32(codePoint);
+        HtmlElement glyph = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755086519), s);
+        glyph.Style = StringResolver.ResolveString(1755064043) + style.GetBlockStyle(BlockCatalog.GetBlock(codePoint)).GetColor() + StringResolver.ResolveString(1755082922);
+        HtmlElement table = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755064060));
+        AddNode(table, StringResolver.ResolveString(1755064015), codePoint.ToString() + StringResolver.ResolveString(1755064024) + BlockCatalog.GetHexText(codePoint) + StringResolver.ResolveString(1755064017));
         // Upper and lower case rows appear only when the case mapping changes the character.
         string s2 = s.ToUpper();
         if (s != s2)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063977), s2);
+            AddNode(table, StringResolver.ResolveString(1755063977), s2);
         }
         s2 = s.ToLower();
         if (s != s2)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063972), s2);
+            AddNode(table, StringResolver.ResolveString(1755063972), s2);
         }
         // Without a stored record only the character, its code and case forms are shown.
         if (record == null)
@@ -387,38 +387,38 @@ internal static class HtmlPageBuilder
         }
         if (record.StrokeCount > 0)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063987), record.StrokeCount.ToString() + StringResolver.ResolveString(1755075119));
+            AddNode(table, StringResolver.ResolveString(1755063987), record.StrokeCount.ToString() + StringResolver.ResolveString(1755075119));
         }
         // 65535 is the value written for a missing code, so it is not displayed.
         if (record.Code.ToValue() != 65535)
         {
-            AddNode(l3, StringResolver.ResolveString(1755082610), record.Code.ToString());
+            AddNode(table, StringResolver.ResolveString(1755082610), record.Code.ToString());
         }
         if (record.Variants != null)
         {
-            AddNode(l3, StringResolver.ResolveString(1755063950), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<GlyphCode, string>(record.Variants, ConvertToString)));
+            AddNode(table, StringResolver.ResolveString(1755063950), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<GlyphCode, string>(record.Variants, ConvertToString)));
         }
         if (record.Readings != null)
         {
             // Readings are passed as markup, so the converter output is inserted as HTML.
-            AddNode(l3, StringResolver.ResolveString(1755080066), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.Readings, ConvertToString)), true);
+            AddNode(table, StringResolver.ResolveString(1755080066), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.Readings, ConvertToString)), true);
         }
         if (record.AltReadings != null)
         {
-            AddNode(l3, StringResolver.ResolveString(1755080172), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.AltReadings, ConvertToString2)), true);
+            AddNode(table, StringResolver.ResolveString(1755080172), string.Join(StringResolver.ResolveString(1755063941), Array.ConvertAll<SyllableBase, string>(record.AltReadings, ConvertAltReadingToString)), true);
         }
         GlyphMetrics metrics = ResourceData.GetLookup();
-        if (metrics.HasTraditional(recordCode))
+        if (metrics.HasTraditional(codePoint))
         {
-            AddNode(l3, StringResolver.ResolveString(1755084996), ArrayToString(metrics.GetTraditional(recordCode)), true);
+            AddNode(table, StringResolver.ResolveString(1755084996), ArrayToString(metrics.GetTraditional(codePoint)), true);
         }
-        if (metrics.HasSimplified(recordCode))
+        if (metrics.HasSimplified(codePoint))
         {
-            AddNode(l3, StringResolver.ResolveString(1755084965), ArrayToString(metrics.GetSimplified(recordCode)), true);
+            AddNode(table, StringResolver.ResolveString(1755084965), ArrayToString(metrics.GetSimplified(codePoint)), true);
         }
-        if (metrics.HasVariant(recordCode, CharacterVariant.Semantic))
+        if (metrics.HasVariant(codePoint, CharacterVariant.Semantic))
         {
-            AddNode(l3, StringResolver.ResolveString(1755063954), ArrayToString(metrics.GetSemanticVariants(recordCode)), true);
+            AddNode(table, StringResolver.ResolveString(1755063954), ArrayToString(metrics.GetSemanticVariants(codePoint)), true);
         }
     }
 
@@ -429,16 +429,16 @@ internal static class HtmlPageBuilder
 
     private static HtmlElement AddNode(HtmlElement body, string value, bool valueHtml)
     {
-        HtmlElement l = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
+        HtmlElement cell = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755063880), StringResolver.ResolveString(1755063888));
         if (valueHtml)
         {
-            l.InnerHtml = value;
+            cell.InnerHtml = value;
         }
         else
         {
-            l.InnerText = value;
+            cell.InnerText = value;
         }
-        return l;
+        return cell;
     }
 
     private static void AddNode(HtmlElement body, string label, string value)
@@ -448,10 +448,10 @@ internal static class HtmlPageBuilder
 
     private static void AddNode(HtmlElement body, string label, string value, bool valueHtml)
     {
-        HtmlElement l = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382));
-        AddNode(l, label);
+        HtmlElement row = DocumentHelper.AppendChild(body, StringResolver.ResolveString(1755071382));
+        AddNode(row, label);
         // Each row holds a label cell followed by a value cell.
-        AddNode(l, value, valueHtml);
+        AddNode(row, value, valueHtml);
     }
 
     private static string ArrayToString(int[] array)
@@ -474,7 +474,7 @@ internal static class HtmlPageBuilder
         return string.Concat(parts);
     }
 
-    private static string ConvertToString2(SyllableBase value)
+    private static string ConvertAltReadingToString(SyllableBase value)
     {
         string s = value.ToString();
         string[] parts = { StringResolver.ResolveString(1755064148), s, StringResolver.ResolveString(1755064128), s, StringResolver.ResolveString(1755064125), value.GetHead(), StringResolver.ResolveString(1755064017) };

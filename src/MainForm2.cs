@@ -552,7 +552,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
         foreach(var kvp in this.componentMap) {
             foreach(int cc in kvp.Value) {
                 if(cc > d_max) d_max = cc;
-                List<int> parentList = new List<int>();
+                List<int> parentList;
                 if(!this.componentMapReverse.TryGetValue(cc, out parentList))
                     this.componentMapReverse[cc] = new List<int>();
                 this.componentMapReverse[cc].Add(kvp.Key);
@@ -575,12 +575,12 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                     } else
                         this.componentMap.Add(kvp.Key, new int[]{ key });
 
-                    List<int> reverseKeysOpaque;
+                    List<int> keys;
                     if(
-                        this.componentMapReverse.TryGetValue(key, out reverseKeysOpaque) &&
-                        !reverseKeysOpaque.Contains(kvp.Key)
+                        this.componentMapReverse.TryGetValue(key, out keys) &&
+                        !keys.Contains(kvp.Key)
                     )
-                        reverseKeysOpaque.Add(kvp.Key);
+                        keys.Add(kvp.Key);
                     else
                         this.componentMapReverse.Add(key, new List<int>(new int[]{kvp.Key}));
                 }
@@ -665,9 +665,9 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 byte searchFlags = encoding.GetFlags();
                 int current = encoding.GetCodePoint();
                 List<TaggedCodePoint> cf = new List<TaggedCodePoint>();
-                int[] reverseKeysOpaque;
-                if(this.alsoExpandSearchCheckBox.Checked && this.componentMap.TryGetValue(current, out reverseKeysOpaque)) {
-                    foreach(var parent in reverseKeysOpaque) for(int i2 = 0; i2 < this.componentMapReverse[parent].Count; ++i2) {
+                int[] found;
+                if(this.alsoExpandSearchCheckBox.Checked && this.componentMap.TryGetValue(current, out found)) {
+                    foreach(var parent in found) for(int i2 = 0; i2 < this.componentMapReverse[parent].Count; ++i2) {
                         int i3 = this.componentMapReverse[parent][i2];
                         if(cf.IndexOf((TaggedCodePoint)i3) == -1 && i3 != current)
                             cf.Add(new TaggedCodePoint(searchFlags, i3));
@@ -682,8 +682,8 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 }
                 if(cf.Count > 0) {
                     List<int> expandedInclusion = new List<int>(inclusions[qEncodingIndex] ?? new int[0]);
-                    foreach(TaggedCodePoint c in cf) if(this.shapeReplacements.TryGetValue(c.ToPacked(), out reverseKeysOpaque)) {
-                        expandedInclusion.AddRange(reverseKeysOpaque);
+                    foreach(TaggedCodePoint c in cf) if(this.shapeReplacements.TryGetValue(c.ToPacked(), out found)) {
+                        expandedInclusion.AddRange(found);
                         hadResult = true;
                     }
                     inclusions[qEncodingIndex] = expandedInclusion.ToArray();
@@ -703,10 +703,10 @@ public sealed partial class MainForm2 : HideOnCloseForm {
             Dictionary<int,int> searchResults = new Dictionary<int,int>();
             Dictionary<int,int> searchResultsNext = new Dictionary<int,int>();
             foreach(int intersection in inclusions[0]) searchResults[intersection] = 0;
-            this.KSimpleExpand(searchResults, maxNext);
+            this.ExpandShapeReplacements(searchResults, maxNext);
             for(int cmpIncl = 1; cmpIncl < inclusions.Length; ++cmpIncl) {
                 foreach(int intersection in inclusions[cmpIncl]) searchResultsNext[intersection] = 0;
-                this.KSimpleExpand(searchResultsNext, maxNext);
+                this.ExpandShapeReplacements(searchResultsNext, maxNext);
                 int[] remainingKeys = new int[searchResultsNext.Keys.Count];
                 searchResultsNext.Keys.CopyTo(remainingKeys, 0);
                 foreach(int intersection in remainingKeys) if(!searchResults.ContainsKey(intersection))
@@ -717,10 +717,10 @@ public sealed partial class MainForm2 : HideOnCloseForm {
                 } else {
                     // Swaps the two dictionaries so the next pass reuses the cleared one instead
                     // of allocating.
-                    var _ = searchResults;
+                    var swap = searchResults;
                     searchResults.Clear();
                     searchResults = searchResultsNext;
-                    searchResultsNext = _;
+                    searchResultsNext = swap;
                 }
             }
             foreach(int intersection in searchResults.Keys) {
@@ -737,7 +737,7 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     /// value 0 and added keys get 1. The max limit is checked only between levels, so one level can
     /// push the count past it.
     /// </summary>
-    private void KSimpleExpand(Dictionary<int,int> encodings, int max) {
+    private void ExpandShapeReplacements(Dictionary<int,int> encodings, int max) {
         if(!this.frequentShapeReplacementsCheckBox.Checked) return;
         int lenBefore = 0;
         int sDepth = 0;
@@ -800,11 +800,11 @@ public sealed partial class MainForm2 : HideOnCloseForm {
     private void PopulateQueryFormGroupingsMenu(object sender, EventArgs e) {
         var items = this.queryFormsDropDown.DropDown.Items;
         UiHelper.ClearItems(items);
-        foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlagsFlags()) {
-            foreach(FilterOption<bool> _ in info.GetSearchFlagsFlags())
-                items.Add(new ToolStripMenuItem(_.GetName()) {
-                    Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(_),
-                    Tag = _
+        foreach(AppContext info in this.GetContext().AllInfo()) if(info.HasSearchFlags()) {
+            foreach(FilterOption<bool> option in info.GetSearchFlags())
+                items.Add(new ToolStripMenuItem(option.GetName()) {
+                    Checked = this.resultsView.GetProvider().GetActiveFilters().Contains(option),
+                    Tag = option
                 });
         }
     }

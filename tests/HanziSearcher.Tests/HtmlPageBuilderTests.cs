@@ -44,14 +44,14 @@ public class HtmlPageBuilderTests
     }
 
     [Fact]
-    public void RenderContentWithoutStyleEmptiesTheBodyAndScrollsToTop()
+    public void ClearPageWithoutStyleEmptiesTheBodyAndScrollsToTop()
     {
         WithDocument(document =>
         {
             HtmlPageBuilder.BuildAboutPage(document);
             HtmlPageBuilder.ScrollTo(document, 40);
             Assert.Equal(40, document.Body.ScrollTop);
-            HtmlPageBuilder.RenderContent(document, null);
+            HtmlPageBuilder.ClearPage(document, null);
             Assert.Empty(document.Body.Children);
             Assert.Equal(string.Empty, document.Body.InnerText);
             Assert.Equal(0, document.Body.ScrollTop);
@@ -60,18 +60,18 @@ public class HtmlPageBuilderTests
     }
 
     [Fact]
-    public void RenderContentWritesTheDisplaySettingsIntoTheBodyStyle()
+    public void ClearPageWritesTheDisplaySettingsIntoTheBodyStyle()
     {
         WithDocument(document =>
         {
             GlyphSource style = new GlyphSource();
             style.SetFontSize(120);
             style.SetBackColor(System.Drawing.Color.Transparent);
-            HtmlPageBuilder.RenderContent(document, style);
+            HtmlPageBuilder.ClearPage(document, style);
             Assert.Contains("120S1755063663", document.Body.Style);
             Assert.DoesNotContain("S1755073840", document.Body.Style);
             style.SetBackColor(System.Drawing.Color.FromArgb(255, 0, 16));
-            HtmlPageBuilder.RenderContent(document, style);
+            HtmlPageBuilder.ClearPage(document, style);
             Assert.Contains("S1755073840", document.Body.Style);
         });
     }
