@@ -1,0 +1,40 @@
+public sealed class MatchResult : ResultBase {
+    private ListColumn node_;
+    private Payload payload_;
+    /// <summary>
+    /// -1 means no index has been assigned.
+    /// </summary>
+    private int index_ = -1;
+
+    public MatchResult() {}
+
+    public int GetIndex() {
+        return index_;
+    }
+
+    internal void SetIndex(int value) {
+        index_ = value;
+    }
+
+    public ListColumn GetNode() {
+        return node_;
+    }
+
+    internal void SetNode(ListColumn value) {
+        node_ = value;
+    }
+
+    public Payload GetPayload() {
+        return payload_;
+    }
+
+    internal void SetPayload(Payload value) {
+        payload_ = value;
+    }
+
+    public object GetValue() {
+        if (GetPayload() != null)
+            return GetPayload().ifz();
+        return null;
+    }
+}
