@@ -29,10 +29,10 @@ public class Link
 
 	public Stream GetAppendix()
 	{
-		return new MemoryStream(hzj(), false);
+		return new MemoryStream(GetData(), false);
 	}
 
-	public byte[] hzj()
+	public byte[] GetData()
 	{
 		if (this.data == null)
 		{

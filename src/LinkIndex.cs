@@ -45,7 +45,7 @@ internal class LinkIndex : IAttributeWritable
 	public void Add(Link link)
 	{
 		this.offsets[link.GetName()] = this.stream.GetPosition();
-		this.stream.WriteCompressed(link.hzj(), Dict.CompressionAlgorithm.Zlib);
+		this.stream.WriteCompressed(link.GetData(), Dict.CompressionAlgorithm.Zlib);
 	}
 
 	public int GetCount()

@@ -63,7 +63,7 @@ static class ResourceData {
     /// </summary>
     public static byte GetFlag(int code) {
         if (flags_ == null)
-            flags_ = GetFile().GetLink(StringResolver.ResolveString(1755057004)).hzj();
+            flags_ = GetFile().GetLink(StringResolver.ResolveString(1755057004)).GetData();
 
         int index = BlockCatalog.gfk(code);
         if (index == -1 || index >= flags_.Length)
@@ -162,7 +162,7 @@ static class ResourceData {
 
     public static byte[] LoadRawData() {
         using (DictionaryFile file = OpenFile(StringResolver.ResolveString(1755056962))) {
-            return file.GetLink(StringResolver.ResolveString(1755056928)).hzj();
+            return file.GetLink(StringResolver.ResolveString(1755056928)).GetData();
         }
     }
 

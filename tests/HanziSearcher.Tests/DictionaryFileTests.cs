@@ -80,7 +80,7 @@ public class DictionaryFileTests : IDisposable
             Assert.Equal(new[] { "reading", "meaning" }, info.GetGroups().Select(g => g.GetName()).ToArray());
             Assert.Equal("color:red", info.GetGroups()[0].GetStyle());
             Assert.Contains("Unified：區2", info.GetTags());
-            Assert.Equal(new byte[] { 1, 2, 3 }, file.GetLink("Data/a.bin").hzj());
+            Assert.Equal(new byte[] { 1, 2, 3 }, file.GetLink("Data/a.bin").GetData());
             Assert.Null(file.GetLink("Data/b.bin"));
             Assert.True(file.HasSection(ItemFlag.StringTable));
             Assert.Equal(1, file.GetTypedBlockCount());

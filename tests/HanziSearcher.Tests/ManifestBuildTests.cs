@@ -78,7 +78,7 @@ public class ManifestBuildTests
             Assert.Equal(new[] { "def", "note" }, new[] { header.GetGroups()[0].GetName(), header.GetGroups()[1].GetName() });
             // The rooted path leaves the package folder, so that entry is dropped.
             Assert.Equal(new[] { "page.htm" }, header.GetKeywords());
-            Assert.Equal("<p>page</p>", Encoding.UTF8.GetString(file.GetLink("page.htm").hzj()));
+            Assert.Equal("<p>page</p>", Encoding.UTF8.GetString(file.GetLink("page.htm").GetData()));
             Assert.Equal("0:character|1:note one", Cells(file, "字"));
             Assert.Equal("0:word", Cells(file, "词语"));
             Assert.Equal(2, file.GetStringIndexCount());
