@@ -36,7 +36,7 @@ public class Link
 	{
 		if (this.data == null)
 		{
-			this.stream.Seek((long)this.offset);
+			this.stream.Seek(this.offset);
 			return this.stream.ReadBytes();
 		}
 		return this.data;

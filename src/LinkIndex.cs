@@ -22,7 +22,7 @@ internal class LinkIndex : IAttributeWritable
 	{
 		this.stream = stream;
 		long position = stream.GetPosition();
-		stream.Seek((long)AttributeReader.GetRequired<int>(attributes, 1));
+		stream.Seek(AttributeReader.GetRequired<int>(attributes, 1));
 		using (BinaryStream reader = new BinaryStream(new MemoryStream(stream.ReadBytes(), false)))
 		{
 			for (int count = reader.ReadPackedInt(); count > 0; count--)
