@@ -574,7 +574,7 @@ public sealed partial class DetailsForm : Form
         DictionaryFile dictionary = GetContext().GetDictionary();
         state.Item = dictionary.GetHeader();
 
-        label7.Text = state.Item.GetName2();
+        label7.Text = state.Item.GetName();
         label7.Font = new Font(SystemFonts.CaptionFont.FontFamily, 18f);
         versionTextBox.Text = state.Item.GetLabel();
 
@@ -720,7 +720,7 @@ public sealed partial class DetailsForm : Form
 
         // SelectedIndex indexes into GetKeywords(), which relies on the combo entries being added
         // in the same order in f_loader.
-        webBrowser.Navigate(StringResolver.ResolveString(1755084301) + info.GetName2() + StringResolver.ResolveString(1755084316) + info.GetKeywords()[bushouIndexComboBox.SelectedIndex]);
+        webBrowser.Navigate(StringResolver.ResolveString(1755084301) + info.GetName() + StringResolver.ResolveString(1755084316) + info.GetKeywords()[bushouIndexComboBox.SelectedIndex]);
     }
 
     private void contextMenu_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)

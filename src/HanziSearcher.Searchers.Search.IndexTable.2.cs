@@ -370,7 +370,7 @@ internal sealed partial class PluginManifest
 		{
 			// With no meta entries, one default entry is built from the package name and a hash of
 			// it, so later code can always use entry zero.
-			packageInfo.GetEntries().Add(new MetaEntry(StringResolver.ResolveString(1755112878) + HashFunctions.Compute(packageInfo.GetName2()), packageInfo.GetName2()));
+			packageInfo.GetEntries().Add(new MetaEntry(StringResolver.ResolveString(1755112878) + HashFunctions.Compute(packageInfo.GetName()), packageInfo.GetName()));
 			return;
 		}
 		IList<MetaEntry> metaEntries = packageInfo.GetEntries();

@@ -107,9 +107,9 @@ internal static class HtmlPageBuilder
         RenderContent(document, null);
         PackageInfo info = context.GetSelection().GetPackage();
         HtmlElement l = document.Body;
-        DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName2());
+        DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633), info.GetName());
         HtmlElement l2 = DocumentHelper.AppendChild(document.Body, StringResolver.ResolveString(1755071423));
-        DocumentHelper.AppendTextChild(l2, StringResolver.ResolveString(1755084593), StringResolver.ResolveString(1755071363)).SetAttribute(StringResolver.ResolveString(1755084553), StringResolver.ResolveString(1755071415) + info.GetName2());
+        DocumentHelper.AppendTextChild(l2, StringResolver.ResolveString(1755084593), StringResolver.ResolveString(1755071363)).SetAttribute(StringResolver.ResolveString(1755084553), StringResolver.ResolveString(1755071415) + info.GetName());
         if (!string.IsNullOrEmpty(info.GetLabel()))
             DocumentHelper.AppendTextChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755077740) + info.GetLabel());
         if (!string.IsNullOrEmpty(info.GetNotes()))
@@ -134,7 +134,7 @@ internal static class HtmlPageBuilder
             foreach (string keyword in info.GetKeywords())
             {
                 HtmlElement l5 = DocumentHelper.AppendTextChild(DocumentHelper.AppendChild(l4, StringResolver.ResolveString(1755077669)), StringResolver.ResolveString(1755084593), LinkBuilder.GetTitle(keyword));
-                string[] args = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName2(), StringResolver.ResolveString(1755084316), keyword };
+                string[] args = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName(), StringResolver.ResolveString(1755084316), keyword };
                 l5.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(args));
             }
         }
@@ -155,7 +155,7 @@ internal static class HtmlPageBuilder
             foreach (EntryItem item in result.Items)
             {
                 HtmlElement itemDiv = DocumentHelper.AppendChild(headerDiv, StringResolver.ResolveString(1755077669));
-                HtmlElement c = DocumentHelper.AppendTextChild(itemDiv, StringResolver.ResolveString(1755084593), item.GetPackage().GetName2());
+                HtmlElement c = DocumentHelper.AppendTextChild(itemDiv, StringResolver.ResolveString(1755084593), item.GetPackage().GetName());
                 c.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(StringResolver.ResolveString(1755086562), ++i));
             }
         }
@@ -167,8 +167,8 @@ internal static class HtmlPageBuilder
             string keywords = result.Keyword;
             DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382)).InnerHtml = string.Concat(StringResolver.ResolveString(1755063785), ++i, StringResolver.ResolveString(1755063806));
             HtmlElement titleDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063633));
-            HtmlElement anchorNode = DocumentHelper.AppendTextChild(titleDiv, StringResolver.ResolveString(1755084593), info.GetName2());
-            anchorNode.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName2()));
+            HtmlElement anchorNode = DocumentHelper.AppendTextChild(titleDiv, StringResolver.ResolveString(1755084593), info.GetName());
+            anchorNode.SetAttribute(StringResolver.ResolveString(1755084553), string.Concat(StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), info.GetName()));
             string[] args = { info.GetLabel(), info.GetNotes() };
             DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063755), string.Join(StringResolver.ResolveString(1755084781), args).Trim());
             HtmlElement entriesDiv = DocumentHelper.AppendChild(l, StringResolver.ResolveString(1755071382), StringResolver.ResolveString(1755063768));
@@ -345,13 +345,13 @@ internal static class HtmlPageBuilder
                         {
                             // The prefix length plus one separator character is cut off, keeping
                             // only the keyword part of the link.
-                            string[] parts = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), item.GetPackage().GetName2(), StringResolver.ResolveString(1755084316), xentry.Substring(StringResolver.ResolveString(1755086040).Length + 1) };
+                            string[] parts = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), item.GetPackage().GetName(), StringResolver.ResolveString(1755084316), xentry.Substring(StringResolver.ResolveString(1755086040).Length + 1) };
                             element.SetAttribute(StringResolver.ResolveString(1755065080), string.Concat(parts));
                         }
                     }
                     else
                     {
-                        string[] parts = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), item.GetPackage().GetName2(), StringResolver.ResolveString(1755084316), xentry };
+                        string[] parts = { StringResolver.ResolveString(1755086040), StringResolver.ResolveString(1755071063), item.GetPackage().GetName(), StringResolver.ResolveString(1755084316), xentry };
                         element.SetAttribute(StringResolver.ResolveString(1755065080), string.Concat(parts));
                     }
                 }

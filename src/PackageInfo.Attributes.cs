@@ -79,7 +79,7 @@ public sealed partial class PackageInfo : IAttributeWritable {
         SetSource(source);
     }
 
-    public string GetName2() {
+    public string GetName() {
         return name_;
     }
 
@@ -197,7 +197,7 @@ public sealed partial class PackageInfo : IAttributeWritable {
     /// </summary>
     void IAttributeWritable.WriteAttributes(IList<AttributeEntry> fields) {
         var writer = new RecordWriter();
-        AttributeReader.AddValue(writer, (byte)1, GetName2());
+        AttributeReader.AddValue(writer, (byte)1, GetName());
         AttributeReader.AddValue(writer, (byte)2, GetLabel());
         AttributeReader.AddValue(writer, (byte)3, GetCategory());
         AttributeReader.AddValue(writer, (byte)4, GetSource());

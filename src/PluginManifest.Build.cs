@@ -13,7 +13,7 @@ internal sealed partial class PluginManifest
 	public string Build(string folder)
 	{
 		System.IO.Directory.CreateDirectory(folder);
-		string path = Path.Combine(folder, Info().GetName2() + Path.GetExtension(DictionaryFile.DefaultFilePath));
+		string path = Path.Combine(folder, Info().GetName() + Path.GetExtension(DictionaryFile.DefaultFilePath));
 		string[] defWords = ReadExcludedWords();
 		// Written beside the target and moved over it once complete, so a failed build leaves
 		// neither a partial file nor a lost earlier one.

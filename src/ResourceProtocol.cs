@@ -122,7 +122,7 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
             writer.WriteStartElement("group");
 
             writer.WriteStartElement("header");
-            writer.WriteElementString("name", groupSheetData.GetName2());
+            writer.WriteElementString("name", groupSheetData.GetName());
             writer.WriteEndElement();
 
             writer.WriteStartElement("body");
@@ -138,11 +138,11 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
     }
 
     private static void Write_datagroup(XmlWriter writer, PackageInfo groupSheetData) {
-        writer.WriteElementString("name", groupSheetData.GetName2());
+        writer.WriteElementString("name", groupSheetData.GetName());
         writer.WriteStartElement("string");
         {
             writer.WriteStartElement("data");
-            writer.WriteAttributeString("name", @"企业@http://" + groupSheetData.GetName2());
+            writer.WriteAttributeString("name", @"企业@http://" + groupSheetData.GetName());
             writer.WriteString("企业");
             writer.WriteEndElement();
         }
@@ -184,7 +184,7 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
                 writer.WriteStartElement("string");
                 {
                     writer.WriteStartElement("data");
-                    writer.WriteAttributeString("name", "“" + "://" + groupSheetData.GetName2() + "/" + schema);
+                    writer.WriteAttributeString("name", "“" + "://" + groupSheetData.GetName() + "/" + schema);
                     writer.WriteString(LinkBuilder.GetText(schema));
                     writer.WriteEndElement();
                 }

@@ -38,7 +38,7 @@ public class TokenResolver
 	{
 		foreach (AppContext context in this.blockSource.GetContexts())
 		{
-			if (context.GetFile().GetHeader().GetName2() == name)
+			if (context.GetFile().GetHeader().GetName() == name)
 				return context;
 		}
 		return null;

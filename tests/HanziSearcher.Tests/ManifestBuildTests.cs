@@ -72,7 +72,7 @@ public class ManifestBuildTests
             "page.htm", "<p>page</p>"))
         {
             PackageInfo header = file.GetHeader();
-            Assert.Equal("pkg", header.GetName2());
+            Assert.Equal("pkg", header.GetName());
             Assert.Equal("Label", header.GetLabel());
             Assert.Equal("S1755112878" + HashFunctions.Compute("pkg"), header.GetEntries()[0].GetEntryName());
             Assert.Equal(new[] { "def", "note" }, new[] { header.GetGroups()[0].GetName(), header.GetGroups()[1].GetName() });

@@ -47,7 +47,7 @@ public class WorkspaceTests : IDisposable
 
     static string[] Names(BlockSource source)
     {
-        return source.GetContexts().Select(c => c.GetFile().GetHeader().GetName2()).ToArray();
+        return source.GetContexts().Select(c => c.GetFile().GetHeader().GetName()).ToArray();
     }
 
     [Fact]
