@@ -9,44 +9,44 @@ internal static class NumberText
     private static readonly string[] Separators = new string[] { "," };
 
     [Export]
-    public static string ToDecimalString(int A_0)
+    public static string ToDecimalString(int value)
     {
-        return A_0.ToString(CultureInfo.InvariantCulture);
+        return value.ToString(CultureInfo.InvariantCulture);
     }
 
     [Export]
-    public static string[] SplitBySeparators(string A_0)
+    public static string[] SplitBySeparators(string text)
     {
         // The separator is matched exactly with no trimming, and empty entries are kept, so "a,,b"
         // gives three parts.
-        return A_0.Split(Separators, StringSplitOptions.None);
+        return text.Split(Separators, StringSplitOptions.None);
     }
 
     [Export]
-    public static bool ParseBool(string A_0, bool A_1)
+    public static bool ParseBool(string text, bool defaultValue)
     {
-        if (string.IsNullOrEmpty(A_0)) return A_1;
-        A_0 = A_0.Trim().ToUpperInvariant();
+        if (string.IsNullOrEmpty(text)) return defaultValue;
+        text = text.Trim().ToUpperInvariant();
         // The default decides which words are checked. With true, only FALSE, NO or 0 give false,
         // and any other text keeps the default.
-        if (A_1)
+        if (defaultValue)
         {
-            if (A_0 == "FALSE" || A_0 == "NO" || A_0 == "0") return false;
+            if (text == "FALSE" || text == "NO" || text == "0") return false;
             return true;
         }
-        if (A_0 == "TRUE" || A_0 == "YES" || A_0 == "1") return true;
+        if (text == "TRUE" || text == "YES" || text == "1") return true;
         return false;
     }
 
-    public static string ParseUnicodeEscape(string A_0)
+    public static string ParseUnicodeEscape(string text)
     {
         // take a string of the form U+9725 or U-9725 (hex) and
         // convert to a UTF-32 string
-        if (A_0 == null) return null;
-        A_0 = A_0.Trim();
-        if (A_0.Length < 3) return null;
-        char c1 = A_0[0];
-        char c2 = A_0[1];
+        if (text == null) return null;
+        text = text.Trim();
+        if (text.Length < 3) return null;
+        char c1 = text[0];
+        char c2 = text[1];
         switch (c1)
         {
             case 'u':
@@ -57,7 +57,7 @@ internal static class NumberText
                     case '-':
                         // -1 marks failure, and any negative result is treated as not parsed, as is a
                         // surrogate or a value above the Unicode range.
-                        int num = ParseHex(A_0.Substring(2), -1);
+                        int num = ParseHex(text.Substring(2), -1);
                         if (IsScalarValue(num))
                             return char.ConvertFromUtf32(num);
                         break;
@@ -67,28 +67,28 @@ internal static class NumberText
         return null;
     }
 
-    public static string DecodeNumericEntity(string A_0)
+    public static string DecodeNumericEntity(string text)
     {
         // take a string of the form &#9725; or &#x9725;
         // return a UTF-32 string if sucessfully converted
-        if (A_0 == null) return null;
-        A_0 = A_0.Trim();
-        if (A_0.Length < 4) return null;
-        if (A_0[0] != '&' || A_0[1] != '#') return null;
-        if (A_0[A_0.Length-1] != ';') return null;  // semi-colon required in HTML
+        if (text == null) return null;
+        text = text.Trim();
+        if (text.Length < 4) return null;
+        if (text[0] != '&' || text[1] != '#') return null;
+        if (text[text.Length-1] != ';') return null;  // semi-colon required in HTML
         // hex entity
-        if (A_0[2] == 'x')
+        if (text[2] == 'x')
         {
             // The substring drops the leading "&#x" and the final ';'. Only a lowercase 'x' is
             // taken as hex, so "&#X...;" goes to the decimal branch.
-            int num1 = ParseHex(A_0.Substring(3, A_0.Length - 4), -1);
+            int num1 = ParseHex(text.Substring(3, text.Length - 4), -1);
             if (IsScalarValue(num1))
                 return char.ConvertFromUtf32(num1);
         }
         else
         {
             // decimal entity
-            int num2 = ParseInt(A_0.Substring(2, A_0.Length - 3), -1);
+            int num2 = ParseInt(text.Substring(2, text.Length - 3), -1);
             if (IsScalarValue(num2))
                 return char.ConvertFromUtf32(num2);
         }
@@ -102,19 +102,19 @@ internal static class NumberText
     }
 
     [Export]
-    public static int ParseInt(string A_0, int A_1)
+    public static int ParseInt(string text, int defaultValue)
     {
         // assumed that string is an Integer number, return Int32
         // if failure return default value
 
         int num;
-        if (Int32.TryParse(A_0, System.Globalization.NumberStyles.Integer, CultureInfo.InvariantCulture, out num))
+        if (Int32.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out num))
             return num;
-        return A_1;
+        return defaultValue;
     }
 
     [Export]
-    public static int ParseHex(string A_0, int A_1)
+    public static int ParseHex(string text, int defaultValue)
     {
         // assumed that string is an Hex number, return Int32
         // if failure return default value
@@ -122,32 +122,32 @@ internal static class NumberText
         int num;
         // HexNumber takes bare hex digits with no "0x" prefix and no sign. Eight-digit values with
         // the top bit set come back negative, and the callers reject them with their -1 check.
-        if (Int32.TryParse(A_0, System.Globalization.NumberStyles.HexNumber, CultureInfo.InvariantCulture, out num))
+        if (Int32.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out num))
             return num;
-        return A_1;
+        return defaultValue;
     }
 
     [Export]
-    public static string SafeSubstring(string A_0, int A_1, int A_2)
+    public static string SafeSubstring(string text, int start, int length)
     {
         // this is equivalent of the VB .NET Mid function
         int num;
-        if (string.IsNullOrEmpty(A_0) || A_1 >= A_0.Length) return string.Empty;
+        if (string.IsNullOrEmpty(text) || start >= text.Length) return string.Empty;
         // The length is clamped to the end of the string, so ("ABCDE", 3, 5) gives "DE".
-        num = (A_1 + A_2 > A_0.Length) ? A_0.Length - A_1 : A_2;
-        return A_0.Substring(A_1, num);
+        num = (start + length > text.Length) ? text.Length - start : length;
+        return text.Substring(start, num);
     }
 
     [Export]
-    public static string RemoveControlChars(string A_0)
+    public static string RemoveControlChars(string text)
     {
         // remove garbage characters from clipboard text
-        int count = A_0.Length;
+        int count = text.Length;
         char[] chArray = new char[count];
         int num3 = -1; // result char index
         for (int i = 0; i < count; i++)
         {
-            char tempChar = A_0[i]; // current char
+            char tempChar = text[i]; // current char
             // Only characters above 0x1F are kept, so tab, CR and LF are dropped too, while
             // characters from 0x7F upward stay.
             if (tempChar > 0x1f)
@@ -157,7 +157,7 @@ internal static class NumberText
         if (++num3 != 0)
         {
             // When nothing was dropped, the same string instance is returned.
-            if (num3 == count) return A_0;
+            if (num3 == count) return text;
             return new string(chArray, 0, num3);
         }
         return string.Empty;
