@@ -184,8 +184,8 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
             char c = value[value.Length - 1];
             // Digits '1' to '5' give head indices 0 to 4, and the digit is cut off the tail.
             // Example: a value ending in '3' gets head 2.
-            byte bisl = (byte)(c - '1');
-            if (bisl < 0 || bisl > 4) {
+            byte tone = (byte)(c - '1');
+            if (tone < 0 || tone > 4) {
                 // A trailing combining grave or macron also sets the tone, and the mark is cut off
                 // the tail.
                 if (c == '\u0300') {
@@ -201,7 +201,7 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
                     syllable.SetTail(value.Substring(seek));
                 }
             } else {
-                syllable.SetHeadIndex(bisl);
+                syllable.SetHeadIndex(tone);
                 syllable.SetTail(value.Substring(seek, value.Length - seek - 1));
             }
         }
@@ -223,29 +223,29 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
     }
 
     public string Normalize() {
-        string bisl = GetBody() != StringResolver.ResolveString(1755086401) ? GetBody().ToLowerInvariant() : string.Empty;
-        string ying = GetTail() != StringResolver.ResolveString(1755086401) ? GetTail() : string.Empty;
+        string body = GetBody() != StringResolver.ResolveString(1755086401) ? GetBody().ToLowerInvariant() : string.Empty;
+        string tail = GetTail() != StringResolver.ResolveString(1755086401) ? GetTail() : string.Empty;
         // Head 4 is the toneless form, so the text is left unmarked apart from lowercasing.
         if (GetHeadIndex() != 4) {
-            if (ying.IndexOf('A') != -1)
-                ying = GetTail().Replace('A', markedVowels[GetHeadIndex() * 6]);
-            else if (ying.IndexOf('E') != -1)
-                ying = GetTail().Replace('E', markedVowels[GetHeadIndex() * 6 + 1]);
-            else if (ying.IndexOf('I') != -1 && ying != StringResolver.ResolveString(1755057106))
-                ying = GetTail().Replace('I', markedVowels[GetHeadIndex() * 6 + 2]);
-            else if (ying.IndexOf('O') != -1)
-                ying = GetTail().Replace('O', markedVowels[GetHeadIndex() * 6 + 3]);
-            else if (ying.IndexOf('U') != -1)
-                ying = GetTail().Replace('U', markedVowels[GetHeadIndex() * 6 + 4]);
-            else if (ying.IndexOf('V') != -1)
-                ying = GetTail().Replace('V', markedVowels[GetHeadIndex() * 6 + 5]);
-            else if (ying.Length == 0 && GetBody() == StringResolver.ResolveString(1755057067))
-                bisl = GetBody().Replace('N', markedNasals[GetHeadIndex() - 1]).ToLowerInvariant();
-            else if (ying == StringResolver.ResolveString(1755057059))
-                ying = GetTail().Replace('N', markedNasals[GetHeadIndex() - 1]).ToLowerInvariant();
+            if (tail.IndexOf('A') != -1)
+                tail = GetTail().Replace('A', markedVowels[GetHeadIndex() * 6]);
+            else if (tail.IndexOf('E') != -1)
+                tail = GetTail().Replace('E', markedVowels[GetHeadIndex() * 6 + 1]);
+            else if (tail.IndexOf('I') != -1 && tail != StringResolver.ResolveString(1755057106))
+                tail = GetTail().Replace('I', markedVowels[GetHeadIndex() * 6 + 2]);
+            else if (tail.IndexOf('O') != -1)
+                tail = GetTail().Replace('O', markedVowels[GetHeadIndex() * 6 + 3]);
+            else if (tail.IndexOf('U') != -1)
+                tail = GetTail().Replace('U', markedVowels[GetHeadIndex() * 6 + 4]);
+            else if (tail.IndexOf('V') != -1)
+                tail = GetTail().Replace('V', markedVowels[GetHeadIndex() * 6 + 5]);
+            else if (tail.Length == 0 && GetBody() == StringResolver.ResolveString(1755057067))
+                body = GetBody().Replace('N', markedNasals[GetHeadIndex() - 1]).ToLowerInvariant();
+            else if (tail == StringResolver.ResolveString(1755057059))
+                tail = GetTail().Replace('N', markedNasals[GetHeadIndex() - 1]).ToLowerInvariant();
         }
-        ying = ying.ToLowerInvariant();
-        return bisl + ying;
+        tail = tail.ToLowerInvariant();
+        return body + tail;
     }
 
     /// <summary>
