@@ -35,17 +35,17 @@ public sealed partial class PackageInfo : IAttributeWritable {
     /// them.
     /// </summary>
     internal PackageInfo(IList<AttributeEntry> fields) {
-        SetName(AttributeReader.GetValue<string>(fields, (byte)1));
-        SetLabel(AttributeReader.GetValue<string>(fields, (byte)2));
-        SetCategory(AttributeReader.GetValue<string>(fields, (byte)3));
-        SetSource(AttributeReader.GetValue<string>(fields, (byte)4));
-        SetNotes(AttributeReader.GetValue<string>(fields, (byte)5));
-        SetSignature(AttributeReader.GetValue<string>(fields, (byte)16));
-        SetCreated(AttributeReader.GetValue<string>(fields, (byte)17));
+        SetName(AttributeReader.GetValue<string>(fields, 1));
+        SetLabel(AttributeReader.GetValue<string>(fields, 2));
+        SetCategory(AttributeReader.GetValue<string>(fields, 3));
+        SetSource(AttributeReader.GetValue<string>(fields, 4));
+        SetNotes(AttributeReader.GetValue<string>(fields, 5));
+        SetSignature(AttributeReader.GetValue<string>(fields, 16));
+        SetCreated(AttributeReader.GetValue<string>(fields, 17));
         // Keywords and tags are stored as one repeated field per item, so here they are read back
         // as lists.
         SetKeywords(AttributeReader.ChainValues<string>(fields, 18));
-        SetPayload(AttributeReader.GetValue<byte[]>(fields, (byte)33));
+        SetPayload(AttributeReader.GetValue<byte[]>(fields, 33));
         // The fallback passed here is build_, which has not been set yet at this point.
         SetBuild(AttributeReader.GetValueOrDefault<string>(fields, 48, GetBuild()));
 
@@ -197,26 +197,26 @@ public sealed partial class PackageInfo : IAttributeWritable {
     /// </summary>
     void IAttributeWritable.WriteAttributes(IList<AttributeEntry> fields) {
         var writer = new RecordWriter();
-        AttributeReader.AddValue(writer, (byte)1, GetName());
-        AttributeReader.AddValue(writer, (byte)2, GetLabel());
-        AttributeReader.AddValue(writer, (byte)3, GetCategory());
-        AttributeReader.AddValue(writer, (byte)4, GetSource());
-        AttributeReader.AddValue(writer, (byte)5, GetNotes());
-        AttributeReader.AddValue(writer, (byte)16, GetSignature());
-        AttributeReader.AddValue(writer, (byte)17, GetCreated());
-        AttributeReader.AddValue(writer, (byte)48, GetBuild());
+        AttributeReader.AddValue(writer, 1, GetName());
+        AttributeReader.AddValue(writer, 2, GetLabel());
+        AttributeReader.AddValue(writer, 3, GetCategory());
+        AttributeReader.AddValue(writer, 4, GetSource());
+        AttributeReader.AddValue(writer, 5, GetNotes());
+        AttributeReader.AddValue(writer, 16, GetSignature());
+        AttributeReader.AddValue(writer, 17, GetCreated());
+        AttributeReader.AddValue(writer, 48, GetBuild());
 
         // Each keyword is written as its own field 18 entry; an empty or null list writes nothing.
         if (CollectionHelper.HasItems<string>(GetKeywords())) {
             foreach (var text in GetKeywords())
-                AttributeReader.AddValue((ICollection<AttributeEntry>)writer, (byte)18, text);
+                AttributeReader.AddValue(writer, 18, text);
         }
 
-        AttributeReader.AddValue(writer, (byte)33, GetPayload());
+        AttributeReader.AddValue(writer, 33, GetPayload());
 
         if (CollectionHelper.HasItems<string>(tags_)) {
             foreach (var text in tags_)
-                AttributeReader.AddValue((ICollection<AttributeEntry>)writer, (byte)32, text);
+                AttributeReader.AddValue(writer, 32, text);
         }
 
         AttributeReader.bmy<MetaEntry>(writer, 64, entries_);
