@@ -27,7 +27,7 @@ public class Link
 
 	public string GetName() { return this.name; }
 
-	public Stream GetAppendix()
+	public Stream OpenRead()
 	{
 		return new MemoryStream(GetData(), false);
 	}

@@ -78,7 +78,7 @@ static class ResourceData {
     /// </summary>
     public static BlockTable[] LoadRules() {
         DictionaryFile file = GetFile();
-        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755057022)).GetAppendix()) {
+        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755057022)).OpenRead()) {
             using (var reader = new BinaryStream(stream)) {
                 BlockTable[] tables = new BlockTable[CharacterInfo.ito()];
                 for (int t = 0; t < tables.Length; t++) {
@@ -100,7 +100,7 @@ static class ResourceData {
     /// </summary>
     public static Dictionary<int, int[]> LoadSortedGroups(string name) {
         DictionaryFile file = GetFile();
-        using (Stream stream = file.GetLink(name).GetAppendix()) {
+        using (Stream stream = file.GetLink(name).OpenRead()) {
             using (var reader = new BinaryStream(stream)) {
                 int count = reader.ReadInt(2);
                 var groups = new Dictionary<int, int[]>();
@@ -126,7 +126,7 @@ static class ResourceData {
     /// </summary>
     public static Dictionary<int, int[]> LoadGroupMap(string name) {
         using (DictionaryFile file = OpenFile(StringResolver.ResolveString(1755056962))) {
-            using (Stream stream = file.GetLink(name).GetAppendix()) {
+            using (Stream stream = file.GetLink(name).OpenRead()) {
                 using (var reader = new BinaryStream(stream)) {
                     var map = new Dictionary<int, int[]>();
                     for (int count = reader.ReadInt(2), i = 0; i < count; i++) {
@@ -148,7 +148,7 @@ static class ResourceData {
     /// </summary>
     public static KeyValuePair<int, int>[] LoadPairs() {
         using (DictionaryFile file = OpenFile(StringResolver.ResolveString(1755056962))) {
-            using (Stream stream = file.GetLink(StringResolver.ResolveString(1755056977)).GetAppendix()) {
+            using (Stream stream = file.GetLink(StringResolver.ResolveString(1755056977)).OpenRead()) {
                 using (var reader = new BinaryStream(stream)) {
                     int count = reader.ReadPackedInt();
                     var pairs = new KeyValuePair<int, int>[count];
@@ -167,7 +167,7 @@ static class ResourceData {
     }
 
     private static void LoadMetrics(DictionaryFile file) {
-        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755074176)).GetAppendix()) {
+        using (Stream stream = file.GetLink(StringResolver.ResolveString(1755074176)).OpenRead()) {
             using (var reader = new BinaryStream(stream)) {
                 metrics_.bpb(reader);
             }

@@ -107,7 +107,7 @@ internal sealed partial class ResourceProtocol : ProtocolHandler {
                 break;
         }
 
-        return hanziList.GetAppendix();
+        return hanziList.OpenRead();
     }
 
     private static Stream GetStream(AppContext hanziGroup) {
