@@ -1,5 +1,5 @@
 public sealed class MatchResult : ResultBase {
-    private ListColumn node_;
+    private ListColumn column_;
     private Payload payload_;
     /// <summary>
     /// -1 means no index has been assigned.
@@ -16,12 +16,12 @@ public sealed class MatchResult : ResultBase {
         index_ = value;
     }
 
-    public ListColumn GetNode() {
-        return node_;
+    public ListColumn GetColumn() {
+        return column_;
     }
 
-    internal void SetNode(ListColumn value) {
-        node_ = value;
+    internal void SetColumn(ListColumn value) {
+        column_ = value;
     }
 
     public Payload GetPayload() {

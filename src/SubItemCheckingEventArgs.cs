@@ -3,22 +3,22 @@ using System.Windows.Forms;
 /// <summary>
 /// originalState stays fixed, while state can be changed by handlers through SetState.
 /// </summary>
-public sealed class CheckListItem : ValidationEventArgs {
-    private ListColumn node_;
+public sealed class SubItemCheckingEventArgs : ValidationEventArgs {
+    private ListColumn column_;
     private ListItem entry_;
     private CheckState originalState_, state_;
     private int index_;
 
-    public CheckListItem(ListColumn node, ListItem entry, int index, CheckState originalState, CheckState state) {
-        node_ = node;
+    public SubItemCheckingEventArgs(ListColumn column, ListItem entry, int index, CheckState originalState, CheckState state) {
+        column_ = column;
         entry_ = entry;
         index_ = index;
         originalState_ = originalState;
         state_ = state;
     }
 
-    public ListColumn GetNode() {
-        return node_;
+    public ListColumn GetColumn() {
+        return column_;
     }
 
     public object GetEntryValue() {
