@@ -54,7 +54,7 @@ internal sealed class BinaryRecordStore : IAttributeWritable
                 record.Variants[i] = GlyphCode.FromValue(stream.ReadInt(2));
             }
         }
-        record.Readings = ReadSyllables<SyllableParser>();
+        record.Readings = ReadSyllables<PinyinSyllable>();
         record.AltReadings = ReadSyllables<SymbolCatalog>();
         return record;
     }

@@ -19,17 +19,17 @@ public sealed class GlyphSetOne : CharacterSource
 
     public override string[] GetBodies()
     {
-        return SyllableParser.bodies;
+        return PinyinSyllable.bodies;
     }
 
     public override string[] GetTails()
     {
-        return SyllableParser.tails;
+        return PinyinSyllable.tails;
     }
 
     public override string[] GetTones()
     {
-        return SyllableParser.heads;
+        return PinyinSyllable.heads;
     }
 
     /// <summary>
@@ -42,12 +42,12 @@ public sealed class GlyphSetOne : CharacterSource
 
     public override SyllableBase ParseSyllable(string name)
     {
-        return SyllableParser.Parse(name);
+        return PinyinSyllable.Parse(name);
     }
 
     public override SyllableBase GetSyllable(int id)
     {
-        return SyllableBase.CreateFromValue<SyllableParser>(id);
+        return SyllableBase.CreateFromValue<PinyinSyllable>(id);
     }
 
     /// <summary>

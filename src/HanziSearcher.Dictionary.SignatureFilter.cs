@@ -90,7 +90,7 @@ internal sealed class SignatureFilter : DictionarySearchLocationFilter
 		int index = idsNode.IndexOf('(');
 		// Anything from the first parenthesis on is cut off before parsing, so "AB(x)" is parsed
 		// as "AB".
-		SyllableParser chr = SyllableParser.Parse(index == -1
+		PinyinSyllable chr = PinyinSyllable.Parse(index == -1
 			? idsNode : idsNode.Substring(0, index));
 		return chr.ToString();
 	}

@@ -470,7 +470,7 @@ internal static class HtmlPageBuilder
 
     private static string ConvertToString(SyllableBase value)
     {
-        string[] parts = { StringResolver.ResolveString(1755064185), value.ToString(), StringResolver.ResolveString(1755064128), ((SyllableParser)value).Normalize(), StringResolver.ResolveString(1755064153) };
+        string[] parts = { StringResolver.ResolveString(1755064185), value.ToString(), StringResolver.ResolveString(1755064128), ((PinyinSyllable)value).Normalize(), StringResolver.ResolveString(1755064153) };
         return string.Concat(parts);
     }
 

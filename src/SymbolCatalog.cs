@@ -1,10 +1,10 @@
 using System;
 
 /// <summary>
-/// A syllable of the six-tone system (GlyphSetTwo), the sibling of SyllableParser: 19 initials,
+/// A syllable of the six-tone system (GlyphSetTwo), the sibling of PinyinSyllable: 19 initials,
 /// 56 finals (the last two are the syllabic initials m and ng) and six tones; finals that end in
 /// one of the endings take their tone names from altHeads. The keys of its hidden strings are not
-/// in the first commit; they are taken from the unused range after SyllableParser's.
+/// in the first commit; they are taken from the unused range after PinyinSyllable's.
 /// </summary>
 public sealed class SymbolCatalog : SyllableBase
 {

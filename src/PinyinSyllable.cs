@@ -1,8 +1,8 @@
 using System;
 
-sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
+sealed class PinyinSyllable : SyllableBase, System.IEquatable<PinyinSyllable> {
 
-    public SyllableParser() {}
+    public PinyinSyllable() {}
 
     public static string[] heads = {
         StringResolver.ResolveString(1755057080),
@@ -107,8 +107,8 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
     /// Reads a syllable given either with tone marks or with a trailing tone digit. Marked letters
     /// are folded to plain uppercase letters while the tone slot is saved in pos.
     /// </summary>
-    public static SyllableParser Parse(string value) {
-        var syllable = new SyllableParser();
+    public static PinyinSyllable Parse(string value) {
+        var syllable = new PinyinSyllable();
         var temp = value.ToUpperInvariant().ToCharArray();
         int index = -1, pos = -1;
         for (int i = 0; i < temp.Length; i++) {
@@ -126,7 +126,7 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
                 // syllable made from -1.
                 if (pos != -1) {
                     Console.WriteLine(StringResolver.ResolveString(1755057137) + value);
-                    return CreateFromValue<SyllableParser>(-1);
+                    return CreateFromValue<PinyinSyllable>(-1);
                 } else
                     pos = index / 6;
             } else if (c == 258) {
@@ -209,7 +209,7 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
     }
 
     public override SyllableBase CreateSyllable(int value) {
-        return CreateFromValue<SyllableParser>(value);
+        return CreateFromValue<PinyinSyllable>(value);
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ sealed class SyllableParser : SyllableBase, System.IEquatable<SyllableParser> {
     /// Compares the three indices one by one, which gives the same result as comparing the packed
     /// value.
     /// </summary>
-    public bool Equals(SyllableParser other) {
+    public bool Equals(PinyinSyllable other) {
         return GetBodyIndex() == other.GetBodyIndex() && GetTailIndex() == other.GetTailIndex() && GetHeadIndex() == other.GetHeadIndex();
     }
 }
