@@ -5,7 +5,6 @@ using System.Text;
 [Export]
 internal static class NumberText
 {
-    // Fields
     private static readonly string[] Separators = new string[] { "," };
 
     [Export]
@@ -202,8 +201,8 @@ internal static class NumberText
             {
                 // Each decimal digit maps to its numeral by subtracting '0', so 2024 gives 二零二四,
                 // always using 零 from num_chars and never zero_show.
-                sb.Append(num_chars[((int)char_int) - '0']);
-            };
+                sb.Append(num_chars[char_int - '0']);
+            }
 
             return sb.ToString();
         }
