@@ -178,10 +178,10 @@ public sealed partial class PackageInfo : IAttributeWritable {
     /// <summary>
     /// Adds to the existing tags instead of replacing them.
     /// </summary>
-    public void AddTags(string[] files) {
+    public void AddTags(string[] tags) {
         if (tags_ == null)
-            tags_ = new List<string>(files.Length);
-        CollectionHelper.AddRange<string>(tags_, files);
+            tags_ = new List<string>(tags.Length);
+        CollectionHelper.AddRange<string>(tags_, tags);
     }
 
     /// <summary>
