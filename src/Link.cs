@@ -27,16 +27,16 @@ public class Link
 
 	public string GetName() { return this.name; }
 
-	public Stream GetAppendix()
+	public Stream OpenRead()
 	{
-		return new MemoryStream(hzj(), false);
+		return new MemoryStream(GetData(), false);
 	}
 
-	public byte[] hzj()
+	public byte[] GetData()
 	{
 		if (this.data == null)
 		{
-			this.stream.Seek((long)this.offset);
+			this.stream.Seek(this.offset);
 			return this.stream.ReadBytes();
 		}
 		return this.data;
