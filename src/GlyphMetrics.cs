@@ -36,7 +36,7 @@ public class GlyphMetrics
 	/// <summary>
 	/// The variants of every kind in v, each once; null when there are none.
 	/// </summary>
-	public ICollection<int> hrq(int code, CharacterVariant v)
+	public ICollection<int> GetVariants(int code, CharacterVariant v)
 	{
 		List<int> candidates = null;
 		for (int k = 0; k < kinds.Length; k++)
@@ -55,9 +55,9 @@ public class GlyphMetrics
 		return candidates;
 	}
 
-	public bool bpb(int a, int b)
+	public bool IsVariant(int a, int b)
 	{
-		ICollection<int> candidates = hrq(a, CharacterVariant.All);
+		ICollection<int> candidates = GetVariants(a, CharacterVariant.All);
 		return candidates != null && candidates.Contains(b);
 	}
 
@@ -65,7 +65,7 @@ public class GlyphMetrics
 	/// Layout, for each kind in order: a character count, then for each character its code, a
 	/// variant count and the variants' codes.
 	/// </summary>
-	public void bpb(BinaryStream reader)
+	public void Read(BinaryStream reader)
 	{
 		for (int k = 0; k < kinds.Length; k++)
 		{

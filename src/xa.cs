@@ -797,11 +797,11 @@ static class ResourceData {
     }
 
     public static ICollection<int> GetCandidates(int code, CharacterVariant variant) {
-        return GetLookup().hrq(code, variant);
+        return GetLookup().GetVariants(code, variant);
     }
 
     public static bool AreEquivalent(int first, int second) {
-        return first == second || GetLookup().bpb(first, second);
+        return first == second || GetLookup().IsVariant(first, second);
     }
 
     /// <summary>
@@ -926,7 +926,7 @@ static class ResourceData {
     private static void LoadMetrics(DictionaryFile file) {
         using (Stream stream = file.GetLink(StringResolver.ResolveString(1755074176)).GetAppendix()) {
             using (var reader = new BinaryStream(stream)) {
-                metrics_.bpb(reader);
+                metrics_.Read(reader);
             }
         }
     }
