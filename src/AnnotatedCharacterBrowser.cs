@@ -702,7 +702,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		// 
 		// highlightedUnihanCharacter
 		// 
-		this.highlightedUnihanCharacter.SetRenderMode(0);
+		this.highlightedUnihanCharacter.SetCodePoint(0);
 		this.highlightedUnihanCharacter.Location = new Point(12, 12);
 		this.highlightedUnihanCharacter.Name = StringResolver.ResolveString(1755074885);
 		this.highlightedUnihanCharacter.SetSource(null);
@@ -906,7 +906,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		CharacterInfo h = searchbox.GetItem(searchbox.FocusedItem.Index) as CharacterInfo;
 		// The focused entry's number is used as an index into the block tables in Search.
 		selectedSetIndex = h.GetNumber();
-		highlightedUnihanCharacter.SetRenderMode(char.ConvertToUtf32(h.GetCharacters(), 0));
+		highlightedUnihanCharacter.SetCodePoint(char.ConvertToUtf32(h.GetCharacters(), 0));
 		this.highlightedUnihanCharacter.Invalidate();
 	}
 

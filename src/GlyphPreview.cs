@@ -12,7 +12,7 @@ public sealed class GlyphPreview : System.Windows.Forms.UserControl
 
 	private System.ComponentModel.IContainer components;
 
-	int glyphIndex;
+	int codePoint;
 
 	public GlyphPreview()
 	{
@@ -21,17 +21,17 @@ public sealed class GlyphPreview : System.Windows.Forms.UserControl
 		components.Add( renderer );
 	}
 
-	public int GetRenderMode()
+	public int GetCodePoint()
 	{
-		return glyphIndex;
+		return codePoint;
 	}
 
 	/// <summary>
-	/// The stored value is read as the glyph index at the next paint. Setting it does not repaint.
+	/// The code point is drawn at the next paint. Setting it does not repaint.
 	/// </summary>
-	public void SetRenderMode( int value )
+	public void SetCodePoint( int value )
 	{
-		glyphIndex = value;
+		codePoint = value;
 	}
 
 	public GlyphSource GetSource()
@@ -72,7 +72,7 @@ public sealed class GlyphPreview : System.Windows.Forms.UserControl
 		}
 		else if( GetSource() != null )
 		{
-			renderer.Render( e.Graphics, ClientRectangle, GetRenderMode() );
+			renderer.Render( e.Graphics, ClientRectangle, GetCodePoint() );
 		}
 
 		base.OnPaint (e);

@@ -111,7 +111,7 @@ public class CharacterListViewTests
         using (Graphics g = Graphics.FromImage(bitmap))
         {
             preview.SetSource(settings);
-            preview.SetRenderMode(0x6C38);
+            preview.SetCodePoint(0x6C38);
             g.Clear(Color.White);
             typeof(GlyphPreview).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(preview, new object[] { new PaintEventArgs(g, preview.ClientRectangle) });
