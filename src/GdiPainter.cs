@@ -1,57 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
 using HanziSearcher.GdiSharp;
-
-[DesignTimeVisible(false)]
-internal partial class GraphicsResources : ComponentBase
-{
-    /// <summary>
-    /// Shared static drawing objects live for the whole process and must never be disposed by any
-    /// user.
-    /// </summary>
-    internal static readonly Pen darkBluePen = new Pen(Brushes.DarkBlue, 1.5f);
-    internal static readonly Pen cornflowerPen = new Pen(Brushes.CornflowerBlue, 3);
-    internal static readonly Pen hotPinkPen = new Pen(Brushes.HotPink, 3);
-    internal static readonly SolidBrush slateBrush = new SolidBrush(Color.DarkSlateBlue);
-    internal static readonly SolidBrush lemonBrush = new SolidBrush(Color.LemonChiffon);
-    internal static readonly SolidBrush mintBrush = new SolidBrush(Color.MintCream);
-    internal static readonly SolidBrush lavenderBrush = new SolidBrush(Color.LavenderBlush);
-    /// <summary>
-    /// Centred both ways with no wrapping or clipping, so a glyph larger than its cell still draws
-    /// whole.
-    /// </summary>
-    internal static readonly StringFormat centeredFormat =
-        new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center,
-            FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip };
-
-    Bitmap hanziPicture, hanziPictureNorm, hanziPictureInv;
-    Font hanziFont;
-    int currentZoom;
-    List<FilterOption<bool>> zoomMask;
-    GlyphSource host;
-
-    public GraphicsResources(GlyphSource h)
-    {
-        host = h;
-    }
-
-    /// <summary>
-    /// The bitmaps and font are released regardless of the disposing flag; shared static pens and
-    /// brushes are left alone.
-    /// </summary>
-    protected override void Dispose(bool disposing)
-    {
-        if (hanziPicture != null)  hanziPicture.Dispose();
-        if (hanziPictureNorm != null) hanziPictureNorm.Dispose();
-        if (hanziPictureInv != null) hanziPictureInv.Dispose();
-        if (hanziFont != null) hanziFont.Dispose();
-        base.Dispose(disposing);
-    }
-}
 
 [Export]
 internal static class GdiPainter
