@@ -28,12 +28,12 @@ internal class GraphicsResources : ComponentBase
 	Bitmap hanziPicture, hanziPictureNorm, hanziPictureInv;
 	Font hanziFont;
 	int currentZoom;
-	List<FilterOption<bool>> zoomMask;
-	GlyphSource host;
+	List<FilterOption<bool>> activeFilters;
+	GlyphSource settings;
 
-	public GraphicsResources(GlyphSource h)
+	public GraphicsResources(GlyphSource settings)
 	{
-		host = h;
+		this.settings = settings;
 	}
 
 	/// <summary>
@@ -54,9 +54,9 @@ internal class GraphicsResources : ComponentBase
 	/// </summary>
 	public List<FilterOption<bool>> GetActiveFilters()
 	{
-		if (zoomMask == null)
-			zoomMask = new List<FilterOption<bool>>();
-		return zoomMask;
+		if (activeFilters == null)
+			activeFilters = new List<FilterOption<bool>>();
+		return activeFilters;
 	}
 
 	/// <summary>
@@ -81,8 +81,8 @@ internal class GraphicsResources : ComponentBase
 		{
 			if (hanziFont != null)
 				hanziFont.Dispose();
-			float size = zoom * 0.75f * host.GetFontSize() / 100;
-			hanziFont = new Font(host.GetFontName() ?? FontFamily.GenericSansSerif.Name, size, GraphicsUnit.Pixel);
+			float size = zoom * 0.75f * settings.GetFontSize() / 100;
+			hanziFont = new Font(settings.GetFontName() ?? FontFamily.GenericSansSerif.Name, size, GraphicsUnit.Pixel);
 			currentZoom = zoom;
 		}
 		gr.DrawString(char.ConvertFromUtf32(codePoint), hanziFont, slateBrush, bounds, centeredFormat);
