@@ -27,13 +27,13 @@ internal static class NativeGdi
     private static extern bool GetTextExtentPoint(IntPtr hdc, string text, int length, ref Size size);
 
     [DllImport("gdi32.dll", EntryPoint = "CreateFontIndirect")]
-    internal static extern IntPtr CreateFontIndirect(HanziSearcher.GdiSharp.LogFont logFont);
+    internal static extern IntPtr CreateFontIndirect(LogFont logFont);
 
     [DllImport("msimg32.dll", EntryPoint = "TransparentBlt")]
     private static extern bool TransparentBlt(IntPtr destHdc, int destX, int destY, int destWidth, int destHeight, IntPtr sourceHdc, int sourceX, int sourceY, int sourceWidth, int sourceHeight, uint transparentColor);
 
     [DllImport("gdi32.dll", EntryPoint = "EnumFontFamiliesEx")]
-    private static extern int EnumFontFamiliesEx(HandleRef hdc, HanziSearcher.GdiSharp.LogFont logFont, EnumFontProc callback, IntPtr param, int flags);
+    private static extern int EnumFontFamiliesEx(HandleRef hdc, LogFont logFont, EnumFontProc callback, IntPtr param, int flags);
 
     [DllImport("gdi32.dll", EntryPoint = "SetTextColor")]
     internal static extern uint SetTextColor(HandleRef hdc, uint color);
@@ -107,7 +107,7 @@ internal static class NativeGdi
     {
         GCHandle handle = (GCHandle)param;
         List<FontFamilyInfo> families = handle.Target as List<FontFamilyInfo>;
-        HanziSearcher.GdiSharp.LogFont logFont = (HanziSearcher.GdiSharp.LogFont)System.Runtime.InteropServices.Marshal.PtrToStructure(logFontPtr, typeof(HanziSearcher.GdiSharp.LogFont));
+        LogFont logFont = (LogFont)Marshal.PtrToStructure(logFontPtr, typeof(LogFont));
         // A face already seen only gains another charset, so each face name appears once in the
         // result.
         foreach (FontFamilyInfo family in families)
