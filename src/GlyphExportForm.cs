@@ -29,12 +29,12 @@ public sealed class GlyphExportForm : HideOnCloseForm
     NumericUpDown nuHeight;
     GroupBox grpCodePoints;
     TextBox txtCodePoints;
-    RadioButton rdbAllCodePoints;
+    RadioButton rdbCodePointRange;
     CheckBox chkHex;
     Label lblCodePointEnd;
     NumericUpDown nuCodePointEnd;
     NumericUpDown nuCodePointStart;
-    RadioButton rdbCodePointRange;
+    RadioButton rdbCodePointList;
     Button btnAction;
     GroupBox grpPreview;
     Label lblPreviewCodePointIndex;
@@ -95,12 +95,12 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuHeight = new NumericUpDown();
         grpCodePoints = new GroupBox();
         txtCodePoints = new TextBox();
-        rdbAllCodePoints = new RadioButton();
+        rdbCodePointRange = new RadioButton();
         chkHex = new CheckBox();
         lblCodePointEnd = new Label();
         nuCodePointEnd = new NumericUpDown();
         nuCodePointStart = new NumericUpDown();
-        rdbCodePointRange = new RadioButton();
+        rdbCodePointList = new RadioButton();
         btnAction = new Button();
         grpPreview = new GroupBox();
         picSimulation = new PictureBox();
@@ -269,12 +269,12 @@ public sealed class GlyphExportForm : HideOnCloseForm
         // grpCodePoints
         //
         grpCodePoints.Controls.Add(txtCodePoints);
-        grpCodePoints.Controls.Add(rdbAllCodePoints);
+        grpCodePoints.Controls.Add(rdbCodePointRange);
         grpCodePoints.Controls.Add(chkHex);
         grpCodePoints.Controls.Add(lblCodePointEnd);
         grpCodePoints.Controls.Add(nuCodePointEnd);
         grpCodePoints.Controls.Add(nuCodePointStart);
-        grpCodePoints.Controls.Add(rdbCodePointRange);
+        grpCodePoints.Controls.Add(rdbCodePointList);
         grpCodePoints.Location = new Point(14, 7);
         grpCodePoints.Name = "grpCodePoints";
         grpCodePoints.Size = new Size(294, 163);
@@ -292,16 +292,16 @@ public sealed class GlyphExportForm : HideOnCloseForm
         txtCodePoints.Size = new Size(260, 71);
         txtCodePoints.TabIndex = 1;
         //
-        // rdbAllCodePoints
+        // rdbCodePointRange
         //
-        rdbAllCodePoints.AutoSize = true;
-        rdbAllCodePoints.Location = new Point(6, 119);
-        rdbAllCodePoints.Name = "rdbAllCodePoints";
-        rdbAllCodePoints.Size = new Size(131, 16);
-        rdbAllCodePoints.TabIndex = 2;
-        rdbAllCodePoints.TabStop = true;
-        rdbAllCodePoints.Text = "码点列表（多于3个则采纳）：";
-        rdbAllCodePoints.UseVisualStyleBackColor = true;
+        rdbCodePointRange.AutoSize = true;
+        rdbCodePointRange.Location = new Point(6, 119);
+        rdbCodePointRange.Name = "rdbCodePointRange";
+        rdbCodePointRange.Size = new Size(131, 16);
+        rdbCodePointRange.TabIndex = 2;
+        rdbCodePointRange.TabStop = true;
+        rdbCodePointRange.Text = "码点列表（多于3个则采纳）：";
+        rdbCodePointRange.UseVisualStyleBackColor = true;
         //
         // chkHex
         //
@@ -336,16 +336,16 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuCodePointStart.Size = new Size(56, 21);
         nuCodePointStart.TabIndex = 3;
         //
-        // rdbCodePointRange
+        // rdbCodePointList
         //
-        rdbCodePointRange.AutoSize = true;
-        rdbCodePointRange.Location = new Point(6, 20);
-        rdbCodePointRange.Name = "rdbCodePointRange";
-        rdbCodePointRange.Size = new Size(83, 16);
-        rdbCodePointRange.TabIndex = 0;
-        rdbCodePointRange.TabStop = true;
-        rdbCodePointRange.Text = "码点范围：奎";
-        rdbCodePointRange.UseVisualStyleBackColor = true;
+        rdbCodePointList.AutoSize = true;
+        rdbCodePointList.Location = new Point(6, 20);
+        rdbCodePointList.Name = "rdbCodePointList";
+        rdbCodePointList.Size = new Size(83, 16);
+        rdbCodePointList.TabIndex = 0;
+        rdbCodePointList.TabStop = true;
+        rdbCodePointList.Text = "码点范围：奎";
+        rdbCodePointList.UseVisualStyleBackColor = true;
         //
         // btnAction
         //
@@ -588,8 +588,8 @@ public sealed class GlyphExportForm : HideOnCloseForm
         // The event handlers are attached only after the initial values are set, so loading the
         // defaults fires no previews or range updates.
         RenderOptions settings = GetAgentForm().GetDefaultSettings();
-        rdbCodePointRange.Checked = true;
-        rdbCodePointRange.CheckedChanged += rdbCodePointRange_CheckedChanged;
+        rdbCodePointList.Checked = true;
+        rdbCodePointList.CheckedChanged += rdbCodePointList_CheckedChanged;
         foreColorBitmap = new Bitmap(14, 14);
         ColorButtonInitialize(foreColorBitmap, settings.ForeColor);
         btnForeColor.Image = foreColorBitmap;
@@ -655,7 +655,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
 
     private void ConvertIndexRange(object sender, EventArgs e)
     {
-        if (rdbCodePointRange.Checked)
+        if (rdbCodePointList.Checked)
         {
             // In list mode the preview index is enabled only when there is text. Its maximum is
             // the number of parsed code points.
@@ -723,7 +723,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
         int count;
         IEnumerable<int> indexes;
-        if (rdbAllCodePoints.Checked)
+        if (rdbCodePointRange.Checked)
         {
             // The bounds are inclusive, as in the preview; the count also becomes the progress bar maximum.
             count = (int) (nuCodePointEnd.Value - nuCodePointStart.Value) + 1;
@@ -799,7 +799,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     private void PreviewImage()
     {
         int[] codePoints;
-        if (rdbAllCodePoints.Checked)
+        if (rdbCodePointRange.Checked)
         {
             // The preview index is 1-based, so index 1 maps to the start code point.
             codePoints = new[]
@@ -1031,9 +1031,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
     }
 
-    private void rdbCodePointRange_CheckedChanged(object sender, EventArgs e)
+    private void rdbCodePointList_CheckedChanged(object sender, EventArgs e)
     {
-        txtCodePoints.Enabled = rdbCodePointRange.Checked;
+        txtCodePoints.Enabled = rdbCodePointList.Checked;
         ConvertIndexRange(sender, e);
         PreviewForm(sender, e);
     }

@@ -78,7 +78,7 @@ public class GlyphExportTests : IDisposable
     [Fact]
     public void RangeExportWritesEveryCodePointIncludingTheLast()
     {
-        Get<RadioButton>("rdbAllCodePoints").Checked = true;
+        Get<RadioButton>("rdbCodePointRange").Checked = true;
         Get<NumericUpDown>("nuCodePointEnd").Value = 0x4E02;
         Get<NumericUpDown>("nuCodePointStart").Value = 0x4E00;
         Assert.Equal(3, Get<NumericUpDown>("nuPreviewCodePointIndex").Maximum);
@@ -99,7 +99,7 @@ public class GlyphExportTests : IDisposable
     [Fact]
     public void PreviewDuringAnExportLeavesItsSettingsAlone()
     {
-        Get<RadioButton>("rdbAllCodePoints").Checked = true;
+        Get<RadioButton>("rdbCodePointRange").Checked = true;
         Get<ComboBox>("cmbCharSet").SelectedItem = "UTF16（LE）";
         Get<NumericUpDown>("nuCodePointEnd").Value = 0x4E63;
         Get<NumericUpDown>("nuCodePointStart").Value = 0x4E00;
@@ -112,7 +112,7 @@ public class GlyphExportTests : IDisposable
     [Fact]
     public void ListExportSkipsWhitespaceAndUsesTheChosenFormat()
     {
-        Get<RadioButton>("rdbCodePointRange").Checked = true;
+        Get<RadioButton>("rdbCodePointList").Checked = true;
         Get<ComboBox>("cmbCharSet").SelectedItem = "UTF16（BE）";
         Get<TextBox>("txtCodePoints").Text = "永 𠀀";
         Assert.Equal(3, Get<NumericUpDown>("nuPreviewCodePointIndex").Maximum);
@@ -129,7 +129,7 @@ public class GlyphExportTests : IDisposable
     [Fact]
     public void EmptyListIsRefused()
     {
-        Get<RadioButton>("rdbCodePointRange").Checked = true;
+        Get<RadioButton>("rdbCodePointList").Checked = true;
         Get<TextBox>("txtCodePoints").Text = "";
         Get<Button>("btnAction").PerformClick();
         Assert.False(Get<BackgroundWorker>("codePointBackWorker").IsBusy);
