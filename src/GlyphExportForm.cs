@@ -859,7 +859,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         globalSettings.ImageOffset = new Point((int) nuOffsetX.Value, (int) nuOffsetY.Value);
     }
 
-    private void ConvertImage(RenderOptions settings, Bitmap bitmap, bool cancelable)
+    private void ConvertImage(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         Font systemFont = null;
         try
@@ -870,13 +870,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
             // any font that fails to load go to the GDI path instead.
             if (!settings.UseFontFallback && string.Compare(systemFont.Name, settings.FontFamily, StringComparison.OrdinalIgnoreCase) != 0)
             {
-                FastRenderImageForm(settings, bitmap, cancelable);
+                FastRenderImageForm(settings, bitmap, preview);
                 return;
             }
         }
         catch (Exception)
         {
-            FastRenderImageForm(settings, bitmap, cancelable);
+            FastRenderImageForm(settings, bitmap, preview);
             return;
         }
         finally
@@ -886,10 +886,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
                 systemFont.Dispose();
             }
         }
-        SmoothRenderImageForm(settings, bitmap, cancelable);
+        SmoothRenderImageForm(settings, bitmap, preview);
     }
 
-    private void FastRenderImageForm(RenderOptions settings, Bitmap bitmap, bool cancelable)
+    private void FastRenderImageForm(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         var bounds = new Rectangle(settings.ImageOffset.X, settings.ImageOffset.Y, bitmap.Width, bitmap.Height);
         // A font size below 1 means the GDI font takes the full bitmap height in pixels.
@@ -940,10 +940,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
                         headlessGraphics.Render();
                     }
                 }
-                // The preview passes cancelable = true and renders a single code point, with no
+                // The preview renders a single code point, with no
                 // saving and no progress. Only the export run reports progress, writes files and
                 // checks for cancellation.
-                if (!cancelable)
+                if (!preview)
                 {
                     codePointBackWorker.ReportProgress(1);
                     // Progress is still reported for whitespace so the bar reaches its maximum,
@@ -964,7 +964,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
     }
 
-    private void SmoothRenderImageForm(RenderOptions settings, Bitmap bitmap, bool cancelable)
+    private void SmoothRenderImageForm(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         var bounds = new Rectangle(settings.ImageOffset.X, settings.ImageOffset.Y, bitmap.Width, bitmap.Height);
         using (Graphics graphics = Graphics.FromImage(bitmap))
@@ -1012,7 +1012,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
                         throw;
                     }
                     // ReSharper restore RedundantCatchClause
-                    if (!cancelable)
+                    if (!preview)
                     {
                         codePointBackWorker.ReportProgress(1);
                         // The same rules apply as in the GDI path: progress for every code point,
