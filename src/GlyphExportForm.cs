@@ -57,7 +57,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     Bitmap foreColorBitmap;
     Bitmap backColorBitmap;
 
-    readonly StringFormat noClipBox = new StringFormat
+    readonly StringFormat noFallbackFormat = new StringFormat
     {
         Alignment = StringAlignment.Center,
         LineAlignment = StringAlignment.Center,
@@ -67,7 +67,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             | StringFormatFlags.NoClip
     };
 
-    readonly StringFormat clipToBox = new StringFormat
+    readonly StringFormat fallbackFormat = new StringFormat
     {
         Alignment = StringAlignment.Center,
         LineAlignment = StringAlignment.Center,
@@ -992,7 +992,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             // Only the fallback format leaves out NoFontFallback, so GDI+ may borrow glyphs from
             // other fonts only when fallback is on. Both formats center the glyph in the box and
             // keep it from wrapping or clipping.
-            StringFormat format = settings.UseFontFallback ? clipToBox : noClipBox;
+            StringFormat format = settings.UseFontFallback ? fallbackFormat : noFallbackFormat;
             Color color = settings.UseTransparent ? Color.Transparent : settings.BackColor;
             using (var font2 = new Font(settings.FontFamily, fontSize, GraphicsUnit.Pixel))
             {
