@@ -22,7 +22,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     Label lblOutputDir;
     TextBox txtOutputDir;
     Button btnOutputBrowse;
-    CheckBox chkCutEmpty;
+    CheckBox chkAntialias;
     Label lblWidth;
     NumericUpDown nuWidth;
     Label lblHeight;
@@ -88,7 +88,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         lblOutputDir = new Label();
         txtOutputDir = new TextBox();
         btnOutputBrowse = new Button();
-        chkCutEmpty = new CheckBox();
+        chkAntialias = new CheckBox();
         lblWidth = new Label();
         nuWidth = new NumericUpDown();
         lblHeight = new Label();
@@ -224,15 +224,15 @@ public sealed class GlyphExportForm : HideOnCloseForm
         btnOutputBrowse.Text = "浏览...";
         btnOutputBrowse.UseVisualStyleBackColor = true;
         //
-        // chkCutEmpty
+        // chkAntialias
         //
-        chkCutEmpty.AutoSize = true;
-        chkCutEmpty.Location = new Point(75, 28);
-        chkCutEmpty.Name = "chkCutEmpty";
-        chkCutEmpty.Size = new Size(72, 16);
-        chkCutEmpty.TabIndex = 3;
-        chkCutEmpty.Text = "裁剪空白";
-        chkCutEmpty.UseVisualStyleBackColor = true;
+        chkAntialias.AutoSize = true;
+        chkAntialias.Location = new Point(75, 28);
+        chkAntialias.Name = "chkAntialias";
+        chkAntialias.Size = new Size(72, 16);
+        chkAntialias.TabIndex = 3;
+        chkAntialias.Text = "裁剪空白";
+        chkAntialias.UseVisualStyleBackColor = true;
         //
         // lblWidth
         //
@@ -521,7 +521,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         pnlSettings.Controls.Add(btnBackColor);
         pnlSettings.Controls.Add(lblWidth);
         pnlSettings.Controls.Add(chkTransparent);
-        pnlSettings.Controls.Add(chkCutEmpty);
+        pnlSettings.Controls.Add(chkAntialias);
         pnlSettings.Controls.Add(lblOutputDir);
         pnlSettings.Controls.Add(btnOutputBrowse);
         pnlSettings.Controls.Add(txtOutputDir);
@@ -608,7 +608,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         chkTransparent.CheckedChanged += chkTransparent_CheckedChanged;
         btnBackColor.Click += btnBackColor_Click;
         btnForeColor.Click += btnForeColor_Click;
-        chkCutEmpty.CheckedChanged += chkCutEmpty_CheckedChanged;
+        chkAntialias.CheckedChanged += chkAntialias_CheckedChanged;
         // The string-to-index mapping here and the index-to-string mapping in StartAction must
         // stay in step. An unknown string falls back to index 0.
         cmbCharSet.SelectedIndex = settings.CharSet == "ANSI"
@@ -625,7 +625,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         UiHelper.SetValue(nuOffsetX, settings.ImageOffset.X);
         UiHelper.SetValue(nuOffsetY, settings.ImageOffset.Y);
         UiHelper.SetValue(nuSimulationSize, (int) settings.Contrast);
-        chkCutEmpty.Checked = settings.Antialias;
+        chkAntialias.Checked = settings.Antialias;
         chkTransparent.Checked = settings.UseTransparent;
         if (Directory.Exists(settings.OutputDirectory))
         {
@@ -642,7 +642,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuSimulationSize.ValueChanged += PreviewForm;
         cmbContrast.TextChanged += PreviewForm;
         nuPreviewCodePointIndex.ValueChanged += PreviewForm;
-        chkCutEmpty.CheckedChanged += PreviewForm;
+        chkAntialias.CheckedChanged += PreviewForm;
         chkTransparent.CheckedChanged += PreviewForm;
         cmbFontFamily.SelectedIndexChanged += PreviewForm;
         btnOutputBrowse.Click += Browse;
@@ -854,7 +854,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         // Entry 0 of cmbContrast stands for automatic size and maps to 0. Typed text that does not
         // parse also becomes 0.
         globalSettings.FontSize = cmbContrast.SelectedIndex == 0 ? 0 : NumberText.ParseInt(cmbContrast.Text, 0);
-        globalSettings.Antialias = chkCutEmpty.Checked;
+        globalSettings.Antialias = chkAntialias.Checked;
         globalSettings.ImageSize = new Size((int) nuWidth.Value, (int) nuHeight.Value);
         globalSettings.ImageOffset = new Point((int) nuOffsetX.Value, (int) nuOffsetY.Value);
     }
@@ -1087,9 +1087,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
     /// The contrast control is enabled only when the antialias checkbox is on, since contrast is
     /// applied only on the antialiased path.
     /// </summary>
-    private void chkCutEmpty_CheckedChanged(object sender, EventArgs e)
+    private void chkAntialias_CheckedChanged(object sender, EventArgs e)
     {
-        nuSimulationSize.Enabled = chkCutEmpty.Checked;
+        nuSimulationSize.Enabled = chkAntialias.Checked;
     }
 
     private void Browse(object sender, EventArgs e)
