@@ -46,7 +46,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     ColorDialog colorDialog;
     PictureBox picSimulation;
     Label lblSimulationSize;
-    NumericUpDown nuSimulationSize;
+    NumericUpDown nuContrast;
     Label lblOffsetX;
     NumericUpDown nuOffsetX;
     Label lblOffsetY;
@@ -112,7 +112,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         codePointBackWorker = new BackgroundWorker();
         colorDialog = new ColorDialog();
         lblSimulationSize = new Label();
-        nuSimulationSize = new NumericUpDown();
+        nuContrast = new NumericUpDown();
         lblOffsetX = new Label();
         nuOffsetX = new NumericUpDown();
         lblOffsetY = new Label();
@@ -128,7 +128,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         grpPreview.SuspendLayout();
         ((ISupportInitialize) picSimulation).BeginInit();
         ((ISupportInitialize) nuPreviewCodePointIndex).BeginInit();
-        ((ISupportInitialize) nuSimulationSize).BeginInit();
+        ((ISupportInitialize) nuContrast).BeginInit();
         ((ISupportInitialize) nuOffsetX).BeginInit();
         ((ISupportInitialize) nuOffsetY).BeginInit();
         pnlSettings.SuspendLayout();
@@ -439,14 +439,14 @@ public sealed class GlyphExportForm : HideOnCloseForm
         lblSimulationSize.TabIndex = 4;
         lblSimulationSize.Text = "字号：";
         //
-        // nuSimulationSize
+        // nuContrast
         //
-        nuSimulationSize.Enabled = false;
-        nuSimulationSize.Location = new Point(213, 27);
-        nuSimulationSize.Maximum = new decimal(new int[] { 12, 0, 0, 0 });
-        nuSimulationSize.Name = "nuSimulationSize";
-        nuSimulationSize.Size = new Size(56, 21);
-        nuSimulationSize.TabIndex = 5;
+        nuContrast.Enabled = false;
+        nuContrast.Location = new Point(213, 27);
+        nuContrast.Maximum = new decimal(new int[] { 12, 0, 0, 0 });
+        nuContrast.Name = "nuContrast";
+        nuContrast.Size = new Size(56, 21);
+        nuContrast.TabIndex = 5;
         //
         // lblOffsetX
         //
@@ -509,7 +509,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         pnlSettings.Controls.Add(nuWidth);
         pnlSettings.Controls.Add(lblOffsetX);
         pnlSettings.Controls.Add(nuOffsetX);
-        pnlSettings.Controls.Add(nuSimulationSize);
+        pnlSettings.Controls.Add(nuContrast);
         pnlSettings.Controls.Add(nuHeight);
         pnlSettings.Controls.Add(nuOffsetY);
         pnlSettings.Controls.Add(cmbFontFamily);
@@ -556,7 +556,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         grpPreview.PerformLayout();
         ((ISupportInitialize) picSimulation).EndInit();
         ((ISupportInitialize) nuPreviewCodePointIndex).EndInit();
-        ((ISupportInitialize) nuSimulationSize).EndInit();
+        ((ISupportInitialize) nuContrast).EndInit();
         ((ISupportInitialize) nuOffsetX).EndInit();
         ((ISupportInitialize) nuOffsetY).EndInit();
         pnlSettings.ResumeLayout(false);
@@ -624,7 +624,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         UiHelper.SetValue(nuHeight, settings.ImageSize.Height);
         UiHelper.SetValue(nuOffsetX, settings.ImageOffset.X);
         UiHelper.SetValue(nuOffsetY, settings.ImageOffset.Y);
-        UiHelper.SetValue(nuSimulationSize, (int) settings.Contrast);
+        UiHelper.SetValue(nuContrast, settings.Contrast);
         chkAntialias.Checked = settings.Antialias;
         chkTransparent.Checked = settings.UseTransparent;
         if (Directory.Exists(settings.OutputDirectory))
@@ -639,7 +639,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuCodePointStart.ValueChanged += PreviewForm;
         nuOffsetX.ValueChanged += PreviewForm;
         nuOffsetY.ValueChanged += PreviewForm;
-        nuSimulationSize.ValueChanged += PreviewForm;
+        nuContrast.ValueChanged += PreviewForm;
         cmbContrast.TextChanged += PreviewForm;
         nuPreviewCodePointIndex.ValueChanged += PreviewForm;
         chkAntialias.CheckedChanged += PreviewForm;
@@ -848,9 +848,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
         globalSettings.ForeColor = foreColorBitmap.GetPixel(1, 1);
         globalSettings.BackColor = backColorBitmap.GetPixel(1, 1);
         globalSettings.UseTransparent = chkTransparent.Checked;
-        // Contrast comes from nuSimulationSize, whose Maximum of 12 keeps the value inside the
+        // The Maximum of 12 on nuContrast keeps the value inside the
         // range GDI+ accepts for TextContrast.
-        globalSettings.Contrast = (byte) nuSimulationSize.Value;
+        globalSettings.Contrast = (byte) nuContrast.Value;
         // Entry 0 of cmbContrast stands for automatic size and maps to 0. Typed text that does not
         // parse also becomes 0.
         globalSettings.FontSize = cmbContrast.SelectedIndex == 0 ? 0 : NumberText.ParseInt(cmbContrast.Text, 0);
@@ -1089,7 +1089,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     /// </summary>
     private void chkAntialias_CheckedChanged(object sender, EventArgs e)
     {
-        nuSimulationSize.Enabled = chkAntialias.Checked;
+        nuContrast.Enabled = chkAntialias.Checked;
     }
 
     private void Browse(object sender, EventArgs e)
