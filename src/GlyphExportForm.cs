@@ -52,7 +52,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     Label lblOffsetY;
     NumericUpDown nuOffsetY;
     Label lblContrast;
-    ComboBox cmbContrast;
+    ComboBox cmbFontSize;
     Panel pnlSettings;
     Bitmap foreColorBitmap;
     Bitmap backColorBitmap;
@@ -118,7 +118,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         lblOffsetY = new Label();
         nuOffsetY = new NumericUpDown();
         lblContrast = new Label();
-        cmbContrast = new ComboBox();
+        cmbFontSize = new ComboBox();
         pnlSettings = new Panel();
         ((ISupportInitialize) nuWidth).BeginInit();
         ((ISupportInitialize) nuHeight).BeginInit();
@@ -493,13 +493,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
         lblContrast.TabIndex = 6;
         lblContrast.Text = "渲染对比度：";
         //
-        // cmbContrast
+        // cmbFontSize
         //
-        cmbContrast.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14" });
-        cmbContrast.Location = new Point(75, 54);
-        cmbContrast.Name = "cmbContrast";
-        cmbContrast.Size = new Size(56, 20);
-        cmbContrast.TabIndex = 7;
+        cmbFontSize.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14" });
+        cmbFontSize.Location = new Point(75, 54);
+        cmbFontSize.Name = "cmbFontSize";
+        cmbFontSize.Size = new Size(56, 20);
+        cmbFontSize.TabIndex = 7;
         //
         // pnlSettings
         //
@@ -513,7 +513,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         pnlSettings.Controls.Add(nuHeight);
         pnlSettings.Controls.Add(nuOffsetY);
         pnlSettings.Controls.Add(cmbFontFamily);
-        pnlSettings.Controls.Add(cmbContrast);
+        pnlSettings.Controls.Add(cmbFontSize);
         pnlSettings.Controls.Add(lblCharSet);
         pnlSettings.Controls.Add(cmbCharSet);
         pnlSettings.Controls.Add(btnForeColor);
@@ -603,7 +603,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuCodePointStart.Minimum = nuCodePointEnd.Minimum = new decimal(0x20);
         nuCodePointStart.Maximum = nuCodePointEnd.Maximum = new decimal(0x10ffff);
         chkHex.CheckedChanged += chkHex_CheckedChanged;
-        UiHelper.SetValue(cmbContrast, NumberText.ToDecimalString(settings.FontSize));
+        UiHelper.SetValue(cmbFontSize, NumberText.ToDecimalString(settings.FontSize));
         cmbCharSet.SelectedIndexChanged += cmbCharSet_SelectedIndexChanged;
         chkTransparent.CheckedChanged += chkTransparent_CheckedChanged;
         btnBackColor.Click += btnBackColor_Click;
@@ -640,7 +640,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuOffsetX.ValueChanged += PreviewForm;
         nuOffsetY.ValueChanged += PreviewForm;
         nuContrast.ValueChanged += PreviewForm;
-        cmbContrast.TextChanged += PreviewForm;
+        cmbFontSize.TextChanged += PreviewForm;
         nuPreviewCodePointIndex.ValueChanged += PreviewForm;
         chkAntialias.CheckedChanged += PreviewForm;
         chkTransparent.CheckedChanged += PreviewForm;
@@ -851,9 +851,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
         // The Maximum of 12 on nuContrast keeps the value inside the
         // range GDI+ accepts for TextContrast.
         globalSettings.Contrast = (byte) nuContrast.Value;
-        // Entry 0 of cmbContrast stands for automatic size and maps to 0. Typed text that does not
+        // Entry 0 of cmbFontSize stands for automatic size and maps to 0. Typed text that does not
         // parse also becomes 0.
-        globalSettings.FontSize = cmbContrast.SelectedIndex == 0 ? 0 : NumberText.ParseInt(cmbContrast.Text, 0);
+        globalSettings.FontSize = cmbFontSize.SelectedIndex == 0 ? 0 : NumberText.ParseInt(cmbFontSize.Text, 0);
         globalSettings.Antialias = chkAntialias.Checked;
         globalSettings.ImageSize = new Size((int) nuWidth.Value, (int) nuHeight.Value);
         globalSettings.ImageOffset = new Point((int) nuOffsetX.Value, (int) nuOffsetY.Value);
