@@ -772,12 +772,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
     private void DoConvertImage(object sender, DoWorkEventArgs e)
     {
         var settings = (RenderOptions) e.Argument;
-        Size size = settings.ImageSize;
-        int width = size.Width;
-        size = settings.ImageSize;
         // One reusable buffer in the configured pixel format serves the whole run and is disposed
         // when the worker ends.
-        using (var buffer = new Bitmap(width, size.Height, settings.PixelFormat))
+        using (var buffer = new Bitmap(settings.ImageSize.Width, settings.ImageSize.Height, settings.PixelFormat))
         {
             ConvertImage(settings, buffer, false);
         }
