@@ -545,7 +545,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         Controls.Add(pnlSettings);
         Name = "ConvertImageForm";
         Text = "转图片生成小工具";
-        Load += MainFormLoad;
+        Load += GlyphExportFormLoad;
         ((ISupportInitialize) nuWidth).EndInit();
         ((ISupportInitialize) nuHeight).EndInit();
         grpCodePoints.ResumeLayout(false);
@@ -581,7 +581,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         base.Dispose(disposing);
     }
 
-    private void MainFormLoad(object sender, EventArgs e)
+    private void GlyphExportFormLoad(object sender, EventArgs e)
     {
         Icon = UiHelper.ToIcon(ImageResources.Bitmap10());
 
