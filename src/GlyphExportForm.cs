@@ -867,13 +867,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
             // any font that fails to load go to the GDI path instead.
             if (!settings.UseFontFallback && string.Compare(systemFont.Name, settings.FontFamily, StringComparison.OrdinalIgnoreCase) != 0)
             {
-                FastRenderImageForm(settings, bitmap, preview);
+                RenderWithGdi(settings, bitmap, preview);
                 return;
             }
         }
         catch (Exception)
         {
-            FastRenderImageForm(settings, bitmap, preview);
+            RenderWithGdi(settings, bitmap, preview);
             return;
         }
         finally
@@ -883,10 +883,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
                 systemFont.Dispose();
             }
         }
-        SmoothRenderImageForm(settings, bitmap, preview);
+        RenderWithGdiPlus(settings, bitmap, preview);
     }
 
-    private void FastRenderImageForm(RenderOptions settings, Bitmap bitmap, bool preview)
+    private void RenderWithGdi(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         var bounds = new Rectangle(settings.ImageOffset.X, settings.ImageOffset.Y, bitmap.Width, bitmap.Height);
         // A font size below 1 means the GDI font takes the full bitmap height in pixels.
@@ -961,7 +961,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
     }
 
-    private void SmoothRenderImageForm(RenderOptions settings, Bitmap bitmap, bool preview)
+    private void RenderWithGdiPlus(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         var bounds = new Rectangle(settings.ImageOffset.X, settings.ImageOffset.Y, bitmap.Width, bitmap.Height);
         using (Graphics graphics = Graphics.FromImage(bitmap))
