@@ -633,9 +633,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
         nuWidth.ValueChanged += PreviewForm;
         nuHeight.ValueChanged += PreviewForm;
-        nuCodePointEnd.ValueChanged += ConvertIndexRange;
+        nuCodePointEnd.ValueChanged += UpdatePreviewIndexRange;
         nuCodePointEnd.ValueChanged += PreviewForm;
-        nuCodePointStart.ValueChanged += ConvertIndexRange;
+        nuCodePointStart.ValueChanged += UpdatePreviewIndexRange;
         nuCodePointStart.ValueChanged += PreviewForm;
         nuOffsetX.ValueChanged += PreviewForm;
         nuOffsetY.ValueChanged += PreviewForm;
@@ -653,7 +653,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         PreviewImage();
     }
 
-    private void ConvertIndexRange(object sender, EventArgs e)
+    private void UpdatePreviewIndexRange(object sender, EventArgs e)
     {
         if (rdbCodePointList.Checked)
         {
@@ -1031,13 +1031,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
     private void rdbCodePointList_CheckedChanged(object sender, EventArgs e)
     {
         txtCodePoints.Enabled = rdbCodePointList.Checked;
-        ConvertIndexRange(sender, e);
+        UpdatePreviewIndexRange(sender, e);
         PreviewForm(sender, e);
     }
 
     private void UnicodePointRangeTextChanged(object sender, EventArgs e)
     {
-        ConvertIndexRange(sender, e);
+        UpdatePreviewIndexRange(sender, e);
         PreviewForm(sender, e);
     }
 
