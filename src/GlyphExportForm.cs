@@ -591,10 +591,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
         rdbCodePointList.Checked = true;
         rdbCodePointList.CheckedChanged += rdbCodePointList_CheckedChanged;
         foreColorBitmap = new Bitmap(14, 14);
-        ColorButtonInitialize(foreColorBitmap, settings.ForeColor);
+        PaintColorSwatch(foreColorBitmap, settings.ForeColor);
         btnForeColor.Image = foreColorBitmap;
         backColorBitmap = new Bitmap(14, 14);
-        ColorButtonInitialize(backColorBitmap, settings.BackColor);
+        PaintColorSwatch(backColorBitmap, settings.BackColor);
         btnBackColor.Image = backColorBitmap;
         txtCodePoints.TextChanged += UnicodePointRangeTextChanged;
         UiHelper.FillFontList(cmbFontFamily, settings.FontFamily, false);
@@ -680,7 +680,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     /// A 1-px dark gray frame goes on the edge and the colour fills the inside. FillUpSettings
     /// reads the colour back from that inner area.
     /// </summary>
-    private void ColorButtonInitialize(Bitmap bitmap, Color color)
+    private void PaintColorSwatch(Bitmap bitmap, Color color)
     {
         using (var g = Graphics.FromImage(bitmap))
         using (var brush = new SolidBrush(color))
@@ -841,7 +841,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         globalSettings.UseFontFallback = cmbFontFamily.SelectedIndex == 0;
         globalSettings.FontFamily = cmbFontFamily.Text;
         // The swatch bitmaps are the only store of the chosen colours. Pixel (1,1) sits just
-        // inside the 1-px gray border drawn by ColorButtonInitialize.
+        // inside the 1-px gray border drawn by PaintColorSwatch.
         globalSettings.ForeColor = foreColorBitmap.GetPixel(1, 1);
         globalSettings.BackColor = backColorBitmap.GetPixel(1, 1);
         globalSettings.UseTransparent = chkTransparent.Checked;
@@ -1066,7 +1066,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     {
         if (colorDialog.ShowDialog() == DialogResult.OK)
         {
-            ColorButtonInitialize(foreColorBitmap, colorDialog.Color);
+            PaintColorSwatch(foreColorBitmap, colorDialog.Color);
             PreviewImage();
         }
     }
@@ -1075,7 +1075,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     {
         if (colorDialog.ShowDialog() == DialogResult.OK)
         {
-            ColorButtonInitialize(backColorBitmap, colorDialog.Color);
+            PaintColorSwatch(backColorBitmap, colorDialog.Color);
             PreviewImage();
         }
     }
