@@ -45,13 +45,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
     BackgroundWorker codePointBackWorker;
     ColorDialog colorDialog;
     PictureBox picSimulation;
-    Label lblSimulationSize;
+    Label lblContrast;
     NumericUpDown nuContrast;
     Label lblOffsetX;
     NumericUpDown nuOffsetX;
     Label lblOffsetY;
     NumericUpDown nuOffsetY;
-    Label lblContrast;
+    Label lblFontSize;
     ComboBox cmbFontSize;
     Panel pnlSettings;
     Bitmap foreColorBitmap;
@@ -111,13 +111,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
         outputBrowserDialog = new FolderBrowserDialog();
         codePointBackWorker = new BackgroundWorker();
         colorDialog = new ColorDialog();
-        lblSimulationSize = new Label();
+        lblContrast = new Label();
         nuContrast = new NumericUpDown();
         lblOffsetX = new Label();
         nuOffsetX = new NumericUpDown();
         lblOffsetY = new Label();
         nuOffsetY = new NumericUpDown();
-        lblContrast = new Label();
+        lblFontSize = new Label();
         cmbFontSize = new ComboBox();
         pnlSettings = new Panel();
         ((ISupportInitialize) nuWidth).BeginInit();
@@ -430,14 +430,14 @@ public sealed class GlyphExportForm : HideOnCloseForm
         //
         colorDialog.FullOpen = true;
         //
-        // lblSimulationSize
+        // lblContrast
         //
-        lblSimulationSize.AutoSize = true;
-        lblSimulationSize.Location = new Point(174, 204);
-        lblSimulationSize.Name = "lblSimulationSize";
-        lblSimulationSize.Size = new Size(41, 12);
-        lblSimulationSize.TabIndex = 4;
-        lblSimulationSize.Text = "字号：";
+        lblContrast.AutoSize = true;
+        lblContrast.Location = new Point(174, 204);
+        lblContrast.Name = "lblContrast";
+        lblContrast.Size = new Size(41, 12);
+        lblContrast.TabIndex = 4;
+        lblContrast.Text = "字号：";
         //
         // nuContrast
         //
@@ -484,14 +484,14 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuOffsetY.Size = new Size(56, 21);
         nuOffsetY.TabIndex = 18;
         //
-        // lblContrast
+        // lblFontSize
         //
-        lblContrast.AutoSize = true;
-        lblContrast.Location = new Point(4, 57);
-        lblContrast.Name = "lblContrast";
-        lblContrast.Size = new Size(65, 12);
-        lblContrast.TabIndex = 6;
-        lblContrast.Text = "渲染对比度：";
+        lblFontSize.AutoSize = true;
+        lblFontSize.Location = new Point(4, 57);
+        lblFontSize.Name = "lblFontSize";
+        lblFontSize.Size = new Size(65, 12);
+        lblFontSize.TabIndex = 6;
+        lblFontSize.Text = "渲染对比度：";
         //
         // cmbFontSize
         //
@@ -503,7 +503,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         //
         // pnlSettings
         //
-        pnlSettings.Controls.Add(lblContrast);
+        pnlSettings.Controls.Add(lblFontSize);
         pnlSettings.Controls.Add(lblFontFamily);
         pnlSettings.Controls.Add(lblOffsetY);
         pnlSettings.Controls.Add(nuWidth);
@@ -536,7 +536,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         AutoScaleDimensions = new SizeF(6F, 12F);
         AutoScaleMode = AutoScaleMode.Font;
         ClientSize = new Size(632, 444);
-        Controls.Add(lblSimulationSize);
+        Controls.Add(lblContrast);
         Controls.Add(lblProgress);
         Controls.Add(forwardProgress);
         Controls.Add(grpPreview);
