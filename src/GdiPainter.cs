@@ -9,13 +9,13 @@ using HanziSearcher.GdiSharp;
 internal static class GdiPainter
 {
     [Export]
-    internal static void DrawTextInRect(IDeviceContext gr, FontHandle set, String str, Rectangle rect)
+    internal static void DrawTextInRect(IDeviceContext gr, FontHandle font, String str, Rectangle rect)
     {
-        DrawTextInRectWithOptions(gr, set, str, Color.Black, rect, DrawTextFlags.VerticalCenter | DrawTextFlags.NoClip);
+        DrawTextInRectWithOptions(gr, font, str, Color.Black, rect, DrawTextFlags.VerticalCenter | DrawTextFlags.NoClip);
     }
 
     [Export]
-    internal static void DrawTextInRectWithOptions(IDeviceContext gr, FontHandle set, String str, Color fore, Rectangle rect, DrawTextFlags flags)
+    internal static void DrawTextInRectWithOptions(IDeviceContext gr, FontHandle font, String str, Color fore, Rectangle rect, DrawTextFlags flags)
     {
         // GetHdc locks the device context; no managed Graphics drawing may run on it until
         // ReleaseHdc in the finally block.
@@ -27,7 +27,7 @@ internal static class GdiPainter
             NativeGdi.SetBkMode(hHdc, 1);
             NativeGdi.SetTextColor(hHdc, ToColorRef(fore));
             // The previously selected font is not restored before the context is released.
-            NativeGdi.SelectObject(hHdc, set.GetHandle());
+            NativeGdi.SelectObject(hHdc, font.GetHandle());
             NativeGdi.DrawTextRect(hHdc, str, rect, flags);
         }
         finally
@@ -37,19 +37,19 @@ internal static class GdiPainter
     }
 
     [Export]
-    internal static void DrawTextAtPoint(IDeviceContext gr, FontHandle set, String str, Point point)
+    internal static void DrawTextAtPoint(IDeviceContext gr, FontHandle font, String str, Point point)
     {
-        DrawTextAtPointWithBackground(gr, set, str, Color.Black, Color.Transparent, point);
+        DrawTextAtPointWithBackground(gr, font, str, Color.Black, Color.Transparent, point);
     }
 
     [Export]
-    internal static void DrawTextAtPointWithBackground(IDeviceContext gr, FontHandle set, String str, Color text, Color back, Point point)
+    internal static void DrawTextAtPointWithBackground(IDeviceContext gr, FontHandle font, String str, Color text, Color back, Point point)
     {
         IntPtr hdc = gr.GetHdc();
         var hHdc = new HandleRef(gr, hdc);
         try
         {
-            NativeGdi.SelectObject(hHdc, set.GetHandle());
+            NativeGdi.SelectObject(hHdc, font.GetHandle());
             // Transparent selects transparent mode; any other colour is used as an opaque fill
             // behind the text.
             if (back == Color.Transparent) NativeGdi.SetBkMode(hHdc, 1);
