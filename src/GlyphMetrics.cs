@@ -55,10 +55,10 @@ public class GlyphMetrics
 		return candidates;
 	}
 
-	public bool IsVariant(int a, int b)
+	public bool IsVariant(int code, int variant)
 	{
-		ICollection<int> candidates = GetVariants(a, CharacterVariant.All);
-		return candidates != null && candidates.Contains(b);
+		ICollection<int> candidates = GetVariants(code, CharacterVariant.All);
+		return candidates != null && candidates.Contains(variant);
 	}
 
 	/// <summary>
