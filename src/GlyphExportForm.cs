@@ -22,19 +22,19 @@ public sealed class GlyphExportForm : HideOnCloseForm
     Label lblOutputDir;
     TextBox txtOutputDir;
     Button btnOutputBrowse;
-    CheckBox chkCutEmpty;
+    CheckBox chkAntialias;
     Label lblWidth;
     NumericUpDown nuWidth;
     Label lblHeight;
     NumericUpDown nuHeight;
     GroupBox grpCodePoints;
     TextBox txtCodePoints;
-    RadioButton rdbAllCodePoints;
+    RadioButton rdbCodePointRange;
     CheckBox chkHex;
     Label lblCodePointEnd;
     NumericUpDown nuCodePointEnd;
     NumericUpDown nuCodePointStart;
-    RadioButton rdbCodePointRange;
+    RadioButton rdbCodePointList;
     Button btnAction;
     GroupBox grpPreview;
     Label lblPreviewCodePointIndex;
@@ -45,19 +45,19 @@ public sealed class GlyphExportForm : HideOnCloseForm
     BackgroundWorker codePointBackWorker;
     ColorDialog colorDialog;
     PictureBox picSimulation;
-    Label lblSimulationSize;
-    NumericUpDown nuSimulationSize;
+    Label lblContrast;
+    NumericUpDown nuContrast;
     Label lblOffsetX;
     NumericUpDown nuOffsetX;
     Label lblOffsetY;
     NumericUpDown nuOffsetY;
-    Label lblContrast;
-    ComboBox cmbContrast;
+    Label lblFontSize;
+    ComboBox cmbFontSize;
     Panel pnlSettings;
     Bitmap foreColorBitmap;
     Bitmap backColorBitmap;
 
-    readonly StringFormat noClipBox = new StringFormat
+    readonly StringFormat noFallbackFormat = new StringFormat
     {
         Alignment = StringAlignment.Center,
         LineAlignment = StringAlignment.Center,
@@ -67,7 +67,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             | StringFormatFlags.NoClip
     };
 
-    readonly StringFormat clipToBox = new StringFormat
+    readonly StringFormat fallbackFormat = new StringFormat
     {
         Alignment = StringAlignment.Center,
         LineAlignment = StringAlignment.Center,
@@ -88,19 +88,19 @@ public sealed class GlyphExportForm : HideOnCloseForm
         lblOutputDir = new Label();
         txtOutputDir = new TextBox();
         btnOutputBrowse = new Button();
-        chkCutEmpty = new CheckBox();
+        chkAntialias = new CheckBox();
         lblWidth = new Label();
         nuWidth = new NumericUpDown();
         lblHeight = new Label();
         nuHeight = new NumericUpDown();
         grpCodePoints = new GroupBox();
         txtCodePoints = new TextBox();
-        rdbAllCodePoints = new RadioButton();
+        rdbCodePointRange = new RadioButton();
         chkHex = new CheckBox();
         lblCodePointEnd = new Label();
         nuCodePointEnd = new NumericUpDown();
         nuCodePointStart = new NumericUpDown();
-        rdbCodePointRange = new RadioButton();
+        rdbCodePointList = new RadioButton();
         btnAction = new Button();
         grpPreview = new GroupBox();
         picSimulation = new PictureBox();
@@ -111,14 +111,14 @@ public sealed class GlyphExportForm : HideOnCloseForm
         outputBrowserDialog = new FolderBrowserDialog();
         codePointBackWorker = new BackgroundWorker();
         colorDialog = new ColorDialog();
-        lblSimulationSize = new Label();
-        nuSimulationSize = new NumericUpDown();
+        lblContrast = new Label();
+        nuContrast = new NumericUpDown();
         lblOffsetX = new Label();
         nuOffsetX = new NumericUpDown();
         lblOffsetY = new Label();
         nuOffsetY = new NumericUpDown();
-        lblContrast = new Label();
-        cmbContrast = new ComboBox();
+        lblFontSize = new Label();
+        cmbFontSize = new ComboBox();
         pnlSettings = new Panel();
         ((ISupportInitialize) nuWidth).BeginInit();
         ((ISupportInitialize) nuHeight).BeginInit();
@@ -128,7 +128,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         grpPreview.SuspendLayout();
         ((ISupportInitialize) picSimulation).BeginInit();
         ((ISupportInitialize) nuPreviewCodePointIndex).BeginInit();
-        ((ISupportInitialize) nuSimulationSize).BeginInit();
+        ((ISupportInitialize) nuContrast).BeginInit();
         ((ISupportInitialize) nuOffsetX).BeginInit();
         ((ISupportInitialize) nuOffsetY).BeginInit();
         pnlSettings.SuspendLayout();
@@ -224,15 +224,15 @@ public sealed class GlyphExportForm : HideOnCloseForm
         btnOutputBrowse.Text = "浏览...";
         btnOutputBrowse.UseVisualStyleBackColor = true;
         //
-        // chkCutEmpty
+        // chkAntialias
         //
-        chkCutEmpty.AutoSize = true;
-        chkCutEmpty.Location = new Point(75, 28);
-        chkCutEmpty.Name = "chkCutEmpty";
-        chkCutEmpty.Size = new Size(72, 16);
-        chkCutEmpty.TabIndex = 3;
-        chkCutEmpty.Text = "裁剪空白";
-        chkCutEmpty.UseVisualStyleBackColor = true;
+        chkAntialias.AutoSize = true;
+        chkAntialias.Location = new Point(75, 28);
+        chkAntialias.Name = "chkAntialias";
+        chkAntialias.Size = new Size(72, 16);
+        chkAntialias.TabIndex = 3;
+        chkAntialias.Text = "裁剪空白";
+        chkAntialias.UseVisualStyleBackColor = true;
         //
         // lblWidth
         //
@@ -269,12 +269,12 @@ public sealed class GlyphExportForm : HideOnCloseForm
         // grpCodePoints
         //
         grpCodePoints.Controls.Add(txtCodePoints);
-        grpCodePoints.Controls.Add(rdbAllCodePoints);
+        grpCodePoints.Controls.Add(rdbCodePointRange);
         grpCodePoints.Controls.Add(chkHex);
         grpCodePoints.Controls.Add(lblCodePointEnd);
         grpCodePoints.Controls.Add(nuCodePointEnd);
         grpCodePoints.Controls.Add(nuCodePointStart);
-        grpCodePoints.Controls.Add(rdbCodePointRange);
+        grpCodePoints.Controls.Add(rdbCodePointList);
         grpCodePoints.Location = new Point(14, 7);
         grpCodePoints.Name = "grpCodePoints";
         grpCodePoints.Size = new Size(294, 163);
@@ -292,16 +292,16 @@ public sealed class GlyphExportForm : HideOnCloseForm
         txtCodePoints.Size = new Size(260, 71);
         txtCodePoints.TabIndex = 1;
         //
-        // rdbAllCodePoints
+        // rdbCodePointRange
         //
-        rdbAllCodePoints.AutoSize = true;
-        rdbAllCodePoints.Location = new Point(6, 119);
-        rdbAllCodePoints.Name = "rdbAllCodePoints";
-        rdbAllCodePoints.Size = new Size(131, 16);
-        rdbAllCodePoints.TabIndex = 2;
-        rdbAllCodePoints.TabStop = true;
-        rdbAllCodePoints.Text = "码点列表（多于3个则采纳）：";
-        rdbAllCodePoints.UseVisualStyleBackColor = true;
+        rdbCodePointRange.AutoSize = true;
+        rdbCodePointRange.Location = new Point(6, 119);
+        rdbCodePointRange.Name = "rdbCodePointRange";
+        rdbCodePointRange.Size = new Size(131, 16);
+        rdbCodePointRange.TabIndex = 2;
+        rdbCodePointRange.TabStop = true;
+        rdbCodePointRange.Text = "码点列表（多于3个则采纳）：";
+        rdbCodePointRange.UseVisualStyleBackColor = true;
         //
         // chkHex
         //
@@ -336,16 +336,16 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuCodePointStart.Size = new Size(56, 21);
         nuCodePointStart.TabIndex = 3;
         //
-        // rdbCodePointRange
+        // rdbCodePointList
         //
-        rdbCodePointRange.AutoSize = true;
-        rdbCodePointRange.Location = new Point(6, 20);
-        rdbCodePointRange.Name = "rdbCodePointRange";
-        rdbCodePointRange.Size = new Size(83, 16);
-        rdbCodePointRange.TabIndex = 0;
-        rdbCodePointRange.TabStop = true;
-        rdbCodePointRange.Text = "码点范围：奎";
-        rdbCodePointRange.UseVisualStyleBackColor = true;
+        rdbCodePointList.AutoSize = true;
+        rdbCodePointList.Location = new Point(6, 20);
+        rdbCodePointList.Name = "rdbCodePointList";
+        rdbCodePointList.Size = new Size(83, 16);
+        rdbCodePointList.TabIndex = 0;
+        rdbCodePointList.TabStop = true;
+        rdbCodePointList.Text = "码点范围：奎";
+        rdbCodePointList.UseVisualStyleBackColor = true;
         //
         // btnAction
         //
@@ -430,23 +430,23 @@ public sealed class GlyphExportForm : HideOnCloseForm
         //
         colorDialog.FullOpen = true;
         //
-        // lblSimulationSize
+        // lblContrast
         //
-        lblSimulationSize.AutoSize = true;
-        lblSimulationSize.Location = new Point(174, 204);
-        lblSimulationSize.Name = "lblSimulationSize";
-        lblSimulationSize.Size = new Size(41, 12);
-        lblSimulationSize.TabIndex = 4;
-        lblSimulationSize.Text = "字号：";
+        lblContrast.AutoSize = true;
+        lblContrast.Location = new Point(174, 204);
+        lblContrast.Name = "lblContrast";
+        lblContrast.Size = new Size(41, 12);
+        lblContrast.TabIndex = 4;
+        lblContrast.Text = "字号：";
         //
-        // nuSimulationSize
+        // nuContrast
         //
-        nuSimulationSize.Enabled = false;
-        nuSimulationSize.Location = new Point(213, 27);
-        nuSimulationSize.Maximum = new decimal(new int[] { 12, 0, 0, 0 });
-        nuSimulationSize.Name = "nuSimulationSize";
-        nuSimulationSize.Size = new Size(56, 21);
-        nuSimulationSize.TabIndex = 5;
+        nuContrast.Enabled = false;
+        nuContrast.Location = new Point(213, 27);
+        nuContrast.Maximum = new decimal(new int[] { 12, 0, 0, 0 });
+        nuContrast.Name = "nuContrast";
+        nuContrast.Size = new Size(56, 21);
+        nuContrast.TabIndex = 5;
         //
         // lblOffsetX
         //
@@ -484,36 +484,36 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuOffsetY.Size = new Size(56, 21);
         nuOffsetY.TabIndex = 18;
         //
-        // lblContrast
+        // lblFontSize
         //
-        lblContrast.AutoSize = true;
-        lblContrast.Location = new Point(4, 57);
-        lblContrast.Name = "lblContrast";
-        lblContrast.Size = new Size(65, 12);
-        lblContrast.TabIndex = 6;
-        lblContrast.Text = "渲染对比度：";
+        lblFontSize.AutoSize = true;
+        lblFontSize.Location = new Point(4, 57);
+        lblFontSize.Name = "lblFontSize";
+        lblFontSize.Size = new Size(65, 12);
+        lblFontSize.TabIndex = 6;
+        lblFontSize.Text = "渲染对比度：";
         //
-        // cmbContrast
+        // cmbFontSize
         //
-        cmbContrast.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14" });
-        cmbContrast.Location = new Point(75, 54);
-        cmbContrast.Name = "cmbContrast";
-        cmbContrast.Size = new Size(56, 20);
-        cmbContrast.TabIndex = 7;
+        cmbFontSize.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14" });
+        cmbFontSize.Location = new Point(75, 54);
+        cmbFontSize.Name = "cmbFontSize";
+        cmbFontSize.Size = new Size(56, 20);
+        cmbFontSize.TabIndex = 7;
         //
         // pnlSettings
         //
-        pnlSettings.Controls.Add(lblContrast);
+        pnlSettings.Controls.Add(lblFontSize);
         pnlSettings.Controls.Add(lblFontFamily);
         pnlSettings.Controls.Add(lblOffsetY);
         pnlSettings.Controls.Add(nuWidth);
         pnlSettings.Controls.Add(lblOffsetX);
         pnlSettings.Controls.Add(nuOffsetX);
-        pnlSettings.Controls.Add(nuSimulationSize);
+        pnlSettings.Controls.Add(nuContrast);
         pnlSettings.Controls.Add(nuHeight);
         pnlSettings.Controls.Add(nuOffsetY);
         pnlSettings.Controls.Add(cmbFontFamily);
-        pnlSettings.Controls.Add(cmbContrast);
+        pnlSettings.Controls.Add(cmbFontSize);
         pnlSettings.Controls.Add(lblCharSet);
         pnlSettings.Controls.Add(cmbCharSet);
         pnlSettings.Controls.Add(btnForeColor);
@@ -521,7 +521,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         pnlSettings.Controls.Add(btnBackColor);
         pnlSettings.Controls.Add(lblWidth);
         pnlSettings.Controls.Add(chkTransparent);
-        pnlSettings.Controls.Add(chkCutEmpty);
+        pnlSettings.Controls.Add(chkAntialias);
         pnlSettings.Controls.Add(lblOutputDir);
         pnlSettings.Controls.Add(btnOutputBrowse);
         pnlSettings.Controls.Add(txtOutputDir);
@@ -536,7 +536,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         AutoScaleDimensions = new SizeF(6F, 12F);
         AutoScaleMode = AutoScaleMode.Font;
         ClientSize = new Size(632, 444);
-        Controls.Add(lblSimulationSize);
+        Controls.Add(lblContrast);
         Controls.Add(lblProgress);
         Controls.Add(forwardProgress);
         Controls.Add(grpPreview);
@@ -545,7 +545,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         Controls.Add(pnlSettings);
         Name = "ConvertImageForm";
         Text = "转图片生成小工具";
-        Load += MainFormLoad;
+        Load += GlyphExportFormLoad;
         ((ISupportInitialize) nuWidth).EndInit();
         ((ISupportInitialize) nuHeight).EndInit();
         grpCodePoints.ResumeLayout(false);
@@ -556,7 +556,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         grpPreview.PerformLayout();
         ((ISupportInitialize) picSimulation).EndInit();
         ((ISupportInitialize) nuPreviewCodePointIndex).EndInit();
-        ((ISupportInitialize) nuSimulationSize).EndInit();
+        ((ISupportInitialize) nuContrast).EndInit();
         ((ISupportInitialize) nuOffsetX).EndInit();
         ((ISupportInitialize) nuOffsetY).EndInit();
         pnlSettings.ResumeLayout(false);
@@ -581,20 +581,20 @@ public sealed class GlyphExportForm : HideOnCloseForm
         base.Dispose(disposing);
     }
 
-    private void MainFormLoad(object sender, EventArgs e)
+    private void GlyphExportFormLoad(object sender, EventArgs e)
     {
         Icon = UiHelper.ToIcon(ImageResources.Bitmap10());
 
         // The event handlers are attached only after the initial values are set, so loading the
         // defaults fires no previews or range updates.
         RenderOptions settings = GetAgentForm().GetDefaultSettings();
-        rdbCodePointRange.Checked = true;
-        rdbCodePointRange.CheckedChanged += rdbCodePointRange_CheckedChanged;
+        rdbCodePointList.Checked = true;
+        rdbCodePointList.CheckedChanged += rdbCodePointList_CheckedChanged;
         foreColorBitmap = new Bitmap(14, 14);
-        ColorButtonInitialize(foreColorBitmap, settings.ForeColor);
+        PaintColorSwatch(foreColorBitmap, settings.ForeColor);
         btnForeColor.Image = foreColorBitmap;
         backColorBitmap = new Bitmap(14, 14);
-        ColorButtonInitialize(backColorBitmap, settings.BackColor);
+        PaintColorSwatch(backColorBitmap, settings.BackColor);
         btnBackColor.Image = backColorBitmap;
         txtCodePoints.TextChanged += UnicodePointRangeTextChanged;
         UiHelper.FillFontList(cmbFontFamily, settings.FontFamily, false);
@@ -603,12 +603,12 @@ public sealed class GlyphExportForm : HideOnCloseForm
         nuCodePointStart.Minimum = nuCodePointEnd.Minimum = new decimal(0x20);
         nuCodePointStart.Maximum = nuCodePointEnd.Maximum = new decimal(0x10ffff);
         chkHex.CheckedChanged += chkHex_CheckedChanged;
-        UiHelper.SetValue(cmbContrast, NumberText.ToDecimalString(settings.FontSize));
+        UiHelper.SetValue(cmbFontSize, NumberText.ToDecimalString(settings.FontSize));
         cmbCharSet.SelectedIndexChanged += cmbCharSet_SelectedIndexChanged;
         chkTransparent.CheckedChanged += chkTransparent_CheckedChanged;
         btnBackColor.Click += btnBackColor_Click;
         btnForeColor.Click += btnForeColor_Click;
-        chkCutEmpty.CheckedChanged += chkCutEmpty_CheckedChanged;
+        chkAntialias.CheckedChanged += chkAntialias_CheckedChanged;
         // The string-to-index mapping here and the index-to-string mapping in StartAction must
         // stay in step. An unknown string falls back to index 0.
         cmbCharSet.SelectedIndex = settings.CharSet == "ANSI"
@@ -624,8 +624,8 @@ public sealed class GlyphExportForm : HideOnCloseForm
         UiHelper.SetValue(nuHeight, settings.ImageSize.Height);
         UiHelper.SetValue(nuOffsetX, settings.ImageOffset.X);
         UiHelper.SetValue(nuOffsetY, settings.ImageOffset.Y);
-        UiHelper.SetValue(nuSimulationSize, (int) settings.Contrast);
-        chkCutEmpty.Checked = settings.Antialias;
+        UiHelper.SetValue(nuContrast, settings.Contrast);
+        chkAntialias.Checked = settings.Antialias;
         chkTransparent.Checked = settings.UseTransparent;
         if (Directory.Exists(settings.OutputDirectory))
         {
@@ -633,16 +633,16 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
         nuWidth.ValueChanged += PreviewForm;
         nuHeight.ValueChanged += PreviewForm;
-        nuCodePointEnd.ValueChanged += ConvertIndexRange;
+        nuCodePointEnd.ValueChanged += UpdatePreviewIndexRange;
         nuCodePointEnd.ValueChanged += PreviewForm;
-        nuCodePointStart.ValueChanged += ConvertIndexRange;
+        nuCodePointStart.ValueChanged += UpdatePreviewIndexRange;
         nuCodePointStart.ValueChanged += PreviewForm;
         nuOffsetX.ValueChanged += PreviewForm;
         nuOffsetY.ValueChanged += PreviewForm;
-        nuSimulationSize.ValueChanged += PreviewForm;
-        cmbContrast.TextChanged += PreviewForm;
+        nuContrast.ValueChanged += PreviewForm;
+        cmbFontSize.TextChanged += PreviewForm;
         nuPreviewCodePointIndex.ValueChanged += PreviewForm;
-        chkCutEmpty.CheckedChanged += PreviewForm;
+        chkAntialias.CheckedChanged += PreviewForm;
         chkTransparent.CheckedChanged += PreviewForm;
         cmbFontFamily.SelectedIndexChanged += PreviewForm;
         btnOutputBrowse.Click += Browse;
@@ -653,9 +653,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
         PreviewImage();
     }
 
-    private void ConvertIndexRange(object sender, EventArgs e)
+    private void UpdatePreviewIndexRange(object sender, EventArgs e)
     {
-        if (rdbCodePointRange.Checked)
+        if (rdbCodePointList.Checked)
         {
             // In list mode the preview index is enabled only when there is text. Its maximum is
             // the number of parsed code points.
@@ -680,7 +680,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     /// A 1-px dark gray frame goes on the edge and the colour fills the inside. FillUpSettings
     /// reads the colour back from that inner area.
     /// </summary>
-    private void ColorButtonInitialize(Bitmap bitmap, Color color)
+    private void PaintColorSwatch(Bitmap bitmap, Color color)
     {
         using (var g = Graphics.FromImage(bitmap))
         using (var brush = new SolidBrush(color))
@@ -723,7 +723,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
         int count;
         IEnumerable<int> indexes;
-        if (rdbAllCodePoints.Checked)
+        if (rdbCodePointRange.Checked)
         {
             // The bounds are inclusive, as in the preview; the count also becomes the progress bar maximum.
             count = (int) (nuCodePointEnd.Value - nuCodePointStart.Value) + 1;
@@ -772,12 +772,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
     private void DoConvertImage(object sender, DoWorkEventArgs e)
     {
         var settings = (RenderOptions) e.Argument;
-        Size size = settings.ImageSize;
-        int width = size.Width;
-        size = settings.ImageSize;
         // One reusable buffer in the configured pixel format serves the whole run and is disposed
         // when the worker ends.
-        using (var buffer = new Bitmap(width, size.Height, settings.PixelFormat))
+        using (var buffer = new Bitmap(settings.ImageSize.Width, settings.ImageSize.Height, settings.PixelFormat))
         {
             ConvertImage(settings, buffer, false);
         }
@@ -799,7 +796,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     private void PreviewImage()
     {
         int[] codePoints;
-        if (rdbAllCodePoints.Checked)
+        if (rdbCodePointRange.Checked)
         {
             // The preview index is 1-based, so index 1 maps to the start code point.
             codePoints = new[]
@@ -844,22 +841,22 @@ public sealed class GlyphExportForm : HideOnCloseForm
         globalSettings.UseFontFallback = cmbFontFamily.SelectedIndex == 0;
         globalSettings.FontFamily = cmbFontFamily.Text;
         // The swatch bitmaps are the only store of the chosen colours. Pixel (1,1) sits just
-        // inside the 1-px gray border drawn by ColorButtonInitialize.
+        // inside the 1-px gray border drawn by PaintColorSwatch.
         globalSettings.ForeColor = foreColorBitmap.GetPixel(1, 1);
         globalSettings.BackColor = backColorBitmap.GetPixel(1, 1);
         globalSettings.UseTransparent = chkTransparent.Checked;
-        // Contrast comes from nuSimulationSize, whose Maximum of 12 keeps the value inside the
+        // The Maximum of 12 on nuContrast keeps the value inside the
         // range GDI+ accepts for TextContrast.
-        globalSettings.Contrast = (byte) nuSimulationSize.Value;
-        // Entry 0 of cmbContrast stands for automatic size and maps to 0. Typed text that does not
+        globalSettings.Contrast = (byte) nuContrast.Value;
+        // Entry 0 of cmbFontSize stands for automatic size and maps to 0. Typed text that does not
         // parse also becomes 0.
-        globalSettings.FontSize = cmbContrast.SelectedIndex == 0 ? 0 : NumberText.ParseInt(cmbContrast.Text, 0);
-        globalSettings.Antialias = chkCutEmpty.Checked;
+        globalSettings.FontSize = cmbFontSize.SelectedIndex == 0 ? 0 : NumberText.ParseInt(cmbFontSize.Text, 0);
+        globalSettings.Antialias = chkAntialias.Checked;
         globalSettings.ImageSize = new Size((int) nuWidth.Value, (int) nuHeight.Value);
         globalSettings.ImageOffset = new Point((int) nuOffsetX.Value, (int) nuOffsetY.Value);
     }
 
-    private void ConvertImage(RenderOptions settings, Bitmap bitmap, bool cancelable)
+    private void ConvertImage(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         Font systemFont = null;
         try
@@ -870,13 +867,13 @@ public sealed class GlyphExportForm : HideOnCloseForm
             // any font that fails to load go to the GDI path instead.
             if (!settings.UseFontFallback && string.Compare(systemFont.Name, settings.FontFamily, StringComparison.OrdinalIgnoreCase) != 0)
             {
-                FastRenderImageForm(settings, bitmap, cancelable);
+                RenderWithGdi(settings, bitmap, preview);
                 return;
             }
         }
         catch (Exception)
         {
-            FastRenderImageForm(settings, bitmap, cancelable);
+            RenderWithGdi(settings, bitmap, preview);
             return;
         }
         finally
@@ -886,10 +883,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
                 systemFont.Dispose();
             }
         }
-        SmoothRenderImageForm(settings, bitmap, cancelable);
+        RenderWithGdiPlus(settings, bitmap, preview);
     }
 
-    private void FastRenderImageForm(RenderOptions settings, Bitmap bitmap, bool cancelable)
+    private void RenderWithGdi(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         var bounds = new Rectangle(settings.ImageOffset.X, settings.ImageOffset.Y, bitmap.Width, bitmap.Height);
         // A font size below 1 means the GDI font takes the full bitmap height in pixels.
@@ -940,10 +937,10 @@ public sealed class GlyphExportForm : HideOnCloseForm
                         headlessGraphics.Render();
                     }
                 }
-                // The preview passes cancelable = true and renders a single code point, with no
+                // The preview renders a single code point, with no
                 // saving and no progress. Only the export run reports progress, writes files and
                 // checks for cancellation.
-                if (!cancelable)
+                if (!preview)
                 {
                     codePointBackWorker.ReportProgress(1);
                     // Progress is still reported for whitespace so the bar reaches its maximum,
@@ -964,7 +961,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
     }
 
-    private void SmoothRenderImageForm(RenderOptions settings, Bitmap bitmap, bool cancelable)
+    private void RenderWithGdiPlus(RenderOptions settings, Bitmap bitmap, bool preview)
     {
         var bounds = new Rectangle(settings.ImageOffset.X, settings.ImageOffset.Y, bitmap.Width, bitmap.Height);
         using (Graphics graphics = Graphics.FromImage(bitmap))
@@ -992,7 +989,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
             // Only the fallback format leaves out NoFontFallback, so GDI+ may borrow glyphs from
             // other fonts only when fallback is on. Both formats center the glyph in the box and
             // keep it from wrapping or clipping.
-            StringFormat format = settings.UseFontFallback ? clipToBox : noClipBox;
+            StringFormat format = settings.UseFontFallback ? fallbackFormat : noFallbackFormat;
             Color color = settings.UseTransparent ? Color.Transparent : settings.BackColor;
             using (var font2 = new Font(settings.FontFamily, fontSize, GraphicsUnit.Pixel))
             {
@@ -1012,7 +1009,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
                         throw;
                     }
                     // ReSharper restore RedundantCatchClause
-                    if (!cancelable)
+                    if (!preview)
                     {
                         codePointBackWorker.ReportProgress(1);
                         // The same rules apply as in the GDI path: progress for every code point,
@@ -1031,16 +1028,16 @@ public sealed class GlyphExportForm : HideOnCloseForm
         }
     }
 
-    private void rdbCodePointRange_CheckedChanged(object sender, EventArgs e)
+    private void rdbCodePointList_CheckedChanged(object sender, EventArgs e)
     {
-        txtCodePoints.Enabled = rdbCodePointRange.Checked;
-        ConvertIndexRange(sender, e);
+        txtCodePoints.Enabled = rdbCodePointList.Checked;
+        UpdatePreviewIndexRange(sender, e);
         PreviewForm(sender, e);
     }
 
     private void UnicodePointRangeTextChanged(object sender, EventArgs e)
     {
-        ConvertIndexRange(sender, e);
+        UpdatePreviewIndexRange(sender, e);
         PreviewForm(sender, e);
     }
 
@@ -1069,7 +1066,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     {
         if (colorDialog.ShowDialog() == DialogResult.OK)
         {
-            ColorButtonInitialize(foreColorBitmap, colorDialog.Color);
+            PaintColorSwatch(foreColorBitmap, colorDialog.Color);
             PreviewImage();
         }
     }
@@ -1078,7 +1075,7 @@ public sealed class GlyphExportForm : HideOnCloseForm
     {
         if (colorDialog.ShowDialog() == DialogResult.OK)
         {
-            ColorButtonInitialize(backColorBitmap, colorDialog.Color);
+            PaintColorSwatch(backColorBitmap, colorDialog.Color);
             PreviewImage();
         }
     }
@@ -1087,9 +1084,9 @@ public sealed class GlyphExportForm : HideOnCloseForm
     /// The contrast control is enabled only when the antialias checkbox is on, since contrast is
     /// applied only on the antialiased path.
     /// </summary>
-    private void chkCutEmpty_CheckedChanged(object sender, EventArgs e)
+    private void chkAntialias_CheckedChanged(object sender, EventArgs e)
     {
-        nuSimulationSize.Enabled = chkCutEmpty.Checked;
+        nuContrast.Enabled = chkAntialias.Checked;
     }
 
     private void Browse(object sender, EventArgs e)

@@ -1,17 +1,62 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 
-internal partial class GraphicsResources
+[DesignTimeVisible(false)]
+internal class GraphicsResources : ComponentBase
 {
+	/// <summary>
+	/// Shared static drawing objects live for the whole process and must never be disposed by any
+	/// user.
+	/// </summary>
+	internal static readonly Pen darkBluePen = new Pen(Brushes.DarkBlue, 1.5f);
+	internal static readonly Pen cornflowerPen = new Pen(Brushes.CornflowerBlue, 3);
+	internal static readonly Pen hotPinkPen = new Pen(Brushes.HotPink, 3);
+	internal static readonly SolidBrush slateBrush = new SolidBrush(Color.DarkSlateBlue);
+	internal static readonly SolidBrush lemonBrush = new SolidBrush(Color.LemonChiffon);
+	internal static readonly SolidBrush mintBrush = new SolidBrush(Color.MintCream);
+	internal static readonly SolidBrush lavenderBrush = new SolidBrush(Color.LavenderBlush);
+	/// <summary>
+	/// Centred both ways with no wrapping or clipping, so a glyph larger than its cell still draws
+	/// whole.
+	/// </summary>
+	internal static readonly StringFormat centeredFormat =
+		new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center,
+			FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip };
+
+	Bitmap hanziPicture, hanziPictureNorm, hanziPictureInv;
+	Font hanziFont;
+	int currentZoom;
+	List<FilterOption<bool>> activeFilters;
+	GlyphSource settings;
+
+	public GraphicsResources(GlyphSource settings)
+	{
+		this.settings = settings;
+	}
+
+	/// <summary>
+	/// The bitmaps and font are released regardless of the disposing flag; shared static pens and
+	/// brushes are left alone.
+	/// </summary>
+	protected override void Dispose(bool disposing)
+	{
+		if (hanziPicture != null)  hanziPicture.Dispose();
+		if (hanziPictureNorm != null) hanziPictureNorm.Dispose();
+		if (hanziPictureInv != null) hanziPictureInv.Dispose();
+		if (hanziFont != null) hanziFont.Dispose();
+		base.Dispose(disposing);
+	}
+
 	/// <summary>
 	/// The character lists the user chose to mark; the menus add and remove them.
 	/// </summary>
 	public List<FilterOption<bool>> GetActiveFilters()
 	{
-		if (zoomMask == null)
-			zoomMask = new List<FilterOption<bool>>();
-		return zoomMask;
+		if (activeFilters == null)
+			activeFilters = new List<FilterOption<bool>>();
+		return activeFilters;
 	}
 
 	/// <summary>
@@ -36,8 +81,8 @@ internal partial class GraphicsResources
 		{
 			if (hanziFont != null)
 				hanziFont.Dispose();
-			float size = zoom * 0.75f * host.GetFontSize() / 100;
-			hanziFont = new Font(host.GetFontName() ?? FontFamily.GenericSansSerif.Name, size, GraphicsUnit.Pixel);
+			float size = zoom * 0.75f * settings.GetFontSize() / 100;
+			hanziFont = new Font(settings.GetFontName() ?? FontFamily.GenericSansSerif.Name, size, GraphicsUnit.Pixel);
 			currentZoom = zoom;
 		}
 		gr.DrawString(char.ConvertFromUtf32(codePoint), hanziFont, slateBrush, bounds, centeredFormat);
