@@ -4,28 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-// Combo button of word search box
-[System.ComponentModel.ToolboxItem(false)]
-sealed class UniqueItemComboBox : ComboBox {
-	public UniqueItemComboBox(ItemListView dictionary, ListColumn f) {
-		DropDownStyle = ComboBoxStyle.DropDown;
-		System.Collections.Generic.Dictionary<string, bool> strDups = new System.Collections.Generic.Dictionary<string, bool>();
-		// Only the first 1000 rows are scanned, which bounds the work on large dictionaries.
-		for (int i = 0; i < Math.Min(dictionary.Count, 1000); i++) {
-			string item = f.GetText(dictionary.GetItem(i));
-			// The dictionary drops repeated decoded texts; the box shows each only once.
-			if (!strDups.ContainsKey(item)) {
-				Items.Add(item);
-				strDups[item] = true;
-			}
-		}
-		// Sorted is set after filling, so items are sorted once rather than inserted one by one in
-		// order.
-		Sorted = true;
-		AutoCompleteSource = AutoCompleteSource.ListItems;
-		AutoCompleteMode = AutoCompleteMode.Append;
-	}
-}
 [TypeConverter(typeof(ExpandableObjectConverter))]
 public sealed class TextStyle : ITextStyle {
 	Font fontValue;
@@ -45,35 +23,6 @@ public sealed class TextStyle : ITextStyle {
 
 	public Color GetBackColor() { return backColorValue; }
 	public void SetBackColor(Color value) { backColorValue = value; }
-}
-// Integer editor for property
-[System.ComponentModel.ToolboxItem(false)]
-sealed class IntegerUpDown : NumericUpDown {
-	public IntegerUpDown() {
-		DecimalPlaces = 0;
-		// The bounds keep any value inside int, so ToInt32 on Value cannot overflow.
-		Minimum = -9999999;
-		Maximum = 9999999;
-	}
-	public int GetIntValue() {
-		return decimal.ToInt32(Value);
-	}
-	public void SetIntValue(int value) {
-		// Values outside the minimum and maximum make NumericUpDown throw.
-		this.Value = value;
-	}
-}
-// bool editor for property
-[System.ComponentModel.ToolboxItem(false)]
-sealed class BooleanComboBox : ComboBox {
-	public BooleanComboBox() {
-		DropDownStyle = ComboBoxStyle.DropDownList;
-		ValueMember = "Tag";
-		System.Collections.ArrayList ret = new System.Collections.ArrayList();
-		ret.Add(new LabeledValue(false, "FALSE"));
-		ret.Add(new LabeledValue(true, "TRUE"));
-		DataSource = ret;
-	}
 }
 // Styled component with layout and render options
 public sealed class StyledComponent : Component, ITextStyle {
@@ -130,23 +79,6 @@ public sealed class LinkStyler : Component {
 
 	public Cursor GetLinkCursor() { return HyperLinkCursor; }
 	public void SetLinkCursor(Cursor value) { HyperLinkCursor = value; }
-}
-
-// Unsigned integer editor for property
-[System.ComponentModel.ToolboxItem(false)]
-sealed class UnsignedUpDown : NumericUpDown {
-	public UnsignedUpDown() {
-		DecimalPlaces = 0;
-		// The minimum of 0 keeps ToUInt32 from failing on negatives.
-		Minimum = 0;
-		Maximum = 9999999;
-	}
-	public uint GetUnsignedValue() {
-		return decimal.ToUInt32(Value);
-	}
-	public void SetUnsignedValue(uint value) {
-		this.Value = value;
-	}
 }
 // Font, colors and scale for the drawing
 [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
