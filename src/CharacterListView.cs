@@ -278,7 +278,7 @@ public sealed partial class CharacterListView : ItemListView
 		if (this.GetComparer() != null)
 		{
 			// Without a comparer the results keep their incoming order.
-			e.GetSource().SetPrimaryComparer( this.GetComparer() );
+			e.GetSource().SetSecondaryComparer( this.GetComparer() );
 		}
 	}
 

@@ -31,7 +31,7 @@ internal sealed partial class GroupingBuilder : ResultAssistant
             num++;
 	    }
 	    // When case is ignored, the first data column is used instead of the secondary column.
-	    ListColumn column = search.GetIgnoreCase() ? search.GetDataSource().GetColumn(0) : search.GetSecondaryColumn();
+	    ListColumn column = search.GetSortByFirstColumn() ? search.GetDataSource().GetColumn(0) : search.GetSecondaryColumn();
         IComparer<object> comparer = new RadicalIndexComparer(column, search.GetSecondarySortOrder(), search.GetTertiaryColumn(), search.GetTertiarySortOrder());
 	    foreach (object current2 in dictionary.Keys)
 	        dictionary[current2].Sort(comparer);

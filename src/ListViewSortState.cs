@@ -3,122 +3,115 @@ using System.Windows.Forms;
 
 // Sort and view state of a list view
 public sealed partial class ListViewSortState {
-	ItemListView words;
-	ListColumn relevances;
-	SortOrder relevanceSort;
-	IComparer<GroupDescriptor> wordsSort;
-	IComparer<ListItem> relevanceSort2;
-	ListColumn triads2nd;
-	SortOrder _2ndSort;
-	ListColumn bookmarks;
-	SortOrder bookmarkSort;
-	string uiLang;
-	string tranWord;
-	bool invertWord;
+	ItemListView dataSource;
+	ListColumn primaryColumn;
+	SortOrder primarySortOrder;
+	IComparer<GroupDescriptor> primaryComparer;
+	IComparer<ListItem> secondaryComparer;
+	ListColumn secondaryColumn;
+	SortOrder secondarySortOrder;
+	ListColumn tertiaryColumn;
+	SortOrder tertiarySortOrder;
+	string labelText;
+	string hintText;
+	bool sortByFirstColumn;
 	/// <summary>
 	/// The arguments are stored unchanged; none is checked for null.
 	/// </summary>
-	public ListViewSortState(ItemListView words, ListColumn relevances, SortOrder relevanceSort, ListColumn triads2nd, SortOrder _2ndSort, ListColumn bookmarks, SortOrder bookmarkSort, string uiLang, string tranWord, bool invertWord) {
-		this.words = words;
-		this.relevances = relevances;
-		this.relevanceSort = relevanceSort;
-		this.triads2nd = triads2nd;
-		this._2ndSort = _2ndSort;
-		this.bookmarks = bookmarks;
-		this.bookmarkSort = bookmarkSort;
-		this.invertWord = invertWord;
-		this.uiLang = uiLang;
-		this.tranWord = tranWord;
+	public ListViewSortState(ItemListView dataSource, ListColumn primaryColumn, SortOrder primarySortOrder, ListColumn secondaryColumn, SortOrder secondarySortOrder, ListColumn tertiaryColumn, SortOrder tertiarySortOrder, string labelText, string hintText, bool sortByFirstColumn) {
+		this.dataSource = dataSource;
+		this.primaryColumn = primaryColumn;
+		this.primarySortOrder = primarySortOrder;
+		this.secondaryColumn = secondaryColumn;
+		this.secondarySortOrder = secondarySortOrder;
+		this.tertiaryColumn = tertiaryColumn;
+		this.tertiarySortOrder = tertiarySortOrder;
+		this.sortByFirstColumn = sortByFirstColumn;
+		this.labelText = labelText;
+		this.hintText = hintText;
 	}
 
 	public ItemListView GetDataSource() {
-		return words;
+		return dataSource;
 	}
 	public void SetDataSource(ItemListView value) {
-		words = value;
+		dataSource = value;
 	}
 
 	public ListColumn GetPrimaryColumn() {
-		return relevances;
+		return primaryColumn;
 	}
 	public void SetPrimaryColumn(ListColumn value) {
-		relevances = value;
+		primaryColumn = value;
 	}
 
 	public SortOrder GetPrimarySortOrder() {
-		return relevanceSort;
+		return primarySortOrder;
 	}
 	public void SetPrimarySortOrder(SortOrder value) {
-		relevanceSort = value;
+		primarySortOrder = value;
 	}
 
 	public IComparer<GroupDescriptor> GetPrimaryComparer() {
-		return wordsSort;
+		return primaryComparer;
 	}
 	public void SetPrimaryComparer(IComparer<GroupDescriptor> value) {
-		wordsSort = value;
+		primaryComparer = value;
 	}
 
 	public IComparer<ListItem> GetSecondaryComparer() {
-		return relevanceSort2;
+		return secondaryComparer;
 	}
-	/// <summary>
-	/// This overload sets the secondary comparer, though it shares the name with the primary setter
-	/// and differs only in parameter type.
-	/// </summary>
-	public void SetPrimaryComparer(IComparer<ListItem> value) {
-		relevanceSort2 = value;
+	public void SetSecondaryComparer(IComparer<ListItem> value) {
+		secondaryComparer = value;
 	}
 
 	public ListColumn GetSecondaryColumn() {
-		return triads2nd;
+		return secondaryColumn;
 	}
 	public void SetSecondaryColumn(ListColumn value) {
-		triads2nd = value;
+		secondaryColumn = value;
 	}
 
 	public SortOrder GetSecondarySortOrder() {
-		return _2ndSort;
+		return secondarySortOrder;
 	}
 	public void SetSecondarySortOrder(SortOrder value) {
-		_2ndSort = value;
+		secondarySortOrder = value;
 	}
 
 	public ListColumn GetTertiaryColumn() {
-		return bookmarks;
+		return tertiaryColumn;
 	}
 	public void SetTertiaryColumn(ListColumn value) {
-		bookmarks = value;
+		tertiaryColumn = value;
 	}
 
 	public SortOrder GetTertiarySortOrder() {
-		return bookmarkSort;
+		return tertiarySortOrder;
 	}
 	public void SetTertiarySortOrder(SortOrder value) {
-		bookmarkSort = value;
+		tertiarySortOrder = value;
 	}
 
-	/// <summary>
-	/// Each accessor reads or writes the field its constructor argument set.
-	/// </summary>
 	public string GetLabelText() {
-		return uiLang;
+		return labelText;
 	}
 	public void SetLabelText(string value) {
-		uiLang = value;
+		labelText = value;
 	}
 
 	public string GetHintText() {
-		return tranWord;
+		return hintText;
 	}
 	public void SetHintText(string value) {
-		tranWord = value;
+		hintText = value;
 	}
 
-	public bool GetIgnoreCase() {
-		return invertWord;
+	public bool GetSortByFirstColumn() {
+		return sortByFirstColumn;
 	}
-	public void SetIgnoreCase(bool value) {
-		invertWord = value;
+	public void SetSortByFirstColumn(bool value) {
+		sortByFirstColumn = value;
 	}
 }
