@@ -3,55 +3,55 @@ using System.Collections;
 
 // Binds a list of items to a view
 public sealed class ListBinder : ListBindingBase {
-	IList binder; // List to bind
-	ItemListView source;
-	object currentSort;
-	ArrayList sorted = new ArrayList();
+	IList boundList;
+	ItemListView dataView;
+	object dataValue;
+	ArrayList items = new ArrayList();
 	public ListBinder() {
 	}
 
 	// Bind list
 	public IList GetBoundList() {
-		return binder;
+		return boundList;
 	}
 
 	internal void SetBoundList(IList value) {
-		binder = value;
+		boundList = value;
 		// Only a GroupListView wraps the bound items; duplicates are skipped by Equals.
-		GroupListView dw = GetDataView() as GroupListView;
-		if (dw != null) {
-			foreach (object j in GetBoundList()) {
-				object i = dw.CreateBySource(j);
-				if (!sorted.Contains(i)) sorted.Add(i);
+		GroupListView groupView = GetDataView() as GroupListView;
+		if (groupView != null) {
+			foreach (object model in GetBoundList()) {
+				object item = groupView.CreateBySource(model);
+				if (!items.Contains(item)) items.Add(item);
 			}
 		}
 	}
 
 	public ItemListView GetDataView() {
-		return source;
+		return dataView;
 	}
 
 	internal void SetDataView(ItemListView value) {
-		source = value;
+		dataView = value;
 	}
 
 	public object GetDataValue() {
-		return currentSort;
+		return dataValue;
 	}
 
 	internal void SetDataValue(object value) {
-		currentSort = value;
+		dataValue = value;
 	}
 
 	public void BindItems() {
 		// The whole bound list is appended, even items already added by SetBoundList, so it can
 		// hold duplicates.
-		sorted.AddRange(GetBoundList());
-		GroupListView o = GetDataView() as GroupListView;
-		if (o == null) {
-			GetDataView().AddItems(sorted);
+		items.AddRange(GetBoundList());
+		GroupListView groupView = GetDataView() as GroupListView;
+		if (groupView == null) {
+			GetDataView().AddItems(items);
 		} else {
-			o.FinishInit(true);
+			groupView.FinishInit(true);
 		}
 		// For a non-group target the stored value is selected and the method returns, so
 		// FinishInit runs only on group views.
