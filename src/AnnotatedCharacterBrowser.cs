@@ -495,7 +495,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		this.searchbox.TabIndex = 0;
 		this.searchbox.TileSize = new Size(64, 64);
 		this.searchbox.UseCompatibleStateImageBehavior = false;
-		this.searchbox.SetDoubleBuffered(true);
+		this.searchbox.SetUseFiltering(true);
 		this.searchbox.SetView(View.Tile);
 		// 
 		// stroke
@@ -534,7 +534,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		this.results.TabIndex = 0;
 		this.results.TileSize = new Size(64, 64);
 		this.results.UseCompatibleStateImageBehavior = false;
-		this.results.SetDoubleBuffered(true);
+		this.results.SetUseFiltering(true);
 		this.results.SetView(View.Tile);
 		// 
 		// listViewAvailibleSets

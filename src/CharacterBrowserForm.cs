@@ -674,7 +674,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.shCharListView.TabIndex = 16;
         this.shCharListView.TileSize = new Size(64, 64);
         this.shCharListView.UseCompatibleStateImageBehavior = false;
-        this.shCharListView.SetDoubleBuffered(true);
+        this.shCharListView.SetUseFiltering(true);
         this.shCharListView.SetView(View.Tile);
         this.lblStrokeRange.AutoSize = true;
         this.lblStrokeRange.Location = new Point(10, 9);

@@ -162,7 +162,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void SetShowCheckBoxes(bool value) { this.CheckBoxes = value; }
 	// Set false by the designer on the tile lists; nothing here draws item names.
 	public void SetShowNames(bool value) { }
-	public void SetDoubleBuffered(bool value) { this.useFiltering = value; }
+	public void SetUseFiltering(bool value) { this.useFiltering = value; }
 	public void SetHideSelection(bool value) { this.HideSelection = value; }
 	public void SetMultiSelect(bool value) { this.MultiSelect = value; }
 

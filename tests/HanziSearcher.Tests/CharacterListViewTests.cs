@@ -92,7 +92,7 @@ public class CharacterListViewTests
     {
         using (CharacterListView list = MakeList(0x6C38, 0x5B57, 0x4E00))
         {
-            list.SetDoubleBuffered(true);
+            list.SetUseFiltering(true);
             list.SetFilter(new PredicateFilter(o => ((CodePoint)o).ToInt32() != 0x5B57));
             Assert.Equal(2, list.GetVisibleItems().Count);
             Assert.DoesNotContain(list.GetVisibleItems().Cast<CodePoint>(), p => p.ToInt32() == 0x5B57);
