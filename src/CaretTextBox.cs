@@ -7,8 +7,8 @@ public sealed class CaretTextBox : UserControl {
 	IntPtr _context;
 	System.Drawing.Point caretPos = new System.Drawing.Point(2, 2);
 	private System.ComponentModel.IContainer components;
-	int Cells;
-	HorizontalAlignment direction;
+	int maxLength;
+	HorizontalAlignment textAlignment;
 	public CaretTextBox() {
 		InitializeComponent();
 		SetStyle(
@@ -25,20 +25,20 @@ public sealed class CaretTextBox : UserControl {
 		return Text.Length;
 	}
 	public int GetMaxLength() {
-		return Cells;
+		return maxLength;
 	}
 	public void SetMaxLength(int value) {
-		Cells = value;
+		maxLength = value;
 	}
 	public override string Text {
 		get { return base.Text; }
 		set { base.Text = value; }
 	}
 	public HorizontalAlignment GetTextAlignment() {
-		return direction;
+		return textAlignment;
 	}
 	public void SetTextAlignment(HorizontalAlignment value) {
-		direction = value;
+		textAlignment = value;
 	}
 
 	// Cut the selection
@@ -100,7 +100,7 @@ public sealed class CaretTextBox : UserControl {
 				}
 				break;
 			default:                // normal character
-				if (Cells <= 0 || Text.Length < Cells)
+				if (maxLength <= 0 || Text.Length < maxLength)
 					Text += m;
 				break;
 		}
