@@ -344,7 +344,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
                 column.SetFormatter(new FormatDelegate(FormatFlag));
                 Binding<CodePointEntry> flagBinding = new Binding<CodePointEntry>(column);
                 flagBinding.SetKeySelector(new Binding<CodePointEntry>.SortKeySelector(GetFlagKey));
-                this.shCharListView.SetComparer(new CharacterListView.BlockComparer());
+                this.shCharListView.SetComparer(new CharacterListView.FlagComparer());
                 break;
         }
         this.shCharListView.RefreshView();

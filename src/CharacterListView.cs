@@ -228,9 +228,8 @@ public sealed partial class CharacterListView : ItemListView
 	internal void SetGrouping( int kind )
 	{
 		ListColumn col = this.GetColumn();
-		int enumpoint = kind;
 
-		switch (enumpoint)
+		switch (kind)
 		{
 			case 0:
 			{
@@ -250,7 +249,7 @@ public sealed partial class CharacterListView : ItemListView
 				Binding<CodePoint> binding = new Binding<CodePoint>( col );
 				binding.SetKeySelector( FlagOf );
 
-				this.SetComparer( new BlockComparer() );
+				this.SetComparer( new FlagComparer() );
 				
 				break;
 			}
@@ -343,20 +342,20 @@ public sealed partial class CharacterListView : ItemListView
 		}
 	}
 
-	internal sealed class BlockComparer : IComparer<ListItem>
+	internal sealed class FlagComparer : IComparer<ListItem>
 	{
 		public int Compare( ListItem x, ListItem y )
 		{
 			int left = ( x.GetTag() as CodePoint ).ToInt32();
 			int right = ( y.GetTag() as CodePoint ).ToInt32();
 
-			byte blockleft = ResourceData.GetFlag( left );
+			byte leftFlag = ResourceData.GetFlag( left );
 			// Items are ordered first by flag; equal flags fall back to code point order, so the
 			// sort is a total order.
-			int cmpBlocks = blockleft.CompareTo( ResourceData.GetFlag( right ) );
+			int cmpFlags = leftFlag.CompareTo( ResourceData.GetFlag( right ) );
 
-			if (cmpBlocks != 0)
-				return cmpBlocks;
+			if (cmpFlags != 0)
+				return cmpFlags;
 
 			return CodePointComparer.CompareCodes( left, right );
 		}
