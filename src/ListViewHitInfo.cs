@@ -61,7 +61,7 @@ public sealed class ListViewHitInfo
         // whether an item was found. Example: flags 0x0C with no item gives 0x04 | 256 = 0x104.
         if ((8 & flags) == 8)
         {
-            return (ListViewHitTestLocations)((247 & flags) | ((item == null) ? 256 : 512));
+            return (ListViewHitTestLocations)(247 & flags) | (item == null ? ListViewHitTestLocations.AboveClientArea : ListViewHitTestLocations.StateImage);
         }
         // Otherwise only the low 16 bits are kept, dropping the extended bits.
         return (ListViewHitTestLocations)(flags & 65535);
