@@ -17,15 +17,15 @@ public sealed class ListViewHitInfo
 
     ListViewHitTestLocations hitLocations;
 
-    public ListViewHitInfo(ListItem item, Payload subitem, int x, GroupDescriptor view)
+    public ListViewHitInfo(ListItem item, Payload subitem, int flags, GroupDescriptor group)
     {
         listItem = item;
         payload = subitem;
         // The raw hit-test flags are kept twice: masked into locations, and unmasked in Flags, so
         // extended group bits stay visible.
-        hitLocations = ComputeHitLocations(item, x);
-        Flags = (EventSubKind)x;
-        Owner = view;
+        hitLocations = ComputeHitLocations(item, flags);
+        Flags = (EventSubKind)flags;
+        Owner = group;
         switch (hitLocations)
         {
             case ListViewHitTestLocations.Image:
@@ -138,7 +138,7 @@ public sealed class ListViewHitInfo
         return GetItem().SubItems.IndexOf(GetSubItem());
     }
 
-    public ListColumn GetItemData()
+    public ListColumn GetColumn()
     {
         // A non-negative index implies an item exists, so GetListView has an item to resolve.
         int index = GetSubItemIndex();
