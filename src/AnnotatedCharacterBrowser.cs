@@ -80,7 +80,7 @@ public sealed partial class AnnotatedCharacterBrowser : HideOnCloseForm {
 		this.isProgramChanging = true;
 
 		Binding<CharacterInfo> binding = new Binding<CharacterInfo>(stroke);
-		binding.SetGetter(new Binding<CharacterInfo>.FlagGetter(AnnotatedCharacterBrowser.SelectNumber));
+		binding.SetGetter(new Binding<CharacterInfo>.ValueGetter(AnnotatedCharacterBrowser.SelectNumber));
 		binding.SetKeySelector(new Binding<CharacterInfo>.SortKeySelector(AnnotatedCharacterBrowser.SelectSortKey));
 		stroke.SetLabelFormatter(new LabelFormatter(AnnotatedCharacterBrowser.MakeStrokeColumnCaptionItem));
 		stroke.SetFormatter(new FormatDelegate(AnnotatedCharacterBrowser.MakeStrokeColumnItemCount));

@@ -677,12 +677,12 @@ public sealed class MainForm3 : Form
         }
 
         Binding<AppContext> titleBinding = new Binding<AppContext>(fileList_title);
-        titleBinding.SetGetter(new Binding<AppContext>.FlagGetter(GetFileTitle));
+        titleBinding.SetGetter(new Binding<AppContext>.ValueGetter(GetFileTitle));
         Binding<AppContext> indexBinding = new Binding<AppContext>(fileList_index);
-        indexBinding.SetGetter(new Binding<AppContext>.FlagGetter(GetExtraIndexFlag));
+        indexBinding.SetGetter(new Binding<AppContext>.ValueGetter(GetExtraIndexFlag));
         indexBinding.SetSetter(new Binding<AppContext>.ItemSetter(SetExtraIndexFlag));
-        fileList.SetCheckedGetter(new ItemFilterHandler(IsFileEnabled));
-        fileList.SetCheckedSetter(new ItemSorterHandler(SetFileEnabled));
+        fileList.SetCheckedGetter(new CheckedGetter(IsFileEnabled));
+        fileList.SetCheckedSetter(new CheckedSetter(SetFileEnabled));
         fileList.SetRenderer(new DefaultRenderer());
         fileList.SetBehavior(new ListSelectionBehavior(false));
         fileList.ItemActivate += new EventHandler(this.OnFileListItemActivate);
@@ -696,16 +696,16 @@ public sealed class MainForm3 : Form
         cmbSortMode.SelectedIndex = sortMode >= 0 && sortMode < cmbSortMode.Items.Count ? sortMode : 0;
 
         Binding<TextStyle2> blockBinding = new Binding<TextStyle2>(styleList_block);
-        blockBinding.SetGetter(new Binding<TextStyle2>.FlagGetter(GetStyleBlockName));
+        blockBinding.SetGetter(new Binding<TextStyle2>.ValueGetter(GetStyleBlockName));
         Binding<TextStyle2> fontBinding = new Binding<TextStyle2>(styleList_font);
-        fontBinding.SetGetter(new Binding<TextStyle2>.FlagGetter(GetStyleFontName));
+        fontBinding.SetGetter(new Binding<TextStyle2>.ValueGetter(GetStyleFontName));
         fontBinding.SetSetter(new Binding<TextStyle2>.ItemSetter(SetStyleFontName));
         Binding<TextStyle2> colorBinding = new Binding<TextStyle2>(styleList_color);
-        colorBinding.SetGetter(new Binding<TextStyle2>.FlagGetter(GetStyleColorText));
-        styleList.SetCellEditStarting(new RowPainter(this.OnCellEditStarting));
-        styleList.SetCellEditFinishing(new RowPainter(this.OnCellEditFinishing));
+        colorBinding.SetGetter(new Binding<TextStyle2>.ValueGetter(GetStyleColorText));
+        styleList.SetCellEditStarting(new CellEditHandler(this.OnCellEditStarting));
+        styleList.SetCellEditFinishing(new CellEditHandler(this.OnCellEditFinishing));
         styleList.SetSubItemClickHandler(new EventHandler<SubItemClickEventArgs>(this.OnStyleSubItemClick));
-        styleList.SetItemFormatter(new CellEditor(this.FormatStyleItem));
+        styleList.SetItemFormatter(new ItemFormatter(this.FormatStyleItem));
         styleList.SetObjects(source.GetDisplaySettings().GetStyles());
 
         // Transparent is the marker for "no background color". The swatch then shows the window

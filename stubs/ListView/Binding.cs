@@ -8,7 +8,7 @@ public class Binding<T>
 
 	public Binding(ListColumn column) { this.column = column; }
 
-	public void SetGetter(Binding<T>.FlagGetter getter)
+	public void SetGetter(Binding<T>.ValueGetter getter)
 	{
 		this.column.SetGetter(delegate(object row) { return getter((T) row); });
 	}
@@ -23,7 +23,7 @@ public class Binding<T>
 		this.column.SetValueSetter(delegate(object row, object value) { setter((T) row, value); });
 	}
 
-	public delegate object FlagGetter(T item);
+	public delegate object ValueGetter(T item);
 	public delegate object SortKeySelector(T item);
 	public delegate void ItemSetter(T item, object value);
 }

@@ -21,12 +21,12 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	ViewMode mode;
 	ListColumn sortColumn;
 	IBlockListEntry entry;
-	ItemFilterHandler checkedGetter;
-	ItemSorterHandler checkedSetter;
-	RowPainter cellEditStarting;
-	RowPainter cellEditFinishing;
+	CheckedGetter checkedGetter;
+	CheckedSetter checkedSetter;
+	CellEditHandler cellEditStarting;
+	CellEditHandler cellEditFinishing;
 	EventHandler<SubItemClickEventArgs> subItemClick;
-	CellEditor itemFormatter;
+	ItemFormatter itemFormatter;
 	EventHandler<ResultEventArgs> resultHandler;
 	ItemEventArgs editing;
 	ListItem pressedItem;
@@ -177,12 +177,12 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void SetRenderer(DefaultRenderer renderer) { }
 	public void SetBehavior(ListSelectionBehavior behavior) { }
 	public void SetEntryProvider(IBlockListEntry provider) { this.entry = provider; }
-	public void SetCheckedGetter(ItemFilterHandler getter) { this.checkedGetter = getter; }
-	public void SetCheckedSetter(ItemSorterHandler setter) { this.checkedSetter = setter; }
-	public void SetCellEditStarting(RowPainter handler) { this.cellEditStarting = handler; }
-	public void SetCellEditFinishing(RowPainter handler) { this.cellEditFinishing = handler; }
+	public void SetCheckedGetter(CheckedGetter getter) { this.checkedGetter = getter; }
+	public void SetCheckedSetter(CheckedSetter setter) { this.checkedSetter = setter; }
+	public void SetCellEditStarting(CellEditHandler handler) { this.cellEditStarting = handler; }
+	public void SetCellEditFinishing(CellEditHandler handler) { this.cellEditFinishing = handler; }
 	public void SetSubItemClickHandler(EventHandler<SubItemClickEventArgs> handler) { this.subItemClick = handler; }
-	public void SetItemFormatter(CellEditor formatter) { this.itemFormatter = formatter; }
+	public void SetItemFormatter(ItemFormatter formatter) { this.itemFormatter = formatter; }
 	public void AddClickHandler(EventHandler handler) { this.Click += handler; }
 	public void AddResultHandler(EventHandler<ResultEventArgs> handler) { this.resultHandler += handler; }
 

@@ -7,12 +7,12 @@ public delegate object GroupKeyProvider(object rowObject);
 
 public delegate void GroupInitializer(GroupDescriptor group, ListViewSortState state);
 
-public delegate bool ItemFilterHandler(object rowObject);
+public delegate bool CheckedGetter(object rowObject);
 
-public delegate bool ItemSorterHandler(object rowObject, bool value);
+public delegate bool CheckedSetter(object rowObject, bool value);
 
-public delegate void RowPainter(object sender, ItemEventArgs e);
+public delegate void CellEditHandler(object sender, ItemEventArgs e);
 
-public delegate void CellEditor(ListItem item);
+public delegate void ItemFormatter(ListItem item);
 
 public delegate object ValueFunction(int index);
