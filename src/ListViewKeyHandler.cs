@@ -7,34 +7,34 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class ListViewKeyHandler
 {
-    ItemListView wnd;
+    ItemListView listView;
     IDictionary<Keys, KeyAction> keyActions;
-    IDictionary<Keys, KeyMode> keySelections;
+    IDictionary<Keys, KeyMode> keyModes;
 
     public ListViewKeyHandler()
     {
     }
 
-    public void BindKey(Keys key, KeyAction actionType, KeyMode selectType)
+    public void BindKey(Keys key, KeyAction actionType, KeyMode mode)
     {
         GetKeyActions()[key] = actionType;
-        GetKeyModes()[key] = selectType;
+        GetKeyModes()[key] = mode;
     }
 
     /// <summary>
     /// Returns false for unbound keys so the caller can handle them itself. The view passed in
     /// becomes the current target for the helper methods.
     /// </summary>
-    public bool ProcessKey(ItemListView wnd, Keys keyData)
+    public bool ProcessKey(ItemListView listView, Keys keyData)
     {
-        if (wnd == null)
-            throw new System.ArgumentNullException("wnd");
+        if (listView == null)
+            throw new System.ArgumentNullException("listView");
 
         KeyAction actionType;
         if (!GetKeyActions().TryGetValue(keyData, out actionType))
             return false;
 
-        SetListView(wnd);
+        SetListView(listView);
 
         switch (actionType)
         {
@@ -66,12 +66,12 @@ public sealed class ListViewKeyHandler
     /// </summary>
     protected ItemListView GetListView()
     {
-        return wnd;
+        return listView;
     }
 
     protected void SetListView(ItemListView value)
     {
-        wnd = value;
+        listView = value;
     }
 
     protected ListItem GetFocusedItem()
@@ -101,14 +101,14 @@ public sealed class ListViewKeyHandler
 
     protected IDictionary<Keys, KeyMode> GetKeyModes()
     {
-        if (keySelections == null)
+        if (keyModes == null)
             InitializeKeyMaps();
-        return keySelections;
+        return keyModes;
     }
 
     protected void SetKeyModes(IDictionary<Keys, KeyMode> value)
     {
-        keySelections = value;
+        keyModes = value;
     }
 
     /// <summary>
@@ -128,13 +128,13 @@ public sealed class ListViewKeyHandler
         keyActions[Keys.Alt | Keys.Up] = KeyAction.PreviousItem;
         keyActions[Keys.Alt | Keys.Down] = KeyAction.NextItem;
 
-        keySelections = new Dictionary<Keys, KeyMode>();
-        keySelections[Keys.Tab] = KeyMode.Wrap;
-        keySelections[Keys.Shift | Keys.Tab] = KeyMode.Wrap;
-        keySelections[Keys.Alt | Keys.Left] = KeyMode.Wrap;
-        keySelections[Keys.Alt | Keys.Right] = KeyMode.Wrap;
-        keySelections[Keys.Alt | Keys.Up] = KeyMode.Continue;
-        keySelections[Keys.Alt | Keys.Down] = KeyMode.Continue;
+        keyModes = new Dictionary<Keys, KeyMode>();
+        keyModes[Keys.Tab] = KeyMode.Wrap;
+        keyModes[Keys.Shift | Keys.Tab] = KeyMode.Wrap;
+        keyModes[Keys.Alt | Keys.Left] = KeyMode.Wrap;
+        keyModes[Keys.Alt | Keys.Right] = KeyMode.Wrap;
+        keyModes[Keys.Alt | Keys.Up] = KeyMode.Continue;
+        keyModes[Keys.Alt | Keys.Down] = KeyMode.Continue;
     }
 
     protected void NavigateForward()
@@ -182,7 +182,7 @@ public sealed class ListViewKeyHandler
                 SelectItem(next, column);
                 return;
             case KeyMode.Continue:
-                List<ListColumn> columns = GetFocusableItems();
+                List<ListColumn> columns = GetFocusableColumns();
                 // An unknown column is treated as index 0. The modulo wraps the index, so for 3
                 // columns, going back from index 0 gives 2. No focusable columns would mean a
                 // division by zero.
@@ -209,7 +209,7 @@ public sealed class ListViewKeyHandler
         if (GetListView().View != View.Details)
             return;
 
-        List<ListColumn> columns = GetFocusableItems();
+        List<ListColumn> columns = GetFocusableColumns();
         ListItem item = GetFocusedItem();
         int index = Math.Max(0, columns.IndexOf(GetListView().GetColumn(GetFocusedIndex())));
         bool backward = actionType == KeyAction.PreviousColumn;
@@ -270,7 +270,7 @@ public sealed class ListViewKeyHandler
         return GetAdjacentItem(item, backward) ?? GetAdjacentItem(null, backward);
     }
 
-    protected List<ListColumn> GetFocusableItems()
+    protected List<ListColumn> GetFocusableColumns()
     {
         List<ListColumn> columns = new List<ListColumn>();
         foreach (ListColumn column in GetListView().GetColumnHeaders())
