@@ -6,10 +6,10 @@ sealed class FocusOutlinePainter : ItemDecorator
 {
     public FocusOutlinePainter()
     {
-        SelectingStyle = null;
-        VirtualSelectionStyle = new Pen(Color.DarkBlue, 2.0f);
+        FillBrush = null;
+        BorderPen = new Pen(Color.DarkBlue, 2.0f);
         CornerSize = 8;
-        RegionOffset = new Size(10, 8);
+        BoundsPadding = new Size(10, 8);
     }
 
     public FocusOutlinePainter(bool showSelection)
@@ -36,9 +36,9 @@ sealed class FocusOutlinePainter : ItemDecorator
 
         isShowingSelection = value;
 
-        if (isShowingSelection && SelectingStyle == null)
+        if (isShowingSelection && FillBrush == null)
         {
-            SelectingStyle = new SolidBrush(Color.FromArgb(64, Color.Black));
+            FillBrush = new SolidBrush(Color.FromArgb(64, Color.Black));
         }
     }
 
@@ -51,10 +51,10 @@ sealed class FocusOutlinePainter : ItemDecorator
         if (parentSelection.IsEmpty)
             return;
 
-        parentSelection.Inflate(RegionOffset);
+        parentSelection.Inflate(BoundsPadding);
         GraphicsPath path = GetGraphicsPath(parentSelection, CornerSize);
 
-        if (SelectingStyle != null)
+        if (FillBrush != null)
         {
             // With fill on, everything outside the selection outline is darkened by clipping the
             // selection out. Otherwise only the outline's interior is filled.
@@ -68,7 +68,7 @@ sealed class FocusOutlinePainter : ItemDecorator
                     Region oldClip = g.Clip;
                     g.Clip = hlRegion;
 
-                    g.FillRectangle(SelectingStyle, clientRectangle);
+                    g.FillRectangle(FillBrush, clientRectangle);
 
                     g.Clip = oldClip;
                     oldClip.Dispose();
@@ -76,13 +76,13 @@ sealed class FocusOutlinePainter : ItemDecorator
             }
             else
             {
-                g.FillPath(SelectingStyle, path);
+                g.FillPath(FillBrush, path);
             }
         }
 
-        if (VirtualSelectionStyle != null)
+        if (BorderPen != null)
         {
-            g.DrawPath(VirtualSelectionStyle, path);
+            g.DrawPath(BorderPen, path);
         }
         path.Dispose();
     }

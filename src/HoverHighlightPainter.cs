@@ -5,9 +5,9 @@ sealed class HoverHighlightPainter : ItemDecorator
 {
     public HoverHighlightPainter()
     {
-        RegionOffset = new Size(-1, 4);
+        BoundsPadding = new Size(-1, 4);
         CornerSize = 8;
-        SelectingStyle = new SolidBrush(Color.FromArgb(72, Color.Black));
+        FillBrush = new SolidBrush(Color.FromArgb(72, Color.Black));
     }
 
     public override void Paint(ItemListView form, Graphics g, Rectangle clientRectangle)
@@ -21,7 +21,7 @@ sealed class HoverHighlightPainter : ItemDecorator
         {
             // With no selection rectangle, only tile view shades the whole item.
             if (form.View == View.Tile)
-                g.FillRectangle(SelectingStyle, clientRectangle);
+                g.FillRectangle(FillBrush, clientRectangle);
 
             return;
         }
@@ -30,14 +30,14 @@ sealed class HoverHighlightPainter : ItemDecorator
         // from the hover shade.
         using (Region hlRegion = new Region(clientRectangle))
         {
-            selection.Inflate(RegionOffset);
+            selection.Inflate(BoundsPadding);
             using (System.Drawing.Drawing2D.GraphicsPath path = GetGraphicsPath(selection, CornerSize))
                 hlRegion.Exclude(path);
 
             Region oldClip = g.Clip;
             g.Clip = hlRegion;
 
-            g.FillRectangle(SelectingStyle, clientRectangle);
+            g.FillRectangle(FillBrush, clientRectangle);
 
             g.Clip = oldClip;
             oldClip.Dispose();
