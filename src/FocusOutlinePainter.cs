@@ -12,17 +12,17 @@ sealed class FocusOutlinePainter : ItemDecorator
         BoundsPadding = new Size(10, 8);
     }
 
-    public FocusOutlinePainter(bool showSelection)
+    public FocusOutlinePainter(bool fillInterior)
     : this()
     {
-        SetFillInterior(showSelection);
+        SetFillInterior(fillInterior);
     }
 
-    private bool isShowingSelection;
+    private bool fillInterior;
 
     public bool GetFillInterior()
     {
-        return isShowingSelection;
+        return fillInterior;
     }
 
     /// <summary>
@@ -31,12 +31,12 @@ sealed class FocusOutlinePainter : ItemDecorator
     /// </summary>
     public void SetFillInterior(bool value)
     {
-        if (isShowingSelection == value)
+        if (fillInterior == value)
             return;
 
-        isShowingSelection = value;
+        fillInterior = value;
 
-        if (isShowingSelection && FillBrush == null)
+        if (fillInterior && FillBrush == null)
         {
             FillBrush = new SolidBrush(Color.FromArgb(64, Color.Black));
         }
