@@ -44,10 +44,10 @@ sealed class FocusOutlinePainter : ItemDecorator
 
     public override void Paint(ItemListView form, System.Drawing.Graphics g, System.Drawing.Rectangle clientRectangle)
     {
-        if (!form.Expanded)
+        if (!form.IsCellEditing)
             return;
 
-        Rectangle parentSelection = form.VisualSelection.Bounds;
+        Rectangle parentSelection = form.EditorArea.Bounds;
         if (parentSelection.IsEmpty)
             return;
 

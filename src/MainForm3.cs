@@ -89,7 +89,7 @@ public sealed class MainForm3 : Form
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         // While a style cell is edited, its keys end the edit or move it to another row.
-        if (styleList.Expanded && styleKeys.ProcessKey(styleList, keyData))
+        if (styleList.IsCellEditing && styleKeys.ProcessKey(styleList, keyData))
             return true;
         return base.ProcessCmdKey(ref msg, keyData);
     }

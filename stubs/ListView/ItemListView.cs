@@ -215,8 +215,8 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void FocusCell(ListItem item, int column) { this.StartEdit(item, this.GetColumn(column), item.SubItems[column].Bounds); }
 	// The cell edited last; it stays after the edit ends, so key moves start from it.
 	public CellFocusState FocusState { get { return this.focusState; } }
-	public bool Expanded { get { return this.editing != null; } }
-	public ListSelectionArea VisualSelection { get { return new ListSelectionArea(this.editing == null ? Rectangle.Empty : this.editing.TargetControl.Bounds); } }
+	public bool IsCellEditing { get { return this.editing != null; } }
+	public CellEditorArea EditorArea { get { return new CellEditorArea(this.editing == null ? Rectangle.Empty : this.editing.TargetControl.Bounds); } }
 
 	public enum ViewMode
 	{

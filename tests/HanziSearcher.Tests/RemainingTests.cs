@@ -43,10 +43,10 @@ public class RemainingTests
             Assert.Same(styles.Items[last], styles.FocusState.GetItem());
             Assert.True(Key(dialog, Keys.Alt | Keys.Down));
             Assert.Same(styles.Items[0], styles.FocusState.GetItem());
-            Assert.True(styles.Expanded);
+            Assert.True(styles.IsCellEditing);
 
             Assert.True(Key(dialog, Keys.Escape));
-            Assert.False(styles.Expanded);
+            Assert.False(styles.IsCellEditing);
             Assert.False(Key(dialog, Keys.Alt | Keys.Down));
             dialog.Close();
         }

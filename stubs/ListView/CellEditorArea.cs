@@ -3,11 +3,11 @@
 using System;
 using System.Drawing;
 
-public class ListSelectionArea
+public class CellEditorArea
 {
 	readonly Rectangle bounds;
 
-	public ListSelectionArea(Rectangle bounds) { this.bounds = bounds; }
+	public CellEditorArea(Rectangle bounds) { this.bounds = bounds; }
 
 	public Rectangle Bounds { get { return this.bounds; } }
 }
