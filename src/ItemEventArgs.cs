@@ -9,17 +9,17 @@ public sealed class ItemEventArgs : System.EventArgs {
     private object key;
     private ListItem entry;
     private object tag;
-    private int priority;
+    private int columnIndex;
     private object mappedKey;
     private System.Drawing.Rectangle bounds;
-    public ItemEventArgs(ListColumn source, System.Windows.Forms.Control targetControl, System.Drawing.Rectangle bounds, ListItem entry, int priority) {
+    public ItemEventArgs(ListColumn source, System.Windows.Forms.Control targetControl, System.Drawing.Rectangle bounds, ListItem entry, int columnIndex) {
         TargetControl = targetControl;
         this.source = source;
         this.bounds = bounds;
         this.entry = entry;
         // Entry must not be null, and source must not be null, since both are dereferenced here.
         key = entry.GetTag();
-        this.priority = priority;
+        this.columnIndex = columnIndex;
         // Mapped through the source column, so it may differ from the raw key.
         mappedKey = source.MapKey(entry.GetTag());
     }
@@ -38,8 +38,8 @@ public sealed class ItemEventArgs : System.EventArgs {
     public void SetTag(object value) {
         tag = value;
     }
-    public int GetPriority() {
-        return priority;
+    public int GetColumnIndex() {
+        return columnIndex;
     }
     public object GetMappedKey() {
         return mappedKey;

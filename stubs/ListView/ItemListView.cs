@@ -192,7 +192,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 			return false;
 		ItemEventArgs e = this.editing;
 		this.editing = null;
-		ItemEventArgs done = new ItemEventArgs(e.GetSource(), e.TargetControl, e.GetBounds(), e.GetEntry(), e.GetPriority());
+		ItemEventArgs done = new ItemEventArgs(e.GetSource(), e.TargetControl, e.GetBounds(), e.GetEntry(), e.GetColumnIndex());
 		ComboBox combo = done.TargetControl as ComboBox;
 		done.SetTag(combo != null && combo.SelectedItem != null ? combo.SelectedItem : (object) done.TargetControl.Text);
 		if (this.cellEditFinishing != null)
