@@ -10,7 +10,7 @@ public sealed class TextStyle2 {
 
     private UnihanBlock unihanBlock;
     
-    private string localeName;
+    private string fontName;
     
     private Color foreColor;
     
@@ -56,14 +56,14 @@ public sealed class TextStyle2 {
     /// Gets a string value that represents the name of the font.
     /// </summary>
     public string GetFontName() {
-        return this.localeName;
+        return this.fontName;
     }
 
     /// <summary>
     /// Sets a string value that represents the name of the font.
     /// </summary>
     public void SetFontName(string value) {
-        this.localeName = value;
+        this.fontName = value;
     }
 
     /// <summary>
