@@ -5,21 +5,21 @@ using System.Windows.Forms;
 
 // Dropdown list value with its display text
 sealed class LabeledValue {
-	private readonly string tag;
-	private readonly object name;
+	private readonly string displayText;
+	private readonly object value;
 	/// <summary>
 	/// The display text is what ToString returns, so a combo box shows it directly.
 	/// </summary>
 	public LabeledValue(object val, string displayText) {
-		name = val;
-		tag = displayText;
+		value = val;
+		this.displayText = displayText;
 	}
 	public object GetValue() {
-		return name;
+		return value;
 	}
 
 	public override string ToString() {
-		return tag;
+		return displayText;
 	}
 }
 // Enum values editor for property
