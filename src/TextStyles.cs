@@ -55,7 +55,7 @@ public sealed class StyledComponent : Component, ITextStyle {
 // Link styles component
 public sealed class LinkStyler : Component {
 	TextStyle HyperLinkInfo;
-	TextStyle RecentLinkInfo;
+	TextStyle HoverLinkInfo;
 	TextStyle VisitedLinkInfo;
 	Cursor HyperLinkCursor;
 	public LinkStyler() {
@@ -71,8 +71,8 @@ public sealed class LinkStyler : Component {
 	public TextStyle GetLinkStyle() { return HyperLinkInfo; }
 	public void SetLinkStyle(TextStyle value) { HyperLinkInfo = value; }
 
-	public TextStyle GetHoverStyle() { return RecentLinkInfo; }
-	public void SetHoverStyle(TextStyle value) { RecentLinkInfo = value; }
+	public TextStyle GetHoverStyle() { return HoverLinkInfo; }
+	public void SetHoverStyle(TextStyle value) { HoverLinkInfo = value; }
 
 	public TextStyle GetVisitedStyle() { return VisitedLinkInfo; }
 	public void SetVisitedStyle(TextStyle value) { VisitedLinkInfo = value; }
