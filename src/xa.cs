@@ -307,7 +307,7 @@ public sealed class MatchResult : ResultBase {
 
     public object GetValue() {
         if (GetPayload() != null)
-            return GetPayload().ifz();
+            return GetPayload().GetValue();
         return null;
     }
 }

@@ -4,5 +4,5 @@ using System.Windows.Forms;
 
 public class Payload : ListViewItem.ListViewSubItem
 {
-	public object ifz() { throw new NotImplementedException(); }
+	public object GetValue() { throw new NotImplementedException(); }
 }
