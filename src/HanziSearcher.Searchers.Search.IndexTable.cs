@@ -32,7 +32,7 @@ internal sealed partial class GroupingBuilder : ResultAssistant
 	    }
 	    // When case is ignored, the first data column is used instead of the secondary column.
 	    ListColumn column = search.GetSortByFirstColumn() ? search.GetDataSource().GetColumn(0) : search.GetSecondaryColumn();
-        IComparer<object> comparer = new RadicalIndexComparer(column, search.GetSecondarySortOrder(), search.GetTertiaryColumn(), search.GetTertiarySortOrder());
+        IComparer<object> comparer = new ColumnComparer(column, search.GetSecondarySortOrder(), search.GetTertiaryColumn(), search.GetTertiarySortOrder());
 	    foreach (object current2 in dictionary.Keys)
 	        dictionary[current2].Sort(comparer);
 	    List<GroupDescriptor> list2 = new List<GroupDescriptor>();
@@ -74,7 +74,7 @@ internal sealed partial class GroupingBuilder : ResultAssistant
             list2.Add(listViewGroup);
 	    }
         if (search.GetPrimarySortOrder() != SortOrder.None)
-            list2.Sort(search.GetPrimaryComparer() ?? new AbstractIndexComparer(search.GetPrimarySortOrder()));
+            list2.Sort(search.GetPrimaryComparer() ?? new GroupHeaderComparer(search.GetPrimarySortOrder()));
         // The reverse map is filled with zeros to the item count so it can be written by index; it
         // assumes every item index is below that count.
         this.groupToResultItems = new List<int>(num);

@@ -5,11 +5,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-public class AbstractIndexComparer : IComparer<GroupDescriptor>
+public class GroupHeaderComparer : IComparer<GroupDescriptor>
 {
 	readonly SortOrder order;
 
-	public AbstractIndexComparer(SortOrder order) { this.order = order; }
+	public GroupHeaderComparer(SortOrder order) { this.order = order; }
 
 	public int Compare(GroupDescriptor x, GroupDescriptor y)
 	{

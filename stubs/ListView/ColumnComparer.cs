@@ -5,12 +5,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-public class RadicalIndexComparer : IComparer<object>
+public class ColumnComparer : IComparer<object>
 {
 	readonly ListColumn primary, secondary;
 	readonly SortOrder primaryOrder, secondaryOrder;
 
-	public RadicalIndexComparer(ListColumn primary, SortOrder primaryOrder, ListColumn secondary, SortOrder secondaryOrder)
+	public ColumnComparer(ListColumn primary, SortOrder primaryOrder, ListColumn secondary, SortOrder secondaryOrder)
 	{
 		this.primary = primary;
 		this.primaryOrder = primaryOrder;
