@@ -12,14 +12,14 @@ public sealed class ColorButton : Button
 	{
 		this.InitializeComponent();
 
-		// The 14x14 swatch starts blank until a color is set; SwatchColor reads from it, so Image
+		// The 14x14 swatch starts blank until a color is set; GetSwatchColor reads from it, so Image
 		// must stay a Bitmap.
 		this.Image = new Bitmap( 14, 14 );
 
 		this.TextImageRelation = TextImageRelation.ImageBeforeText;
 	}
 
-	public Color SwatchColor()
+	public Color GetSwatchColor()
 	{
 		// Pixel (1,1) is the first pixel inside the gray border, so it always holds the fill
 		// color.
@@ -46,7 +46,7 @@ public sealed class ColorButton : Button
 
 	protected override void OnClick( EventArgs e )
 	{
-		ColorDialog cd = new ColorDialog {FullOpen = true, Color = this.SwatchColor()};
+		ColorDialog cd = new ColorDialog {FullOpen = true, Color = this.GetSwatchColor()};
 
 		using (cd)
 		if (cd.ShowDialog() == DialogResult.OK)

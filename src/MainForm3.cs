@@ -1030,7 +1030,7 @@ public sealed class MainForm3 : Form
     void OnBackColorClick(object sender, EventArgs e)
     {
         // The button's current swatch color is saved each time it is clicked.
-        source.GetDisplaySettings().SetBackColor(btnBackColor.SwatchColor());
+        source.GetDisplaySettings().SetBackColor(btnBackColor.GetSwatchColor());
     }
 
     void OnNoBackColorCheckedChanged(object sender, EventArgs e)
