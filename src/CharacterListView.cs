@@ -100,7 +100,7 @@ public sealed partial class CharacterListView : ItemListView
 			// The provider is created only on the first source; later sources reload the existing
 			// one so the entry provider keeps the same instance.
 			this.SetProvider( new GraphicsResources( this.source.GetSettings() ) );
-			this.SetEntryProvider( (IBlockListEntry) this.GetProvider() );
+			this.SetEntryProvider( this.GetProvider() );
 		}
 		else
 		{
