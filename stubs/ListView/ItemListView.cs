@@ -20,7 +20,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	bool filling;
 	ViewMode mode;
 	ListColumn sortColumn;
-	IBlockListEntry entry;
+	IBlockListEntry entryProvider;
 	CheckedGetter checkedGetter;
 	CheckedSetter checkedSetter;
 	CellEditHandler cellEditStarting;
@@ -176,7 +176,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 
 	public void SetRenderer(DefaultRenderer renderer) { }
 	public void SetBehavior(ListSelectionBehavior behavior) { }
-	public void SetEntryProvider(IBlockListEntry provider) { this.entry = provider; }
+	public void SetEntryProvider(IBlockListEntry provider) { this.entryProvider = provider; }
 	public void SetCheckedGetter(CheckedGetter getter) { this.checkedGetter = getter; }
 	public void SetCheckedSetter(CheckedSetter setter) { this.checkedSetter = setter; }
 	public void SetCellEditStarting(CellEditHandler handler) { this.cellEditStarting = handler; }
@@ -365,7 +365,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 
 	protected override void OnDrawItem(DrawListViewItemEventArgs e)
 	{
-		GraphicsResources renderer = this.entry as GraphicsResources;
+		GraphicsResources renderer = this.entryProvider as GraphicsResources;
 		if (this.View == View.Tile && renderer != null)
 			renderer.DrawEntry(e.Graphics, new Rectangle(e.Bounds.Location, this.TileSize), (ListItem) e.Item);
 		else if (this.View != View.Details)

@@ -10,14 +10,14 @@ internal abstract class ResolverBase
 
 	public virtual object ResolveValue(int index) { return null; }
 
-	public virtual int ResolveNamed(string text, int start, int controlPoint, ListColumn column) { return -1; }
+	public virtual int ResolveNamed(string text, int start, int end, ListColumn column) { return -1; }
 
-	// The first row from start to controlPoint (both included, in either direction) whose text in the
+	// The first row from start to end (both included, in either direction) whose text in the
 	// column begins with the text, ignoring case; -1 when there is none.
-	public static int FindIndex(string text, int start, int controlPoint, ListColumn column, ResolverBase resolver)
+	public static int FindIndex(string text, int start, int end, ListColumn column, ResolverBase resolver)
 	{
-		int step = start <= controlPoint ? 1 : -1;
-		for (int i = start; i != controlPoint + step; i += step)
+		int step = start <= end ? 1 : -1;
+		for (int i = start; i != end + step; i += step)
 		{
 			string value = column.GetText(resolver.ResolveValue(i));
 			if (value.StartsWith(text, StringComparison.CurrentCultureIgnoreCase))
