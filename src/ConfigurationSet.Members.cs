@@ -53,9 +53,9 @@ internal sealed partial class ConfigurationSet
 
 	public XmlIntValue GetSortOrderSetting() { return IntValue; }
 
-	public bool IsAutoSearchEnabled() { return ListOptions.GetFirstFlag(); }
+	public bool IsAutoSearchEnabled() { return ListOptions.GetAutoSearch(); }
 
-	public bool ClickCopies() { return ListOptions.GetSecondFlag(); }
+	public bool ClickCopies() { return ListOptions.GetClickCopies(); }
 
 	public AppSettings SearchPrefs() { return Settings; }
 

@@ -7,32 +7,32 @@ using System.Xml.Serialization;
 /// </summary>
 sealed class ListOptions : XmlItemBase, System.Xml.Serialization.IXmlSerializable
 {
-    bool firstFlag;
+    bool autoSearch;
 
-    bool secondFlag;
+    bool clickCopies;
 
     public ListOptions()
     {
     }
 
-    public bool GetFirstFlag()
+    public bool GetAutoSearch()
     {
-        return firstFlag;
+        return autoSearch;
     }
 
-    public void SetFirstFlag(bool value)
+    public void SetAutoSearch(bool value)
     {
-        firstFlag = value;
+        autoSearch = value;
     }
 
-    public bool GetSecondFlag()
+    public bool GetClickCopies()
     {
-        return secondFlag;
+        return clickCopies;
     }
 
-    public void SetSecondFlag(bool value)
+    public void SetClickCopies(bool value)
     {
-        secondFlag = value;
+        clickCopies = value;
     }
 
     public string RootElementName()
@@ -57,16 +57,16 @@ sealed class ListOptions : XmlItemBase, System.Xml.Serialization.IXmlSerializabl
         {
             // Flags absent from the element fall back to false, matching the defaults passed on
             // write.
-            SetFirstFlag(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078367), false));
-            SetSecondFlag(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078317), false));
+            SetAutoSearch(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078367), false));
+            SetClickCopies(XmlValueIO.ReadValue(element, StringResolver.ResolveString(1755078317), false));
         }
     }
 
     public void WriteXml(System.Xml.XmlWriter writer)
     {
         writer.WriteStartElement(RootElementName());
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078367), GetFirstFlag(), false);
-        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078317), GetSecondFlag(), false);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078367), GetAutoSearch(), false);
+        XmlValueIO.WriteValue(writer, StringResolver.ResolveString(1755078317), GetClickCopies(), false);
         writer.WriteEndElement();
     }
 }

@@ -81,7 +81,7 @@ public class CharacterListViewTests
             list.Items[2].Selected = true;
             click.Invoke(list, new object[] { EventArgs.Empty });
             Assert.Equal(2, Clipboard.GetText().Length);
-            list.GetSource().GetOptions().ListOptions.SetSecondFlag(true);
+            list.GetSource().GetOptions().ListOptions.SetClickCopies(true);
             click.Invoke(list, new object[] { EventArgs.Empty });
             Assert.Equal(Text(list.Items[2]), Clipboard.GetText());
         }

@@ -70,7 +70,7 @@ public class WorkspaceTests : IDisposable
         source.GetSearchOptions().GetConversionOptions().SetSVTone(true);
         source.GetSearchOptions().GetQuickSearchOptions().SetAutoClear(true);
         source.GetOptions().GetSortOrderSetting().SetStoredValue(2);
-        source.GetOptions().ListOptions.SetSecondFlag(true);
+        source.GetOptions().ListOptions.SetClickCopies(true);
         source.GetOptions().ExtendedOptions.SetFifthOption(true);
         source.AppPrefs().SearchPrefs().SetQueryForm(3);
         source.Save();
