@@ -344,7 +344,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
                 column.SetFormatter(new FormatDelegate(FormatFlag));
                 Binding<CodePointEntry> flagBinding = new Binding<CodePointEntry>(column);
                 flagBinding.SetKeySelector(new Binding<CodePointEntry>.SortKeySelector(GetFlagKey));
-                this.shCharListView.SetComparer(new CharacterListView.BlockComparer());
+                this.shCharListView.SetComparer(new CharacterListView.FlagComparer());
                 break;
         }
         this.shCharListView.RefreshView();
@@ -674,7 +674,7 @@ public partial class CharacterBrowserForm : HideOnCloseForm
         this.shCharListView.TabIndex = 16;
         this.shCharListView.TileSize = new Size(64, 64);
         this.shCharListView.UseCompatibleStateImageBehavior = false;
-        this.shCharListView.SetDoubleBuffered(true);
+        this.shCharListView.SetUseFiltering(true);
         this.shCharListView.SetView(View.Tile);
         this.lblStrokeRange.AutoSize = true;
         this.lblStrokeRange.Location = new Point(10, 9);

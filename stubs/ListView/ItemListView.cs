@@ -20,13 +20,13 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	bool filling;
 	ViewMode mode;
 	ListColumn sortColumn;
-	IBlockListEntry entry;
-	ItemFilterHandler checkedGetter;
-	ItemSorterHandler checkedSetter;
-	RowPainter cellEditStarting;
-	RowPainter cellEditFinishing;
+	IBlockListEntry entryProvider;
+	CheckedGetter checkedGetter;
+	CheckedSetter checkedSetter;
+	CellEditHandler cellEditStarting;
+	CellEditHandler cellEditFinishing;
 	EventHandler<SubItemClickEventArgs> subItemClick;
-	CellEditor itemFormatter;
+	ItemFormatter itemFormatter;
 	EventHandler<ResultEventArgs> resultHandler;
 	ItemEventArgs editing;
 	ListItem pressedItem;
@@ -162,7 +162,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void SetShowCheckBoxes(bool value) { this.CheckBoxes = value; }
 	// Set false by the designer on the tile lists; nothing here draws item names.
 	public void SetShowNames(bool value) { }
-	public void SetDoubleBuffered(bool value) { this.useFiltering = value; }
+	public void SetUseFiltering(bool value) { this.useFiltering = value; }
 	public void SetHideSelection(bool value) { this.HideSelection = value; }
 	public void SetMultiSelect(bool value) { this.MultiSelect = value; }
 
@@ -176,13 +176,13 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 
 	public void SetRenderer(DefaultRenderer renderer) { }
 	public void SetBehavior(ListSelectionBehavior behavior) { }
-	public void SetEntryProvider(IBlockListEntry provider) { this.entry = provider; }
-	public void SetCheckedGetter(ItemFilterHandler getter) { this.checkedGetter = getter; }
-	public void SetCheckedSetter(ItemSorterHandler setter) { this.checkedSetter = setter; }
-	public void SetCellEditStarting(RowPainter handler) { this.cellEditStarting = handler; }
-	public void SetCellEditFinishing(RowPainter handler) { this.cellEditFinishing = handler; }
+	public void SetEntryProvider(IBlockListEntry provider) { this.entryProvider = provider; }
+	public void SetCheckedGetter(CheckedGetter getter) { this.checkedGetter = getter; }
+	public void SetCheckedSetter(CheckedSetter setter) { this.checkedSetter = setter; }
+	public void SetCellEditStarting(CellEditHandler handler) { this.cellEditStarting = handler; }
+	public void SetCellEditFinishing(CellEditHandler handler) { this.cellEditFinishing = handler; }
 	public void SetSubItemClickHandler(EventHandler<SubItemClickEventArgs> handler) { this.subItemClick = handler; }
-	public void SetItemFormatter(CellEditor formatter) { this.itemFormatter = formatter; }
+	public void SetItemFormatter(ItemFormatter formatter) { this.itemFormatter = formatter; }
 	public void AddClickHandler(EventHandler handler) { this.Click += handler; }
 	public void AddResultHandler(EventHandler<ResultEventArgs> handler) { this.resultHandler += handler; }
 
@@ -192,7 +192,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 			return false;
 		ItemEventArgs e = this.editing;
 		this.editing = null;
-		ItemEventArgs done = new ItemEventArgs(e.GetSource(), e.TargetControl, e.GetBounds(), e.GetEntry(), e.GetPriority());
+		ItemEventArgs done = new ItemEventArgs(e.GetSource(), e.TargetControl, e.GetBounds(), e.GetEntry(), e.GetColumnIndex());
 		ComboBox combo = done.TargetControl as ComboBox;
 		done.SetTag(combo != null && combo.SelectedItem != null ? combo.SelectedItem : (object) done.TargetControl.Text);
 		if (this.cellEditFinishing != null)
@@ -215,8 +215,8 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 	public void FocusCell(ListItem item, int column) { this.StartEdit(item, this.GetColumn(column), item.SubItems[column].Bounds); }
 	// The cell edited last; it stays after the edit ends, so key moves start from it.
 	public CellFocusState FocusState { get { return this.focusState; } }
-	public bool Expanded { get { return this.editing != null; } }
-	public ListSelectionArea VisualSelection { get { return new ListSelectionArea(this.editing == null ? Rectangle.Empty : this.editing.TargetControl.Bounds); } }
+	public bool IsCellEditing { get { return this.editing != null; } }
+	public CellEditorArea EditorArea { get { return new CellEditorArea(this.editing == null ? Rectangle.Empty : this.editing.TargetControl.Bounds); } }
 
 	public enum ViewMode
 	{
@@ -365,7 +365,7 @@ public class ItemListView : ListView, ISupportInitialize, IResultSource
 
 	protected override void OnDrawItem(DrawListViewItemEventArgs e)
 	{
-		GraphicsResources renderer = this.entry as GraphicsResources;
+		GraphicsResources renderer = this.entryProvider as GraphicsResources;
 		if (this.View == View.Tile && renderer != null)
 			renderer.DrawEntry(e.Graphics, new Rectangle(e.Bounds.Location, this.TileSize), (ListItem) e.Item);
 		else if (this.View != View.Details)

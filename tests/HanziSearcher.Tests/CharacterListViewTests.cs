@@ -81,7 +81,7 @@ public class CharacterListViewTests
             list.Items[2].Selected = true;
             click.Invoke(list, new object[] { EventArgs.Empty });
             Assert.Equal(2, Clipboard.GetText().Length);
-            list.GetSource().GetOptions().ListOptions.SetSecondFlag(true);
+            list.GetSource().GetOptions().ListOptions.SetClickCopies(true);
             click.Invoke(list, new object[] { EventArgs.Empty });
             Assert.Equal(Text(list.Items[2]), Clipboard.GetText());
         }
@@ -92,7 +92,7 @@ public class CharacterListViewTests
     {
         using (CharacterListView list = MakeList(0x6C38, 0x5B57, 0x4E00))
         {
-            list.SetDoubleBuffered(true);
+            list.SetUseFiltering(true);
             list.SetFilter(new PredicateFilter(o => ((CodePoint)o).ToInt32() != 0x5B57));
             Assert.Equal(2, list.GetVisibleItems().Count);
             Assert.DoesNotContain(list.GetVisibleItems().Cast<CodePoint>(), p => p.ToInt32() == 0x5B57);
