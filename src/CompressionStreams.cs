@@ -1,5 +1,7 @@
 using System.IO;
 using Dict;
+using Ionic.BZip2;
+using Ionic.Zlib;
 
 [Export]
 internal static class CompressionStreams
@@ -12,9 +14,9 @@ internal static class CompressionStreams
                 // The true argument is passed to the compressor for the caller's stream. Returning
                 // the stream itself for None means closing the result would close the caller's
                 // stream.
-                return new BZip2CompressStream(stream, true);
+                return new BZip2OutputStream(stream, true);
             case CompressionAlgorithm.Zlib:
-                return new ZlibStream(stream, ZlibMode.Compress, true);
+                return new ZlibStream(stream, CompressionMode.Compress, true);
             case CompressionAlgorithm.None:
             default:
                 return stream;
@@ -26,9 +28,9 @@ internal static class CompressionStreams
         switch (algorithm)
         {
             case CompressionAlgorithm.BZip2:
-                return new BZip2DecompressStream(stream, true);
+                return new BZip2InputStream(stream, true);
             case CompressionAlgorithm.Zlib:
-                return new ZlibStream(stream, ZlibMode.Decompress, true);
+                return new ZlibStream(stream, CompressionMode.Decompress, true);
             case CompressionAlgorithm.None:
             default:
                 return stream;
