@@ -9,13 +9,13 @@ using System.Xml;
 internal sealed partial class PluginManifest
 {
 	private string metafile;
-	private string primaryIndexFile;
+	private string entryName;
 	private string fullRootPath;
-	private int size;
-	private int codepointCount;
-	private string creditsURL;
-	private EncodingKind dictionaryType;
-	private bool dictionaryHasEntryDong;
+	private int precision;
+	private int density;
+	private string locale;
+	private EncodingKind kind;
+	private bool isDefault;
 	private List<Annotation> filters;
 	private List<SourceDocument> sources;
 	private List<string> excludes;
@@ -61,12 +61,12 @@ internal sealed partial class PluginManifest
 	/// <returns>A <see cref="T:System.String"/> value.</returns>
 	internal string EntryName()
 	{
-		return primaryIndexFile;
+		return entryName;
 	}
 
 	private void SetEntryName(string value)
 	{
-		primaryIndexFile = value;
+		entryName = value;
 	}
 
 	/// <summary>Gets the full root path.</summary>
@@ -85,62 +85,62 @@ internal sealed partial class PluginManifest
 	/// <returns>A <see cref="System.Int32"/> value.</returns>
 	public int Precision()
 	{
-		return size;
+		return precision;
 	}
 
 	private void SetPrecision(int value)
 	{
-		size = value;
+		precision = value;
 	}
 
 	/// <summary>Gets the density, between 0 and 8.</summary>
 	/// <returns>A <see cref="System.Int32"/> value.</returns>
 	public int Density()
 	{
-		return codepointCount;
+		return density;
 	}
 
 	private void SetDensity(int value)
 	{
-		codepointCount = value;
+		density = value;
 	}
 
 	/// <summary>Gets the locale.</summary>
 	/// <returns>A <see cref="T:System.String"/> value.</returns>
 	public string Locale()
 	{
-		return creditsURL;
+		return locale;
 	}
 
 	/// <summary>Sets the locale.</summary>
 	/// <param name="value">The locale.</param>
 	public void SetLocale(string value)
 	{
-		creditsURL = value;
+		locale = value;
 	}
 
 	/// <summary>Gets the kind.</summary>
 	/// <returns>An <see cref="EncodingKind"/> value.</returns>
 	public EncodingKind Kind()
 	{
-		return dictionaryType;
+		return kind;
 	}
 
 	private void SetKind(EncodingKind value)
 	{
-		dictionaryType = value;
+		kind = value;
 	}
 
 	/// <summary>Gets a value indicating whether this package is a default one.</summary>
 	/// <returns><c>true</c> if default; otherwise, <c>false</c>.</returns>
 	public bool IsDefault()
 	{
-		return dictionaryHasEntryDong;
+		return isDefault;
 	}
 
 	private void SetIsDefault(bool value)
 	{
-		dictionaryHasEntryDong = value;
+		isDefault = value;
 	}
 
 	public List<Annotation> Filters()
