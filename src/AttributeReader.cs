@@ -42,7 +42,7 @@ public static class AttributeReader
 			list.Add(new AttributeEntry(key, value));
 	}
 
-	public static void bmy<T>(ICollection<AttributeEntry> list, byte key, IList<T> values)
+	public static void AddValues<T>(ICollection<AttributeEntry> list, byte key, IList<T> values)
 	{
 		if (values != null)
 			foreach (T value in values)

@@ -224,8 +224,8 @@ public sealed partial class PackageInfo : IAttributeWritable {
                 AttributeReader.AddValue((ICollection<AttributeEntry>)writer, (byte)32, text);
         }
 
-        AttributeReader.bmy<MetaEntry>(writer, 64, entries_);
-        AttributeReader.bmy<FieldDefinition>(writer, 65, groups_);
+        AttributeReader.AddValues<MetaEntry>(writer, 64, entries_);
+        AttributeReader.AddValues<FieldDefinition>(writer, 65, groups_);
 
         CollectionHelper.AddRange<AttributeEntry>(fields, writer);
     }
