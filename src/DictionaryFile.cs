@@ -15,7 +15,7 @@ public sealed class DictionaryFile : IDisposable
     /// <summary>
     /// The user dictionaries' folder, and the folder of the bundled data files.
     /// </summary>
-    public static readonly string DefaultFolder, fik;
+    public static readonly string DefaultFolder, DataFolder;
     private bool ownsStream;
     private bool writable;
     private bool saved;
@@ -745,13 +745,13 @@ public sealed class DictionaryFile : IDisposable
     }
     ~DictionaryFile()
     {
-        this.Dispose2(false);
+        this.Dispose(false);
     }
     /// <summary>
     /// Unsaved writable files are saved when disposed. Any error from Save reaches the caller, and
     /// the stream is still closed.
     /// </summary>
-    protected void Dispose2(bool disposing)
+    protected void Dispose(bool disposing)
     {
         if (!this.disposed && disposing && this.ownsStream)
         {
@@ -771,7 +771,7 @@ public sealed class DictionaryFile : IDisposable
     }
     public void Dispose()
     {
-        this.Dispose2(true);
+        this.Dispose(true);
         this.saved = true;
         GC.SuppressFinalize(this);
     }
@@ -780,6 +780,6 @@ public sealed class DictionaryFile : IDisposable
         DictionaryFile.BaseDirectory = LinkBuilder.NormalizeDirectory(AppDomain.CurrentDomain.BaseDirectory);
         DictionaryFile.DefaultFilePath = DictionaryFile.BaseDirectory + "字典.hzx";
         DictionaryFile.DefaultFolder = LinkBuilder.NormalizeDirectory(DictionaryFile.BaseDirectory + "Dictionaries");
-        DictionaryFile.fik = LinkBuilder.NormalizeDirectory(DictionaryFile.BaseDirectory + "Data");
+        DictionaryFile.DataFolder = LinkBuilder.NormalizeDirectory(DictionaryFile.BaseDirectory + "Data");
     }
 }

@@ -783,11 +783,11 @@ static class ResourceData {
     }
 
     public static string GetPrimaryPath() {
-        return DictionaryFile.fik + StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171);
+        return DictionaryFile.DataFolder + StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171);
     }
 
     public static string GetSecondaryPath() {
-        return DictionaryFile.fik + StringResolver.ResolveString(1755056795) + StringResolver.ResolveString(1755079171);
+        return DictionaryFile.DataFolder + StringResolver.ResolveString(1755056795) + StringResolver.ResolveString(1755079171);
     }
 
     public static GlyphMetrics GetLookup() {
@@ -1025,7 +1025,7 @@ static class ResourceData {
     }
 
     private static DictionaryFile OpenFile(string name) {
-        string path = DictionaryFile.fik + name + StringResolver.ResolveString(1755056951);
+        string path = DictionaryFile.DataFolder + name + StringResolver.ResolveString(1755056951);
         if (File.Exists(path))
             return DictionaryFile.OpenRead(path);
         return DictionaryFile.OpenRead(DictionaryFile.BaseDirectory + name + StringResolver.ResolveString(1755056951));

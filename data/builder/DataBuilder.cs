@@ -1,6 +1,6 @@
 // Writes the two character databases that ResourceData reads, from the text source
 // data/characters.txt, with the program's own DictionaryFile writer, into the data folder
-// (DictionaryFile.fik) of a program folder: DataBuilder <source text> <program folder>. The list of
+// (DictionaryFile.DataFolder) of a program folder: DataBuilder <source text> <program folder>. The list of
 // related forms beside the source text (clusters.txt) is copied there as the finder's cluster file.
 using System;
 using System.Collections.Generic;
@@ -25,11 +25,11 @@ static class DataBuilder
 	static int Main(string[] args)
 	{
 		List<Character> characters = Read(args[0]);
-		string folder = Path.Combine(args[1], DictionaryFile.fik.Substring(DictionaryFile.BaseDirectory.Length));
+		string folder = Path.Combine(args[1], DictionaryFile.DataFolder.Substring(DictionaryFile.BaseDirectory.Length));
 		Directory.CreateDirectory(folder);
 		WriteCharacters(Path.Combine(folder, StringResolver.ResolveString(1755056776) + StringResolver.ResolveString(1755056951)), characters);
 		WriteComponents(Path.Combine(folder, StringResolver.ResolveString(1755056962) + StringResolver.ResolveString(1755056951)), characters);
-		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, ResourceData.GetPrimaryPath().Substring(DictionaryFile.fik.Length)), true);
+		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, ResourceData.GetPrimaryPath().Substring(DictionaryFile.DataFolder.Length)), true);
 		return 0;
 	}
 
