@@ -644,12 +644,12 @@ public sealed class DictionaryFile : IDisposable
                 new AttributeEntry(156, this.indexBits),
                 new AttributeEntry(157, array)
             };
-            AttributeReader.AddValue(records, 32, value);
+            AttributeReader.AddValue(records, (byte)ItemFlag.Blocks, value);
         }
         if (this.searchIndex != null && this.searchIndex.CountEntries() > 0)
         {
             this.searchIndex.Rebuild();
-            AttributeReader.AddValue(records, 88, this.searchIndex);
+            AttributeReader.AddValue(records, (byte)ItemFlag.StringIndex, this.searchIndex);
         }
         if (this.keyIndex != null && this.keyIndex.GetCount() > 0)
         {
@@ -664,26 +664,26 @@ public sealed class DictionaryFile : IDisposable
                     });
                 }
             }
-            AttributeReader.AddValue(records, 80, this.keyIndex);
+            AttributeReader.AddValue(records, (byte)ItemFlag.CharacterIndex, this.keyIndex);
         }
         if (this.recordStore != null && this.recordStore.GetCount() > 0)
         {
             this.recordStore.ClearRecords();
-            AttributeReader.AddValue(records, 16, this.recordStore);
+            AttributeReader.AddValue(records, (byte)ItemFlag.Records, this.recordStore);
         }
         if (this.linkIndex != null && this.linkIndex.GetCount() > 0)
         {
             this.linkIndex.Finish();
-            AttributeReader.AddValue(records, 112, this.linkIndex);
+            AttributeReader.AddValue(records, (byte)ItemFlag.Links, this.linkIndex);
         }
         if (this.typedBlockOffsets.Count > 0)
         {
-            AttributeReader.AddValue(records, 2, new[]
+            AttributeReader.AddValue(records, (byte)ItemFlag.StringTable, new[]
             {
                 new AttributeEntry(2, this.typedBlockOffsets)
             });
         }
-        AttributeReader.AddValue(records, 1, this.GetHeader());
+        AttributeReader.AddValue(records, (byte)ItemFlag.Header, this.GetHeader());
         // The length is measured before and after the write, so the difference is the compressed
         // trailer size that Load seeks back by.
         long num = this.stream.GetLength();
