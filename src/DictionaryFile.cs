@@ -250,9 +250,9 @@ public sealed class DictionaryFile : IDisposable
     {
         // The stored block number was increased by one in PackKey. That keeps every packed key at
         // or above 1 << indexBits, and so positive for IntSequence.HasPositiveValue.
-        int num = this.blockOffsets[(key >> this.indexBits) - 1];
-        int num2 = key & ((1 << this.indexBits) - 1);
-        return new PackedKey(num, (byte)++num2);
+        int offset = this.blockOffsets[(key >> this.indexBits) - 1];
+        int slot = key & ((1 << this.indexBits) - 1);
+        return new PackedKey(offset, (byte)++slot);
     }
     private int PackKey(PackedKey key)
     {
@@ -277,8 +277,8 @@ public sealed class DictionaryFile : IDisposable
     /// </summary>
     internal PackedKey WriteBlock(IEnumerable<DataEntry> entries)
     {
-        int num = this.currentBlock.Add(entries);
-        PackedKey result = new PackedKey(this.blockCount, (byte)(num - 1));
+        int count = this.currentBlock.Add(entries);
+        PackedKey result = new PackedKey(this.blockCount, (byte)(count - 1));
         // The block is closed once it is over the byte limit, or once it is full. Being full means
         // slot tags would no longer fit in indexBits bits.
         if (this.currentBlock.GetByteSize() > this.blockSizeLimit || this.currentBlock.GetCount() == (1 << this.indexBits))
@@ -391,26 +391,24 @@ public sealed class DictionaryFile : IDisposable
         {
             this.searchIndex = new SearchIndex(this.stream, BlockCatalog.GetRanges());
         }
-        int i2 = this.PackKey(this.WriteBlock(entries));
-        bool flag = false;
-        string[] array = keys;
-        for (int j = 0; j < array.Length; j++)
+        int blockKey = this.PackKey(this.WriteBlock(entries));
+        bool added = false;
+        foreach (string key in keys)
         {
-            string text = array[j];
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(key))
             {
-                if (this.GetUseCodepointIndex() && CodePointParser.IsSingleCodePoint(text))
+                if (this.GetUseCodepointIndex() && CodePointParser.IsSingleCodePoint(key))
                 {
-                    this.AddKeyIndexEntry(char.ConvertToUtf32(text, 0), i2);
+                    this.AddKeyIndexEntry(char.ConvertToUtf32(key, 0), blockKey);
                 }
                 else
                 {
-                    this.searchIndex.SetEntry(text, i2);
+                    this.searchIndex.SetEntry(key, blockKey);
                 }
-                flag = true;
+                added = true;
             }
         }
-        if (!flag)
+        if (!added)
         {
             throw new ArgumentNullException("a");
         }
@@ -452,14 +450,14 @@ public sealed class DictionaryFile : IDisposable
     }
     public FilterOption<T> ReadTypedBlock<T>(int index) where T : struct
     {
-        this.stream.Seek((long)this.typedBlockOffsets[index]);
+        this.stream.Seek(this.typedBlockOffsets[index]);
         string name = this.stream.ReadString();
-        IValueStorage<T>[] array = new IValueStorage<T>[this.stream.ReadInt32()];
-        for (int num = 0; num < array.Length; num++)
+        IValueStorage<T>[] storages = new IValueStorage<T>[this.stream.ReadInt32()];
+        for (int i = 0; i < storages.Length; i++)
         {
-            array[num] = this.ReadValueStorage<T>();
+            storages[i] = this.ReadValueStorage<T>();
         }
-        return new FilterOption<T>(name, array);
+        return new FilterOption<T>(name, storages);
     }
     /// <summary>
     /// The offset is recorded before writing, so ReadTypedBlock can seek to it later by index.
@@ -470,15 +468,15 @@ public sealed class DictionaryFile : IDisposable
         this.stream.WriteString(option.GetName());
         // Only storages with items are counted and written. The count must equal the number
         // actually written, or ReadTypedBlock reads the wrong number of storages.
-        int x = 0;
+        int count = 0;
         foreach (IValueStorage<T> storage in option.GetItems())
         {
             if (storage.GetCount() > 0)
             {
-                x++;
+                count++;
             }
         }
-        this.stream.WriteInt32(x);
+        this.stream.WriteInt32(count);
         foreach (IValueStorage<T> storage2 in option.GetItems())
         {
             if (storage2.GetCount() != 0)
@@ -540,7 +538,7 @@ public sealed class DictionaryFile : IDisposable
         this.SetEncodingKind((EncodingKind)this.stream.ReadInt(1));
         // Header offset 4 holds the trailer's byte length, so the trailer starts that far back
         // from the end of the file.
-        this.stream.Seek((long)(-(long)this.stream.ReadInt32()), SeekOrigin.End);
+        this.stream.Seek(-(long)this.stream.ReadInt32(), SeekOrigin.End);
         RecordWriter records = new RecordWriter();
         using (MemoryStream memoryStream = new MemoryStream(this.stream.ReadBytes(), false))
         {
@@ -581,12 +579,12 @@ public sealed class DictionaryFile : IDisposable
                         // Files without attribute 156 fall back to 4 index bits, not to the
                         // default of 5 used for new files.
                         this.indexBits = AttributeReader.GetValueOrDefault<int>(list, 156, 4);
-                        byte[] array = AttributeReader.GetValue<byte[]>(list, 157);
-                        if (!CollectionHelper.HasItems<byte>(array))
+                        byte[] offsets = AttributeReader.GetValue<byte[]>(list, 157);
+                        if (!CollectionHelper.HasItems<byte>(offsets))
                         {
                             this.Fail("查詢字表中沒有對應關係陣列");
                         }
-                        using (MemoryStream memoryStream2 = new MemoryStream(array))
+                        using (MemoryStream memoryStream2 = new MemoryStream(offsets))
                         {
                             using (BinaryStream reader2 = new BinaryStream(memoryStream2))
                             {
@@ -630,19 +628,19 @@ public sealed class DictionaryFile : IDisposable
         AttributeReader.AddValue(records, 155, this.stream.GetPosition());
         if (this.blockOffsets.Count > 0)
         {
-            byte[] array;
+            byte[] offsets;
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 using (BinaryStream writer = new BinaryStream(memoryStream))
                 {
                     writer.WriteIntList(this.blockOffsets);
-                    array = memoryStream.ToArray();
+                    offsets = memoryStream.ToArray();
                 }
             }
             var value = new[]
             {
                 new AttributeEntry(156, this.indexBits),
-                new AttributeEntry(157, array)
+                new AttributeEntry(157, offsets)
             };
             AttributeReader.AddValue(records, (byte)ItemFlag.Blocks, value);
         }
@@ -686,7 +684,7 @@ public sealed class DictionaryFile : IDisposable
         AttributeReader.AddValue(records, (byte)ItemFlag.Header, this.GetHeader());
         // The length is measured before and after the write, so the difference is the compressed
         // trailer size that Load seeks back by.
-        long num = this.stream.GetLength();
+        long length = this.stream.GetLength();
         using (MemoryStream memoryStream2 = new MemoryStream())
         {
             using (BinaryStream writer2 = new BinaryStream(memoryStream2, this.stream.GetIntWidth()))
@@ -695,11 +693,11 @@ public sealed class DictionaryFile : IDisposable
                 this.stream.WriteCompressed(memoryStream2.ToArray(), Dict.CompressionAlgorithm.Zlib);
             }
         }
-        num = this.stream.GetLength() - num;
+        length = this.stream.GetLength() - length;
         // Goes back into the reserved header to store the encoding byte and the trailer length.
         this.stream.Seek(3L);
         this.stream.WriteInt((int)this.GetEncodingKind(), 1);
-        this.stream.WriteInt32((int)num);
+        this.stream.WriteInt32((int)length);
         this.saved = true;
         this.stream.Dispose();
     }
@@ -708,13 +706,12 @@ public sealed class DictionaryFile : IDisposable
         List<int> list = new List<int>(fields.Count);
         foreach (FieldDefinition current in fields)
         {
-            int num = this.GetHeader().GetGroups().IndexOf(current);
-            int item = num;
+            int group = this.GetHeader().GetGroups().IndexOf(current);
             // Groups not found in the header, and repeated groups, are dropped. The rest are
             // sorted before being passed on.
-            if (num != -1 && !list.Contains(item))
+            if (group != -1 && !list.Contains(group))
             {
-                list.Add(item);
+                list.Add(group);
             }
         }
         list.Sort();
