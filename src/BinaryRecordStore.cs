@@ -116,9 +116,9 @@ internal sealed class BinaryRecordStore : IAttributeWritable
     }
 
     /// <summary>
-    /// Despite its name this only saves the index; no record data is removed.
+    /// Saves the index; the records were written as they came.
     /// </summary>
-    public void ClearRecords()
+    public void Save()
     {
         index.Save();
     }

@@ -666,7 +666,7 @@ public sealed class DictionaryFile : IDisposable
         }
         if (this.recordStore != null && this.recordStore.GetCount() > 0)
         {
-            this.recordStore.ClearRecords();
+            this.recordStore.Save();
             AttributeReader.AddValue(records, (byte)ItemFlag.Records, this.recordStore);
         }
         if (this.linkIndex != null && this.linkIndex.GetCount() > 0)
