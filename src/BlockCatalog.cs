@@ -46,7 +46,7 @@ public static class BlockCatalog
 	/// <summary>
 	/// The code point's position when the blocks are laid end to end, or -1 outside them.
 	/// </summary>
-	public static int gfk(int codePoint)
+	public static int GetLinearIndex(int codePoint)
 	{
 		int offset = 0;
 		foreach (IndexRange range in ranges)

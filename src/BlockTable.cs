@@ -20,12 +20,12 @@ public class BlockTable
 
 	public int GetCharacterCount() { return count; }
 
-	public void fln(int key, int value)
+	public void Add(int strokes, int character)
 	{
 		List<int> characters;
-		if (!groups.TryGetValue(key, out characters))
-			groups.Add(key, characters = new List<int>());
-		characters.Add(value);
+		if (!groups.TryGetValue(strokes, out characters))
+			groups.Add(strokes, characters = new List<int>());
+		characters.Add(character);
 		count++;
 	}
 }

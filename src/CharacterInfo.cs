@@ -39,7 +39,7 @@ public class CharacterInfo
 
 	public static CharacterInfo FromNumber(int number) { return GetAll()[number - 1]; }
 
-	public static int ito() { return GetAll().Count + 1; }
+	public static int GetTableCount() { return GetAll().Count + 1; }
 
 	public int GetNumber() { return number; }
 

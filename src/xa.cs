@@ -822,7 +822,7 @@ static class ResourceData {
         if (flags_ == null)
             flags_ = GetFile().GetLink(StringResolver.ResolveString(1755057004)).hzj();
 
-        int index = BlockCatalog.gfk(code);
+        int index = BlockCatalog.GetLinearIndex(code);
         if (index == -1 || index >= flags_.Length)
             return 0;
         return flags_[index];
@@ -837,13 +837,13 @@ static class ResourceData {
         DictionaryFile file = GetFile();
         using (Stream stream = file.GetLink(StringResolver.ResolveString(1755057022)).GetAppendix()) {
             using (var reader = new BinaryStream(stream)) {
-                BlockTable[] tables = new BlockTable[CharacterInfo.ito()];
+                BlockTable[] tables = new BlockTable[CharacterInfo.GetTableCount()];
                 for (int t = 0; t < tables.Length; t++) {
                     tables[t] = new BlockTable();
                     for (int groupCount = reader.ReadInt(1), g = 0; g < groupCount; g++) {
                         int key = reader.ReadInt(1);
                         for (int count = reader.ReadInt(2), c = 0; c < count; c++)
-                            tables[t].fln(key, reader.ReadInt(3));
+                            tables[t].Add(key, reader.ReadInt(3));
                     }
                 }
                 return tables;

@@ -128,19 +128,19 @@ static class DataBuilder
 		{
 			file.InitRecordIndex(BlockCatalog.GetRanges());
 			int flagCount = 0;
-			var tables = new SortedDictionary<int, List<int>>[CharacterInfo.ito()];
+			var tables = new SortedDictionary<int, List<int>>[CharacterInfo.GetTableCount()];
 			for (int t = 0; t < tables.Length; t++)
 				tables[t] = new SortedDictionary<int, List<int>>();
 			foreach (Character c in characters)
 			{
 				file.SetRecord(c.Code, c.Record);
-				flagCount = Math.Max(flagCount, BlockCatalog.gfk(c.Code) + 1);
+				flagCount = Math.Max(flagCount, BlockCatalog.GetLinearIndex(c.Code) + 1);
 				Add(tables[c.Record.Code.ToValue() >> 8], c.Record.Code.ToValue() & 0xFF, c.Code);
 			}
 
 			var flags = new byte[flagCount];
 			foreach (Character c in characters)
-				flags[BlockCatalog.gfk(c.Code)] = (byte)c.Flag;
+				flags[BlockCatalog.GetLinearIndex(c.Code)] = (byte)c.Flag;
 			file.AddLink(new Link(StringResolver.ResolveString(1755057004), flags));
 
 			file.AddLink(new Link(StringResolver.ResolveString(1755057022), Write(writer =>

@@ -54,7 +54,7 @@ public class ResourceDataTests
     public void CharactersOfARadicalWithAResidualStrokeCount()
     {
         BlockTable[] tables = ResourceData.LoadRules();
-        Assert.Equal(CharacterInfo.ito(), tables.Length);
+        Assert.Equal(CharacterInfo.GetTableCount(), tables.Length);
         CharacterInfo tree = CharacterInfo.GetAll().Single(r => r.GetCharacters() == "木");
         Assert.Equal(75, tree.GetNumber());
         Assert.Equal(4, tree.GetSortKey());
