@@ -252,7 +252,7 @@ sealed partial class DictXmlWriter : XmlWriter
                 // 0, which means the position is 0 or 1.
                 if ((frame.Position & 0xfe) == 0)
                 {
-                    frame.CanvasDeprecated.AddHSkip(frame.Position);
+                    frame.Canvas.AddHSkip(frame.Position);
                 }
                 clear();
                 frame.Text = string.Empty;

@@ -53,5 +53,4 @@ internal class ElementSink
 	}
 
 	public ElementCanvas Canvas { get { return canvas; } }
-	public ElementCanvas CanvasDeprecated { get { return canvas; } }
 }
