@@ -48,7 +48,7 @@ internal sealed class SignatureFilter : DictionarySearchLocationFilter
 		{
 			// The converter delegate is cached in a static field so it is created once and reused
 			// by every call.
-			List<string> converted = components.ConvertAll(_idsConverter ?? (_idsConverter = CovertIdsOperator));
+			List<string> converted = components.ConvertAll(_idsConverter ?? (_idsConverter = ConvertIdsOperator));
 			converted.Add(StringResolver.ResolveString(1755067907) + literalSearchText + StringResolver.ResolveString(1755064017));
 			return string.Join(StringResolver.ResolveString(1755085429), converted.ToArray());
 		}
@@ -85,7 +85,7 @@ internal sealed class SignatureFilter : DictionarySearchLocationFilter
 	/// <summary>Converts a single component of the filter value.</summary>
 	/// <param name="idsNode">A component.</param>
 	/// <returns>A <see cref="T:System.String"/> value describing the given component.</returns>
-	private static string CovertIdsOperator(string idsNode)
+	private static string ConvertIdsOperator(string idsNode)
 	{
 		int index = idsNode.IndexOf('(');
 		// Anything from the first parenthesis on is cut off before parsing, so "AB(x)" is parsed
