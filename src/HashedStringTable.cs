@@ -15,8 +15,8 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	int refTableCount;
 	int strLengthTotal;
 	BinaryStream _in;
-	Dictionary<int, int> testTable;
-	bool triggerOutput;
+	Dictionary<int, int> refIndexes;
+	bool compressionEnabled;
 	Dictionary<string, IntSequence> strings = new Dictionary<string, IntSequence>();
 	/// <summary>
 	/// Reads and writes go through this one stream, so every lookup moves its position; callers
@@ -39,11 +39,11 @@ sealed partial class HashedStringTable : IAttributeWritable {
 
 	// Encode strings through the code point reference table
 	internal bool IsCompressionEnabled() {
-		return triggerOutput;
+		return compressionEnabled;
 	}
 
 	internal void SetCompressionEnabled(bool value) {
-		triggerOutput = value;
+		compressionEnabled = value;
 	}
 
 	// Find
@@ -108,17 +108,17 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		if (strGroupsOffset == 0 || wordCount == 0) throw new DataFormatException("Metadata was not defined.");
 		_in.Seek(strGroupsOffset);
 		int groupCount = _in.ReadInt(4);
-		KeyValuePair<string, IntSequence>[] _enum = new KeyValuePair<string, IntSequence>[wordCount];
+		KeyValuePair<string, IntSequence>[] entries = new KeyValuePair<string, IntSequence>[wordCount];
 		int index = -1;
 		for (int i = groupCount - 1; i >= 0; i--) {
 			for (int j = _in.ReadPackedInt() - 1; j >= 0; j--) {
 				// This offset is taken before the string is read, so it points at the key and can
 				// be passed back to ReadKeyAt.
-				int base2 = _in.GetPosition() - strGroupsOffset;
-				_enum[++index] = new KeyValuePair<string, IntSequence>(ReadEncodedString(_in), new IntSequence(base2, new IntSequence(_in)));
+				int keyOffset = _in.GetPosition() - strGroupsOffset;
+				entries[++index] = new KeyValuePair<string, IntSequence>(ReadEncodedString(_in), new IntSequence(keyOffset, new IntSequence(_in)));
 			}
 		}
-		return _enum;
+		return entries;
 	}
 
 	// Add entry
@@ -189,7 +189,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		// The offset must be saved before writing, since it is stored as attribute 83 and read
 		// back by LoadAttributes.
 		refTableOffset = _in.GetPosition();
-		testTable = new Dictionary<int, int>(refTableCount);
+		refIndexes = new Dictionary<int, int>(refTableCount);
 		int writeTest = -1;
 		using (MemoryStream ms = new MemoryStream(refTableCount * 3)) {
 			using (BinaryStream _out = new BinaryStream(ms)) {
@@ -197,9 +197,9 @@ sealed partial class HashedStringTable : IAttributeWritable {
 				foreach (CodePointCount elem in arr) {
 					// Three bytes hold any code point up to 0x10FFFF.
 					_out.WriteInt(elem.GetCode(), 3); // Write character code
-					// testTable maps a code point back to its position in the sorted array;
-					// WriteString uses it through BinarySearch.
-					testTable.Add(elem.GetCode(), ++writeTest);
+					// refIndexes maps a code point back to its position in the sorted array;
+					// WriteString uses it through RefTableIndex.
+					refIndexes.Add(elem.GetCode(), ++writeTest);
 				}
 				ms.Flush();
 				_in.WriteCompressed(ms.ToArray(), Dict.CompressionAlgorithm.Zlib); // Create reference table
@@ -212,7 +212,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		strGroupsOffset = _in.GetPosition();
 		// Group offsets are relative to this position, which matches the base that FindEntry gives
 		// to Seek.
-		long xx = _in.GetPosition();
+		long groupsStart = _in.GetPosition();
 		_in.WriteInt(strings.Count - cntDuplication, 4);
 		int[] strOffsets = new int[gts.Length];
 
@@ -221,12 +221,12 @@ sealed partial class HashedStringTable : IAttributeWritable {
 			HashBucket gt = gts[i]; // string store
 			if (gt == null) continue;
 			// Current string offset
-			strOffsets[i] = (int)(_in.GetPosition() - xx);
+			strOffsets[i] = (int)(_in.GetPosition() - groupsStart);
 
 			IList<string> list = gt.GetItems(); // getting duplication items
 			_in.WritePackedInt(list.Count); // Writes strings group length
 			foreach (string str in list) {
-				int strOffsetPos = (int)(_in.GetPosition() - xx);
+				int strOffsetPos = (int)(_in.GetPosition() - groupsStart);
 				WriteString(_in, str);
 				IntSequence item = strings[str];
 				item.WriteCompressed(_in, true);
@@ -237,7 +237,7 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		}
 		Console.WriteLine("word count with the same character code : " + cntDuplication);
 		Console.WriteLine("max word count with the same character code : " + maxGroupSize);
-		Console.WriteLine("Appearance word count of the same character code : " + (int)(_in.GetPosition() - xx));
+		Console.WriteLine("Appearance word count of the same character code : " + (int)(_in.GetPosition() - groupsStart));
 		return strOffsets;
 	}
 
@@ -247,9 +247,9 @@ sealed partial class HashedStringTable : IAttributeWritable {
 		// present on read.
 		if (refTableCount > 0) {
 			int[] codes = CodePointParser.ToUTF32Array(str);
-			// A character missing from testTable throws here, so the reference table must be built
+			// A character missing from refIndexes throws here, so the reference table must be built
 			// from these same strings.
-			codes = Array.ConvertAll(codes, new Converter<int, int>(BinarySearch));
+			codes = Array.ConvertAll(codes, new Converter<int, int>(RefTableIndex));
 			output.WriteCodes(codes);
 			return;
 		}
@@ -328,10 +328,10 @@ sealed partial class HashedStringTable : IAttributeWritable {
 	}
 
 	// Reference table index of a character code
-	int BinarySearch(int str) {
-		// This is a hash lookup, not a binary search; unknown code points throw.
-		if (testTable.TryGetValue(str, out int rst)) return rst;
-		throw new IndexOutOfRangeException("Index was not found :" + char.ConvertFromUtf32(str) + "");
+	int RefTableIndex(int code) {
+		// Unknown code points throw.
+		if (refIndexes.TryGetValue(code, out int rst)) return rst;
+		throw new IndexOutOfRangeException("Index was not found :" + char.ConvertFromUtf32(code) + "");
 	}
 
 	partial struct CodePointCount {
