@@ -19,7 +19,7 @@ internal sealed partial class GroupingBuilder : ResultAssistant
 	    Converter<object, int> converter = null;
 	    SourceHolder holder = new SourceHolder();
 	    holder.source = search.GetDataSource();
-	    int num = 0;
+	    int itemCount = 0;
 	    // Every item is bucketed by the group key of the primary column.
 	    QMarkSafeDictionary<object, List<object>> dictionary = new QMarkSafeDictionary<object, List<object>>();
 	    foreach (object current in ((ItemListView) holder.source).GetObjects())
@@ -28,21 +28,21 @@ internal sealed partial class GroupingBuilder : ResultAssistant
 	        if (!dictionary.ContainsKey(item))
 	            dictionary.Add(item, new List<object>());
             dictionary[item].Add(current);
-            num++;
+            itemCount++;
 	    }
 	    // When case is ignored, the first data column is used instead of the secondary column.
 	    ListColumn column = search.GetIgnoreCase() ? search.GetDataSource().GetColumn(0) : search.GetSecondaryColumn();
         IComparer<object> comparer = new RadicalIndexComparer(column, search.GetSecondarySortOrder(), search.GetTertiaryColumn(), search.GetTertiarySortOrder());
-	    foreach (object current2 in dictionary.Keys)
-	        dictionary[current2].Sort(comparer);
-	    List<GroupDescriptor> list2 = new List<GroupDescriptor>();
-	    foreach (object current3 in dictionary.Keys)
+	    foreach (object groupKey in dictionary.Keys)
+	        dictionary[groupKey].Sort(comparer);
+	    List<GroupDescriptor> groups = new List<GroupDescriptor>();
+	    foreach (object groupKey in dictionary.Keys)
 	    {
-            string key = search.GetPrimaryColumn().GetGroupText(current3);
+            string key = search.GetPrimaryColumn().GetGroupText(groupKey);
             int count;
             if (!string.IsNullOrEmpty(search.GetLabelText()))
             {
-                count = dictionary[current3].Count;
+                count = dictionary[groupKey].Count;
                 // A group of one item uses the hint text as its format; larger groups use the
                 // label text.
                 string format = count == 1 ? search.GetHintText() : search.GetLabelText();
@@ -60,37 +60,34 @@ internal sealed partial class GroupingBuilder : ResultAssistant
             GroupDescriptor listViewGroup = new GroupDescriptor(key);
             // This tag is overwritten at once by the group key on the next line.
             listViewGroup.Tag = holder.source.GetGroupTag();
-            listViewGroup.Tag = current3;
-            listViewGroup.Header = current3 as IComparable;
-            GroupDescriptor indexedGroup = listViewGroup;
-            List<object> list5 = dictionary[current3];
+            listViewGroup.Tag = groupKey;
+            listViewGroup.Header = groupKey as IComparable;
+            List<object> items = dictionary[groupKey];
             if (converter == null)
                 converter = new Converter<object, int>(holder.ResultToCodepoint);
             // Each group keeps the codepoint indices of its items, in the sorted item order.
-            indexedGroup.Indices = list5.ConvertAll<int>(converter);
-            listViewGroup.Results = dictionary[current3].Count;
+            listViewGroup.Indices = items.ConvertAll<int>(converter);
+            listViewGroup.Results = dictionary[groupKey].Count;
             if (search.GetPrimaryColumn().GetGroupInitializer() != null)
                 search.GetPrimaryColumn().GetGroupInitializer()(listViewGroup, search);
-            list2.Add(listViewGroup);
+            groups.Add(listViewGroup);
 	    }
         if (search.GetPrimarySortOrder() != SortOrder.None)
-            list2.Sort(search.GetPrimaryComparer() ?? new AbstractIndexComparer(search.GetPrimarySortOrder()));
+            groups.Sort(search.GetPrimaryComparer() ?? new AbstractIndexComparer(search.GetPrimarySortOrder()));
         // The reverse map is filled with zeros to the item count so it can be written by index; it
         // assumes every item index is below that count.
-        this.groupToResultItems = new List<int>(num);
-        this.groupToResultItems.AddRange(new int[num]);
-        for (int i = 0; i < list2.Count; i++)
+        this.groupToResultItems = new List<int>(itemCount);
+        this.groupToResultItems.AddRange(new int[itemCount]);
+        for (int i = 0; i < groups.Count; i++)
         {
-            GroupDescriptor indexItem2 = list2[i];
-            List<int> intList = (List<int>)indexItem2.Indices;
-            foreach (int current4 in intList)
+            foreach (int index in groups[i].Indices)
             {
                 // Runs after the groups are sorted, so each stored number is the group's final
                 // position.
-                this.groupToResultItems[current4] = i;
+                this.groupToResultItems[index] = i;
             }
         }
-        return list2;
+        return groups;
 	}
 
 	public override int GetGroupItem(GroupDescriptor group, int index)
