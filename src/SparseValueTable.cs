@@ -114,10 +114,10 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 	{
 		// The product counts each criterion's options as its filtered candidates plus one for
 		// leaving it out. For example, 3 and 4 candidates give 4 x 5 = 20.
-		int num = 1;
-		foreach (int num2 in criteria)
+		int product = 1;
+		foreach (int codePoint in criteria)
 		{
-			ICollection<int> collection = ResourceData.GetCandidates(num2, CharacterVariant.AllVariants);
+			ICollection<int> collection = ResourceData.GetCandidates(codePoint, CharacterVariant.AllVariants);
 			if (collection != null)
 			{
 				collection = CollectionHelper.FilterList<int>(collection, delegate(int v)
@@ -126,15 +126,15 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				});
 				if (CollectionHelper.HasItems<int>(collection))
 				{
-					num *= collection.Count + 1;
+					product *= collection.Count + 1;
 					// Stops multiplying once the product passes 1024, so the result is only exact
 					// up to that bound and cannot overflow on long criteria lists.
-					if (num > 1024)
-						return num;
+					if (product > 1024)
+						return product;
 				}
 			}
 		}
-		return num;
+		return product;
 	}
 
 	/// <summary>Determines whether any range or the sparse table covers the given code point.</summary>
@@ -233,11 +233,11 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 					indexTable.Cmin = c;
 				if (c > indexTable.Cmax)
 					indexTable.Cmax = c;
-				int num = c - indexTable.SearchLocation.Start;
-				IntSequence bitString = indexTable.Layers[num];
-				if (bitString == null)
+				int cell = c - indexTable.SearchLocation.Start;
+				IntSequence sequence = indexTable.Layers[cell];
+				if (sequence == null)
 				{
-					indexTable.Layers[num] = new IntSequence(value);
+					indexTable.Layers[cell] = new IntSequence(value);
 					this.totalIndexedCodepoints++;
 					// Only the first value for a code point raises the counts; further values
 					// extend its sequence.
@@ -245,7 +245,7 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				}
 				else
 				{
-					bitString.Append(value);
+					sequence.Append(value);
 					// A second value for one code point makes every cell switch to the
 					// pointer-plus-code layout.
 					this.perCodepoint = true;
@@ -283,12 +283,12 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 			RangeSection indexTable = this.indexTables[i];
 			if (indexTable.Cmin != int.MaxValue)
 			{
-				int num = indexTable.Cmin - indexTable.SearchLocation.Start;
-				int num2 = indexTable.Cmax + 1 - indexTable.SearchLocation.Start;
+				int first = indexTable.Cmin - indexTable.SearchLocation.Start;
+				int end = indexTable.Cmax + 1 - indexTable.SearchLocation.Start;
 				// A range whose used span is more than 64 times its populated count is moved to
 				// the sparse block. For example, a span of 1000 with 10 values gives 1000 >> 6 =
 				// 15, which is more than 10.
-				if ((num2 - num) >> 6 > indexTable.PopulatedCodepointCount)
+				if ((end - first) >> 6 > indexTable.PopulatedCodepointCount)
 				{
 					list.Add(indexTable);
 					continue;
@@ -298,28 +298,28 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				{
 					// Sequences are written first and their cells replaced by their stream
 					// positions, so the table written next can point at them.
-					for (int j = num; j < num2; j++)
+					for (int j = first; j < end; j++)
 					{
-						IntSequence bitString = grid[j];
-						if (bitString != null && bitString.HasNext())
+						IntSequence sequence = grid[j];
+						if (sequence != null && sequence.HasNext())
 						{
-							int num5 = this.dictionary.GetPosition();
-							bitString.WriteCompressed(this.dictionary, false);
-							grid[j] = new IntSequence(num5, bitString);
+							int position = this.dictionary.GetPosition();
+							sequence.WriteCompressed(this.dictionary, false);
+							grid[j] = new IntSequence(position, sequence);
 						}
 					}
 				}
 				// Only the span from Cmin to Cmax is written, so a reader must use the same span
 				// to compute cell positions.
 				indexTable.Start = this.dictionary.GetPosition();
-				for (int k = num; k < num2; k++)
+				for (int k = first; k < end; k++)
 				{
-					IntSequence bitString2 = grid[k];
+					IntSequence sequence = grid[k];
 					if (this.perCodepoint)
 					{
-						this.dictionary.WriteCompressionCode(bitString2 != null && bitString2.HasNext() ? bitString2.GetNext().GetCompressionCode() : 0);
+						this.dictionary.WriteCompressionCode(sequence != null && sequence.HasNext() ? sequence.GetNext().GetCompressionCode() : 0);
 					}
-					this.dictionary.WriteInt((bitString2 != null) ? bitString2.GetValue() : 0, this.indexEncodedBytes);
+					this.dictionary.WriteInt((sequence != null) ? sequence.GetValue() : 0, this.indexEncodedBytes);
 				}
 			}
 		}
@@ -332,12 +332,12 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 				{
 					// The count written first has to match the entries that follow: the sparse
 					// entries plus every populated cell of the moved ranges.
-					int num10 = (this.sparseGrid != null) ? this.sparseGrid.Count : 0;
+					int count = (this.sparseGrid != null) ? this.sparseGrid.Count : 0;
 					foreach (RangeSection indexTable2 in list)
 					{
-						num10 += indexTable2.PopulatedCodepointCount;
+						count += indexTable2.PopulatedCodepointCount;
 					}
-					entryStream.WritePackedInt(num10);
+					entryStream.WritePackedInt(count);
 					if (this.sparseGrid != null)
 					{
 						foreach (KeyValuePair<int, IntSequence> keyValuePair in this.sparseGrid)
@@ -348,10 +348,10 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 					}
 					foreach (RangeSection indexTable3 in list)
 					{
-						int num11 = indexTable3.Cmin - indexTable3.SearchLocation.Start;
-						int num12 = indexTable3.Cmax + 1 - indexTable3.SearchLocation.Start;
+						int first = indexTable3.Cmin - indexTable3.SearchLocation.Start;
+						int end = indexTable3.Cmax + 1 - indexTable3.SearchLocation.Start;
 						IntSequence[] grid2 = indexTable3.Layers;
-						for (int l = num11; l < num12; l++)
+						for (int l = first; l < end; l++)
 						{
 							if (grid2[l] != null)
 							{
@@ -370,20 +370,20 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 
 	void IAttributeWritable.WriteAttributes(IList<AttributeEntry> data)
 	{
-		RecordWriter constructor = new RecordWriter();
-		AttributeReader.AddValue(constructor, 1, this.indexEncodedBytes);
+		RecordWriter record = new RecordWriter();
+		AttributeReader.AddValue(record, 1, this.indexEncodedBytes);
 		if (this.perCodepoint)
-			AttributeReader.AddValue(constructor, 3, true);
+			AttributeReader.AddValue(record, 3, true);
 		if (this.offset != 0)
-			AttributeReader.AddValue(constructor, 2, this.offset);
-		AttributeReader.AddValue(constructor, 4, this.totalIndexedCodepoints);
+			AttributeReader.AddValue(record, 2, this.offset);
+		AttributeReader.AddValue(record, 4, this.totalIndexedCodepoints);
 		foreach (RangeSection indexTable in this.indexTables)
 		{
 			// Ranges that were never written, whether empty or moved to the sparse block, keep
 			// Start at zero and are left out.
 			if (indexTable.Start != 0)
-				AttributeReader.AddValue(constructor, 6, indexTable);
+				AttributeReader.AddValue(record, 6, indexTable);
 		}
-		CollectionHelper.AddRange<AttributeEntry>(data, constructor);
+		CollectionHelper.AddRange<AttributeEntry>(data, record);
 	}
 }
