@@ -80,15 +80,13 @@ internal sealed partial class IntSequence : IBinarySerializable {
     #endregion
 
     void IBinarySerializable.Read(BinaryStream surrogate) {
-        TypeCodes.CompressionCode at = surrogate.ReadCompressionCode();
+        TypeCodes.CompressionCode shapeType = surrogate.ReadCompressionCode();
 
-        this.ReadCompressed(surrogate, at);
+        this.ReadCompressed(surrogate, shapeType);
     }
 
     internal void ReadCompressed(BinaryStream surrogate, TypeCodes.CompressionCode shapeType) {
-        TypeCodes.CompressionCode shapeType1 = shapeType;
-
-        switch (shapeType1) {
+        switch (shapeType) {
             case TypeCodes.CompressionCode.Single:
                 code = surrogate.ReadInt32();
                 next = null;
