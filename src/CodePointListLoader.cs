@@ -5,8 +5,8 @@ using Dict;
 
 internal sealed class CodePointListLoader : LineFileLoader
 {
-    string filePath;
-    int headerCheckDepth;
+    string listName;
+    int threshold;
 
     public CodePointListLoader(XmlElement element)
     {
@@ -19,46 +19,46 @@ internal sealed class CodePointListLoader : LineFileLoader
 
     public string GetListName()
     {
-        return filePath;
+        return listName;
     }
 
     private void SetListName(string value)
     {
-        filePath = value;
+        listName = value;
     }
 
     public int GetThreshold()
     {
-        return headerCheckDepth;
+        return threshold;
     }
 
     private void SetThreshold(int value)
     {
-        headerCheckDepth = value;
+        threshold = value;
     }
 
-    public override void Load(ElementSink reader, string[] defWords, StreamReader sr, PluginManifest lb)
+    public override void Load(ElementSink sink, string[] defWords, StreamReader reader, PluginManifest manifest)
     {
         // The list is named by the "file" attribute, or by the source file's name when that
         // attribute is absent. Membership is tracked across all known blocks.
-        FilterOption<bool> occurrences = new FilterOption<bool>(GetListName() ?? Path.GetFileNameWithoutExtension(reader.SourcePath), RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
-        SourceDocument document = reader.Document;
+        FilterOption<bool> occurrences = new FilterOption<bool>(GetListName() ?? Path.GetFileNameWithoutExtension(sink.SourcePath), RangeTypes.FromBlocks<bool>(BlockCatalog.GetRanges()));
+        SourceDocument document = sink.Document;
 
-        while (sr.Peek() != -1)
+        while (reader.Peek() != -1)
         {
             // A blank line is counted and passed over like a comment below.
-            string line = sr.ReadLine().Trim();
+            string line = reader.ReadLine().Trim();
             if (line == null)
             {
                 break;
             }
 
-            reader.NextLine();
+            sink.NextLine();
             // Lines before the threshold line number are counted but not processed, so headers can
             // be skipped.
-            if (reader.LineNumber >= GetThreshold())
+            if (sink.LineNumber >= GetThreshold())
             {
-                foreach (Annotation rule in lb.Filters())
+                foreach (Annotation rule in manifest.Filters())
                     line = rule.Validate(line);
 
                 line = LineFileLoader.Normalize(line, document);
@@ -82,6 +82,6 @@ internal sealed class CodePointListLoader : LineFileLoader
         if (occurrences.Count == 0)
             return;
 
-        reader.Canvas.AddSpecial(occurrences);
+        sink.Canvas.AddSpecial(occurrences);
     }
 }
