@@ -35,7 +35,7 @@ internal sealed partial class PluginManifest
 					if (source.IsCompressed())
 						stream = CompressionStreams.CreateDecompressStream(stream, CompressionAlgorithm.Zlib);
 					using (StreamReader reader = new StreamReader(stream, source.GetEncoding()))
-						source.GetOptions().Load(new ElementSink(canvas, source, sourcePath, defWords), defWords, reader, this);
+						source.GetLoader().Load(new ElementSink(canvas, source, sourcePath, defWords), defWords, reader, this);
 				}
 				foreach (FilterOption<bool> filter in canvas.GetFilters())
 					file.WriteTypedBlock(filter);

@@ -327,14 +327,14 @@ internal sealed partial class PluginManifest
 			// The loader is chosen by the first marker that matches, in this order; a source that
 			// matches none of them is refused.
 			if (element.SelectSingleNode(StringResolver.ResolveString(1755111657)) != null)
-				source.SetOptions(new TableFileLoader(fields, element));
+				source.SetLoader(new TableFileLoader(fields, element));
 			else if (element.SelectSingleNode(StringResolver.ResolveString(1755056101)) != null)
-				source.SetOptions(new DelimitedFileLoader(fields, element));
+				source.SetLoader(new DelimitedFileLoader(fields, element));
 			else if (element.HasAttribute(StringResolver.ResolveString(1755114177)))
-				source.SetOptions(new CodePointListLoader(element));
+				source.SetLoader(new CodePointListLoader(element));
 			else if (element.SelectSingleNode(StringResolver.ResolveString(1755118932)) != null)
-				source.SetOptions(new StructuredFileLoader(fields, element));
-			if (source.GetOptions() == null)
+				source.SetLoader(new StructuredFileLoader(fields, element));
+			if (source.GetLoader() == null)
 				throw new DataFormatException(StringResolver.ResolveString(1755118911), path);
 			AnnotationReader.ReadAll(element, source.GetAnnotations());
 			manifest.Sources().Add(source);

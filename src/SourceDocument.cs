@@ -8,7 +8,7 @@ internal sealed class SourceDocument {
     private System.Text.Encoding encoding;
     private bool compressed;
     private bool shared;
-    private LineFileLoader options;
+    private LineFileLoader loader;
     private System.Collections.Generic.List<Annotation> annotations;
     public SourceDocument(string name) {
         SetName(name);
@@ -48,11 +48,11 @@ internal sealed class SourceDocument {
     internal void SetShared(bool value) {
         shared = value;
     }
-    internal LineFileLoader GetOptions() {
-        return options;
+    internal LineFileLoader GetLoader() {
+        return loader;
     }
-    internal void SetOptions(LineFileLoader value) {
-        options = value;
+    internal void SetLoader(LineFileLoader value) {
+        loader = value;
     }
     /// <summary>
     /// Returns the live list, so callers' changes alter this document's annotations.
