@@ -76,7 +76,7 @@ sealed partial class DictXmlWriter : XmlWriter
     /// A cell can open either once a dialect index has been resolved or when only one dialect
     /// exists, because that dialect is then implied.
     /// </summary>
-    bool beforeDialect()
+    bool hasDialect()
     {
         return current != -1 || dialects.Count == 1;
     }
@@ -449,7 +449,7 @@ sealed partial class DictXmlWriter : XmlWriter
                 }
                 break;
             case WriterState.AttributesGetNameValue:
-                if (this.beforeDialect())
+                if (this.hasDialect())
                 {
                     // An element opened while the name is still being collected ends the name and
                     // enters cell mode; the shared Cell branch counts it as nested in the cell.
