@@ -8,7 +8,7 @@ internal sealed partial class GroupingBuilder
 		private Hashtable indexes;
 
 		// The index of the item among the source's objects (the order the reverse map is written in).
-		public int ResultToCodepoint(object item)
+		public int IndexOf(object item)
 		{
 			if (indexes == null)
 			{

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// <summary>Builds list view groups from the items of a list view.</summary>
 internal sealed partial class GroupingBuilder : ResultAssistant
 {
-	private List<int> groupToResultItems;
+	private List<int> itemGroups;
 
 	public GroupingBuilder()
 	{
@@ -64,8 +64,8 @@ internal sealed partial class GroupingBuilder : ResultAssistant
             listViewGroup.Header = groupKey as IComparable;
             List<object> items = dictionary[groupKey];
             if (converter == null)
-                converter = new Converter<object, int>(holder.ResultToCodepoint);
-            // Each group keeps the codepoint indices of its items, in the sorted item order.
+                converter = new Converter<object, int>(holder.IndexOf);
+            // Each group keeps the indices of its items, in the sorted item order.
             listViewGroup.Indices = items.ConvertAll<int>(converter);
             listViewGroup.Results = dictionary[groupKey].Count;
             if (search.GetPrimaryColumn().GetGroupInitializer() != null)
@@ -76,15 +76,15 @@ internal sealed partial class GroupingBuilder : ResultAssistant
             groups.Sort(search.GetPrimaryComparer() ?? new AbstractIndexComparer(search.GetPrimarySortOrder()));
         // The reverse map is filled with zeros to the item count so it can be written by index; it
         // assumes every item index is below that count.
-        this.groupToResultItems = new List<int>(itemCount);
-        this.groupToResultItems.AddRange(new int[itemCount]);
+        this.itemGroups = new List<int>(itemCount);
+        this.itemGroups.AddRange(new int[itemCount]);
         for (int i = 0; i < groups.Count; i++)
         {
             foreach (int index in groups[i].Indices)
             {
                 // Runs after the groups are sorted, so each stored number is the group's final
                 // position.
-                this.groupToResultItems[index] = i;
+                this.itemGroups[index] = i;
             }
         }
         return groups;
@@ -98,7 +98,7 @@ internal sealed partial class GroupingBuilder : ResultAssistant
 	public override int GetGroupOf(int itemIndex)
 	{
 		// Only valid after BuildGroups has run.
-		return this.groupToResultItems[itemIndex];
+		return this.itemGroups[itemIndex];
 	}
 
 	public override int IndexOfItem(GroupDescriptor group, int itemsGroupIndex)
