@@ -170,9 +170,9 @@ public sealed class DictionaryFile : IDisposable
     }
     public static DictionaryFile Create(string path, PackageInfo info)
     {
-        return DictionaryFile.CreateWithBlockSize(path, info, 4);
+        return DictionaryFile.CreateWithIntWidth(path, info, 4);
     }
-    public static DictionaryFile CreateWithBlockSize(string path, PackageInfo info, int intWidth)
+    public static DictionaryFile CreateWithIntWidth(string path, PackageInfo info, int intWidth)
     {
         FileStream fileStream = new FileStream(path, FileMode.Create, FileAccess.Write);
         DictionaryFile file = new DictionaryFile(fileStream, intWidth);
