@@ -16,13 +16,13 @@ internal sealed partial class SparseValueTable
 		private int offset;
 
 		/// <summary>Initializes a new instance of the <see cref="RangeSection"/> class.</summary>
-		/// <param name="columns">The covered range.</param>
+		/// <param name="range">The covered range.</param>
 		/// <param name="initializeLayers">Whether to allocate the cells.</param>
-		internal RangeSection(IndexRange columns, bool initializeLayers)
+		internal RangeSection(IndexRange range, bool initializeLayers)
 		{
-			SearchLocation = columns;
+			SearchLocation = range;
 			if (initializeLayers)
-				Layers = new IntSequence[columns.Count];
+				Layers = new IntSequence[range.Count];
 			// Cmin starts at int.MaxValue so the first value stored lowers it, and Save treats a
 			// section still at that value as empty.
 			Cmin = int.MaxValue;

@@ -22,13 +22,13 @@ internal sealed partial class SparseValueTable : IAttributeWritable
 
 	/// <summary>Initializes a new instance of the <see cref="SparseValueTable"/> class.</summary>
 	/// <param name="dictionary">The underlying stream.</param>
-	/// <param name="columns">The columns.</param>
-	internal SparseValueTable(BinaryStream dictionary, ICollection<IndexRange> columns)
+	/// <param name="ranges">The covered ranges.</param>
+	internal SparseValueTable(BinaryStream dictionary, ICollection<IndexRange> ranges)
 	{
 		this.dictionary = dictionary;
-		indexTables = new RangeSection[columns.Count];
+		indexTables = new RangeSection[ranges.Count];
 		int num = -1;
-		foreach (IndexRange searchLocation in columns)
+		foreach (IndexRange searchLocation in ranges)
 			this.indexTables[++num] = new RangeSection(searchLocation, true);
 	}
 
