@@ -76,7 +76,7 @@ sealed partial class DictXmlWriter : XmlWriter
     /// A cell can open either once a dialect index has been resolved or when only one dialect
     /// exists, because that dialect is then implied.
     /// </summary>
-    bool beforeDialect()
+    bool hasDialect()
     {
         return current != -1 || dialects.Count == 1;
     }
@@ -252,7 +252,7 @@ sealed partial class DictXmlWriter : XmlWriter
                 // 0, which means the position is 0 or 1.
                 if ((frame.Position & 0xfe) == 0)
                 {
-                    frame.CanvasDeprecated.AddHSkip(frame.Position);
+                    frame.Canvas.AddHSkip(frame.Position);
                 }
                 clear();
                 frame.Text = string.Empty;
@@ -449,7 +449,7 @@ sealed partial class DictXmlWriter : XmlWriter
                 }
                 break;
             case WriterState.AttributesGetNameValue:
-                if (this.beforeDialect())
+                if (this.hasDialect())
                 {
                     // An element opened while the name is still being collected ends the name and
                     // enters cell mode; the shared Cell branch counts it as nested in the cell.

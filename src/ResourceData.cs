@@ -26,11 +26,11 @@ static class ResourceData {
     }
 
     public static string GetPrimaryPath() {
-        return DictionaryFile.fik + StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171);
+        return DictionaryFile.DataFolder + StringResolver.ResolveString(1755073800) + StringResolver.ResolveString(1755079171);
     }
 
     public static string GetSecondaryPath() {
-        return DictionaryFile.fik + StringResolver.ResolveString(1755056795) + StringResolver.ResolveString(1755079171);
+        return DictionaryFile.DataFolder + StringResolver.ResolveString(1755056795) + StringResolver.ResolveString(1755079171);
     }
 
     public static GlyphMetrics GetLookup() {
@@ -65,7 +65,7 @@ static class ResourceData {
         if (flags_ == null)
             flags_ = GetFile().GetLink(StringResolver.ResolveString(1755057004)).GetData();
 
-        int index = BlockCatalog.gfk(code);
+        int index = BlockCatalog.GetLinearIndex(code);
         if (index == -1 || index >= flags_.Length)
             return 0;
         return flags_[index];
@@ -80,13 +80,13 @@ static class ResourceData {
         DictionaryFile file = GetFile();
         using (Stream stream = file.GetLink(StringResolver.ResolveString(1755057022)).OpenRead()) {
             using (var reader = new BinaryStream(stream)) {
-                BlockTable[] tables = new BlockTable[CharacterInfo.ito()];
+                BlockTable[] tables = new BlockTable[CharacterInfo.GetTableCount()];
                 for (int t = 0; t < tables.Length; t++) {
                     tables[t] = new BlockTable();
                     for (int groupCount = reader.ReadInt(1), g = 0; g < groupCount; g++) {
                         int key = reader.ReadInt(1);
                         for (int count = reader.ReadInt(2), c = 0; c < count; c++)
-                            tables[t].fln(key, reader.ReadInt(3));
+                            tables[t].Add(key, reader.ReadInt(3));
                     }
                 }
                 return tables;
@@ -268,7 +268,7 @@ static class ResourceData {
     }
 
     private static DictionaryFile OpenFile(string name) {
-        string path = DictionaryFile.fik + name + StringResolver.ResolveString(1755056951);
+        string path = DictionaryFile.DataFolder + name + StringResolver.ResolveString(1755056951);
         if (File.Exists(path))
             return DictionaryFile.OpenRead(path);
         return DictionaryFile.OpenRead(DictionaryFile.BaseDirectory + name + StringResolver.ResolveString(1755056951));

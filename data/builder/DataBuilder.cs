@@ -1,6 +1,6 @@
 // Writes the two character databases that ResourceData reads, from the text source
 // data/characters.txt, with the program's own DictionaryFile writer, into the data folder
-// (DictionaryFile.fik) of a program folder: DataBuilder <source text> <program folder>. The list of
+// (DictionaryFile.DataFolder) of a program folder: DataBuilder <source text> <program folder>. The list of
 // related forms beside the source text (clusters.txt) is copied there as the finder's cluster file.
 using System;
 using System.Collections.Generic;
@@ -25,11 +25,11 @@ static class DataBuilder
 	static int Main(string[] args)
 	{
 		List<Character> characters = Read(args[0]);
-		string folder = Path.Combine(args[1], DictionaryFile.fik.Substring(DictionaryFile.BaseDirectory.Length));
+		string folder = Path.Combine(args[1], DictionaryFile.DataFolder.Substring(DictionaryFile.BaseDirectory.Length));
 		Directory.CreateDirectory(folder);
 		WriteCharacters(Path.Combine(folder, StringResolver.ResolveString(1755056776) + StringResolver.ResolveString(1755056951)), characters);
 		WriteComponents(Path.Combine(folder, StringResolver.ResolveString(1755056962) + StringResolver.ResolveString(1755056951)), characters);
-		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, ResourceData.GetPrimaryPath().Substring(DictionaryFile.fik.Length)), true);
+		File.Copy(Path.Combine(Path.GetDirectoryName(args[0]), "clusters.txt"), Path.Combine(folder, ResourceData.GetPrimaryPath().Substring(DictionaryFile.DataFolder.Length)), true);
 		return 0;
 	}
 
@@ -128,19 +128,19 @@ static class DataBuilder
 		{
 			file.InitRecordIndex(BlockCatalog.GetRanges());
 			int flagCount = 0;
-			var tables = new SortedDictionary<int, List<int>>[CharacterInfo.ito()];
+			var tables = new SortedDictionary<int, List<int>>[CharacterInfo.GetTableCount()];
 			for (int t = 0; t < tables.Length; t++)
 				tables[t] = new SortedDictionary<int, List<int>>();
 			foreach (Character c in characters)
 			{
 				file.SetRecord(c.Code, c.Record);
-				flagCount = Math.Max(flagCount, BlockCatalog.gfk(c.Code) + 1);
+				flagCount = Math.Max(flagCount, BlockCatalog.GetLinearIndex(c.Code) + 1);
 				Add(tables[c.Record.Code.ToValue() >> 8], c.Record.Code.ToValue() & 0xFF, c.Code);
 			}
 
 			var flags = new byte[flagCount];
 			foreach (Character c in characters)
-				flags[BlockCatalog.gfk(c.Code)] = (byte)c.Flag;
+				flags[BlockCatalog.GetLinearIndex(c.Code)] = (byte)c.Flag;
 			file.AddLink(new Link(StringResolver.ResolveString(1755057004), flags));
 
 			file.AddLink(new Link(StringResolver.ResolveString(1755057022), Write(writer =>
