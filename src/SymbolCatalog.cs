@@ -3,8 +3,8 @@ using System;
 /// <summary>
 /// A syllable of the six-tone system (GlyphSetTwo), the sibling of PinyinSyllable: 19 initials,
 /// 56 finals (the last two are the syllabic initials m and ng) and six tones; finals that end in
-/// one of the endings take their tone names from altHeads. The keys of its hidden strings are not
-/// in the first commit; they are taken from the unused range after PinyinSyllable's.
+/// one of the endings take their tone names from altHeads. The keys of its hidden strings are taken
+/// from the unused range after PinyinSyllable's.
 /// </summary>
 public sealed class SymbolCatalog : SyllableBase
 {
